@@ -1,0 +1,148 @@
+using System.Windows.Forms;
+using System;
+
+namespace TelveVik.Controls
+{
+    public partial class WireLineForm : SkinForm
+    {
+        private double antennaHeight;
+        private bool useSpacing;
+        private bool showOptions;
+        private string[] materials;
+        private string[] types;
+        private string[] spacings;
+        private string[] heights;
+
+
+        public WireLineForm()
+        {
+
+            this.InitializeComponent();
+        }
+
+        private void WireLineForm_Load(object sender, EventArgs e)
+        {
+            this.LoadMaterials(0);
+            this.LoadTypes(0);
+        }
+
+        private void LoadMaterials(int index)
+        {
+            this.tb_Material.Items.Clear();
+            foreach (string text in this.materials)
+            {
+                this.tb_Material.Items.Add(text);
+            }
+            this.tb_Material.SelectedIndex = index;
+        }
+
+        private void UpdateSpacing(int index)
+        {
+            this.TB_Support_Space.Text = this.spacings[index];
+            if (index == this.spacings.Length - 1)
+            {
+                this.TB_Support_Space.Enabled = true;
+            }
+            else
+            {
+                this.TB_Support_Space.Enabled = false;
+            }
+        }
+
+        private void UpdateHeight(int index)
+        {
+            this.TB_Support_Height.Text = this.heights[index];
+            if (index == this.heights.Length - 1)
+            {
+                this.TB_Support_Height.Enabled = true;
+            }
+            else
+            {
+                this.TB_Support_Height.Enabled = false;
+            }
+        }
+
+        private void LoadTypes(int index)
+        {
+            this.cb_Type.Items.Clear();
+            foreach (string text in this.types)
+            {
+                this.cb_Type.Items.Add(text);
+            }
+            this.cb_Type.SelectedIndex = index;
+        }
+
+        private void tb_Material_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            this.UpdateSpacing(this.tb_Material.SelectedIndex);
+            this.UpdateHeight(this.tb_Material.SelectedIndex);
+            if (this.tb_Material.SelectedIndex != this.materials.Length - 1)
+            {
+                this.cb_Type.Enabled = true;
+            }
+            else
+            {
+                this.cb_Type.Enabled = false;
+            }
+        }
+
+        private void cb_Type_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (this.cb_Type.SelectedIndex == 0)
+            {
+                this.RB_NonAir.Visible = true;
+                this.RB_Air.Visible = true;
+                this.showOptions = true;
+            }
+            else
+            {
+                this.RB_NonAir.Visible = false;
+                this.RB_Air.Visible = false;
+                this.showOptions = false;
+            }
+        }
+
+        private void RB_Air_CheckedChanged(object sender, EventArgs e)
+        {
+            this.TB_Support_Vertical.Text = "3000";
+            this.useSpacing = false;
+        }
+
+        private void RB_NonAir_CheckedChanged(object sender, EventArgs e)
+        {
+            this.TB_Support_Vertical.Text = this.TB_Support_Space.Text;
+            this.useSpacing = true;
+        }
+
+        private void button1_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                double value;
+                double value2;
+                if (this.showOptions)
+                {
+                    if (this.useSpacing)
+                    {
+                        value = double.Parse(this.TB_Support_Space.Text);
+                        value2 = double.Parse(this.TB_Support_Vertical.Text);
+                        this.antennaHeight = Math.Sqrt(Math.Pow(value2, 2.0) - Math.Pow(value, 2.0)) + double.Parse(this.TB_Support_Height.Text);
+                    }
+                    else
+                    {
+                        this.antennaHeight = double.Parse(this.TB_Support_Vertical.Text) + double.Parse(this.TB_Support_Height.Text);
+                    }
+                }
+                else
+                {
+                    this.antennaHeight = double.Parse(this.TB_Support_Vertical.Text) + double.Parse(this.TB_Support_Height.Text);
+                }
+            }
+            catch
+            {
+                this.antennaHeight = 0.0;
+            }
+            this.DialogResult = DialogResult.OK;
+        }
+    }
+}

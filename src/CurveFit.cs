@@ -1,0 +1,331 @@
+using System;
+using System.Collections.Generic;
+
+namespace TelveVik.FunctionClass
+{
+    /// <summary>
+    ///实现对曲线数据的拟合滤波处理
+    /// </summary>
+    public partial class CurveFit 
+    {
+        public static void midfilter(double[] arrDataInput, int windowsFactor, ref double[] arrDataOutput)
+        {         
+            int i;
+            double[] arrNewSrc = null;
+            for (i = 0; i < arrDataInput.Length; i++)
+            {
+                if ((arrNewSrc = (double[])GetNeighborData(arrDataInput, i, windowsFactor)) == null)
+                {
+                    arrDataOutput[i] = arrDataInput[i];
+                }
+                else
+                {
+                    Array.Sort(arrNewSrc);
+                    arrDataOutput[i] = (double)arrNewSrc.GetValue(windowsFactor);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 取N个当前点的两边点
+        /// </summary>
+        /// <param name="arrData"></param>
+        /// <param name="iCurIndex"></param>
+        /// <param name="N"></param>
+        /// <returns>width=N*2+1</returns>
+        private static double[] GetNeighbors(object arrData, int iCurIndex, int N)
+        {
+            double[] data = (double[])arrData;
+            List<double> finallist = new List<double>();
+            List<double> llist1 = new List<double>();
+            int i;
+
+            //根据前边的点取数据
+            for (i = iCurIndex - 1; i >= 0; i--)
+            {
+                if (AbsValue(data[i]) > 0.01)
+                {
+                    llist1.Add(data[i]);
+                    if (CountOf(llist1) >= N)
+                    {
+                        break;
+                    }
+                }
+            }
+            if (CountOf(llist1) != N)
+            {
+                return null;
+            }
+            ReverseList(llist1);//逆转数据序列
+            finallist.AddRange(llist1);
+            finallist.Add(data[iCurIndex]);//当前指向的点
+            ClearList(llist1);
+
+            //根据后边的点取数据
+            for (i = iCurIndex + 1; i < data.Length; i++)
+            {
+                if (AbsValue(data[i]) > 0.01)
+                {
+                    llist1.Add(data[i]);
+                    if (CountOf(llist1) >= N)
+                    {
+                        break;
+                    }
+                }
+            }
+            if (CountOf(llist1) != N)
+            {
+                return null;
+            }
+            finallist.AddRange(llist1);
+            return (double[])ListToArray(finallist);
+        }
+
+        /// <summary>
+        /// 滑动加权平均值滤波算法
+        /// </summary>
+        /// <param name="arrDataInput">输入数组</param>
+        /// <param name="windowsFactor">滤波窗口因子</param>
+        /// <param name="arrDataOutput">输出数组</param>
+        public static void WeightedAverage(double[] arrDataInput, int windowsFactor, ref double[] arrDataOutput)
+        {
+            int[] weights = new int[windowsFactor * 2 + 1]; //权值数组
+            int sumWeight = 0; //权值之和
+            double[] arrNewSrc; 
+
+            double weightSum;
+            for (int j = 0; j < weights.Length; j++)
+            {
+                if (j > windowsFactor)
+                {
+                    weights[j] = weights.Length - j - 1;
+                }
+                else
+                {
+                    weights[j] = j;
+                }
+                sumWeight += weights[j];
+            }
+
+            for (int i = 0; i < arrDataInput.Length; i++)
+            {
+                if ((arrNewSrc = (double[])GetNeighborData(arrDataInput, i, windowsFactor)) == null)
+                {
+                    arrDataOutput[i] = arrDataInput[i];
+                }
+                else
+                {
+                    Array.Sort(arrNewSrc);
+                    weightSum = 0;
+                    for (int j = 0; j < arrNewSrc.Length; j++)
+                    {
+                        weightSum += weights[j] * arrNewSrc[j];
+                    }
+                    arrDataOutput[i] = weightSum / sumWeight;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 统计窗口大的滤波算法
+        /// </summary>
+        /// <param name="arrDataInput">输入数组</param>
+        /// <param name="windowsFactor">滤波窗口因子</param>
+        /// <param name="par">参数</param>
+        /// <param name="arrDataOutput">输出数组</param>
+        public static void StatisticMethod(double[] arrDataInput, int windowsFactor, double par, ref double[] arrDataOutput)
+        {
+            int[] weights = new int[windowsFactor * 2 + 1]; //权值数组
+            int sumWeight = 0; //权值之和
+            double[] arrNewSrc;
+            double sum;
+            double deviation;
+            int j;
+            for (j = 0; j < weights.Length; j++)
+            {
+                if (j > windowsFactor)
+                {
+                    weights[j] = weights.Length - j - 1;
+                }
+                else
+                {
+                    weights[j] = j;
+                }
+                sumWeight = sumWeight + weights[j];
+            }//权值设置，这里为0、1、…、windowsFactor、…、1、0
+
+            for (int i = 0; i < arrDataInput.Length; i++)
+            {
+                if ((arrNewSrc = (double[])GetNeighborData(arrDataInput, i, windowsFactor)) == null)
+                {
+                    arrDataOutput[i] = arrDataInput[i];
+                }
+                else
+                {
+                    Array.Sort(arrNewSrc);
+
+                    sum = 0;
+                    for (j = 0; j < arrNewSrc.Length; j++)
+                    {
+                        sum = sum + (double)arrNewSrc.GetValue(j);
+                    }
+                    sum = sum / arrNewSrc.Length;//求均值
+
+                    deviation = 0;
+                    for (j = 0; j < arrNewSrc.Length; j++)
+                    {
+                        deviation = deviation + PowerOf((double)arrNewSrc.GetValue(j) - sum, 2);
+                    }
+                    deviation = par * SqrtOf(deviation / arrNewSrc.Length);//求标准差
+
+                    if (AbsValue(arrDataInput[i] - sum) < deviation)
+                    {
+                        arrDataOutput[i] = arrNewSrc[windowsFactor];
+                    }
+                    else
+                    {
+                        double weightSum = 0;
+                        for (j = 0; j < arrNewSrc.Length; j++)
+                        {
+                            weightSum = weightSum + weights[j] * arrNewSrc[j];
+                        }
+
+                        arrDataOutput[i] = weightSum / sumWeight;
+                    }
+                }
+            }
+        }
+
+        private void GaussElimination(double[,] coeff, double[] y, double[] x)
+        {
+            int n, k, i, j, zeroCount, swapCount;
+            double temp, pivot, sum;
+
+            n = LengthOf(y, 0) - 1;
+
+            for (k = 1; k <= n; k++)
+            {
+                zeroCount = 0;
+                swapCount = 0;
+                for (i = k; i <= n; i++)
+                {
+                    if (gV7MZffbE47FdHw6liB(coeff, i, k) == 0.0d)
+                    {
+                        zeroCount++;
+                    }
+                }
+
+                //主元为零的行移到末尾
+                for (i = k; i <= n - zeroCount; i++)
+                {
+                    if (gV7MZffbE47FdHw6liB(coeff, i, k) == 0.0d)
+                    {
+                        swapCount++;
+                        for (j = k; j <= n; j++)
+                        {
+                            temp = gV7MZffbE47FdHw6liB(coeff, i, j);
+                            BOfEeVf6ixmqkOj5eZF(coeff, i, j, gV7MZffbE47FdHw6liB(coeff, n - swapCount + 1, j));
+                            BOfEeVf6ixmqkOj5eZF(coeff, n - swapCount + 1, j, temp);
+                        }
+                        temp = y[i];
+                        y[i] = y[n - swapCount + 1];
+                        y[n - swapCount + 1] = temp;
+                    }
+                }
+
+                for (i = k; i <= n - zeroCount; i++)
+                {
+                    pivot = gV7MZffbE47FdHw6liB(coeff, i, k);
+                    for (j = k; j <= n; j++)
+                    {
+                        BOfEeVf6ixmqkOj5eZF(coeff, i, j, gV7MZffbE47FdHw6liB(coeff, i, j) / pivot);
+                    }
+                    y[i] = y[i] / pivot;
+                }
+
+                for (i = k + 1; i <= n - zeroCount; i++)
+                {
+                    for (j = k; j <= n; j++)
+                    {
+                        BOfEeVf6ixmqkOj5eZF(coeff, i, j, gV7MZffbE47FdHw6liB(coeff, i, j) - gV7MZffbE47FdHw6liB(coeff, k, j));
+                    }
+                    y[i] = y[i] - y[k];
+                }
+            }
+
+            for (k = 1; k <= n; k++)
+            {
+                for (j = 1; j <= k - 1; j++)
+                {
+                    BOfEeVf6ixmqkOj5eZF(coeff, k, j, 0d);
+                }
+            }
+
+            x[n] = y[n] / gV7MZffbE47FdHw6liB(coeff, n, n);
+            for (k = n - 1; k >= 1; k--)
+            {
+                sum = 0.0d;
+                for (j = k + 1; j <= n; j++)
+                {
+                    sum = sum + gV7MZffbE47FdHw6liB(coeff, k, j) * x[j];
+                }
+                x[k] = (y[k] - sum) / gV7MZffbE47FdHw6liB(coeff, k, k);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetNeighborData(object arrData, int iCurIndex, int N)
+        {
+            return GetNeighbors(arrData, iCurIndex, N);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static double AbsValue(double d)
+        {
+            return Math.Abs(d);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static int CountOf(object _obj)
+        {
+            return ((List<double>)_obj).Count;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void ReverseList(object _obj)
+        {
+            ((List<double>)_obj).Reverse();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void ClearList(object _obj)
+        {
+            ((List<double>)_obj).Clear();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object ListToArray(object _obj)
+        {
+            return ((List<double>)_obj).ToArray();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static double PowerOf(double d, double power)
+        {
+            return Math.Pow(d, power);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static double SqrtOf(double d)
+        {
+            return Math.Sqrt(d);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static int LengthOf(object _obj, int dimension)
+        {
+            return ((Array)_obj).GetLength(dimension);
+        }
+
+    }
+}

@@ -1,0 +1,511 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using System.Drawing;
+
+
+namespace TelveVik.Controls
+{
+    using System.ComponentModel;
+
+    /// <summary>
+    /// 控制滑动条的控件
+    /// </summary>
+    public class ScrollBarViewer : PictureBox
+    {
+        #region 字段
+
+        /// <summary>
+        /// 显示整图区域的图像
+        /// </summary>
+        Bitmap allViewer;
+        /// <summary>
+        /// 整张图片上选择的区域图像
+        /// </summary>
+        Bitmap regionViewer;
+
+        Bitmap dataViewer;
+        /// <summary>
+        /// 显示文字的图像
+        /// </summary>
+        Bitmap textViewer;
+        /// <summary>
+        /// 选择的区域的矩形
+        /// </summary>
+        Rectangle dataRegion;
+        /// <summary>
+        /// 滑动条滑块的区域矩形
+        /// </summary>
+        Rectangle regionScrollBar;
+        /// <summary>
+        /// 滑动条左按钮的矩形
+        /// </summary>
+        Rectangle leftScrollBarButton;
+        /// <summary>
+        /// 滑动条右按钮的矩形
+        /// </summary>
+        Rectangle rightScrollBarButton;
+        /// <summary>
+        /// 显示滑动条时原矩形的尺寸
+        /// </summary>
+        RectangleF initRegionBarSize;
+
+        #region 用来检测滚动的变量
+
+        int leftMin = 50;
+        bool isMouseDown = false;
+        bool leftScoll = false;
+        bool rightScoll = false;
+        int initX = 0;
+        int viewSize = 100;
+        /// <summary>
+        /// 整个图像的比值
+        /// </summary>
+        float scale = 1;
+
+        #endregion
+        #region 用来求数据的缩放的变量
+        /// <summary>
+        /// 数据点的边界
+        /// </summary>
+        float MaxX, MaxY, MinX, MinY;
+        /// <summary>
+        /// 与图像边界之间的边界
+        /// </summary>
+        float upBounday = 5;
+        float xratio = 1;
+        float yratio = 1;
+
+        List<Color> colorScales = new List<Color>() { Color.Red, Color.Blue, Color.Green, Color.Pink };
+
+        #endregion
+        string text = "";
+
+        public string DisplayText
+        {
+            get { return text; }
+            set { text = value; }
+        }
+
+        public Bitmap AllViewer
+        {
+            get { return allViewer; }
+        }
+
+        public Bitmap RegionViewer
+        {
+            get { return regionViewer; }
+        }
+
+        public Bitmap DataViewer
+        {
+            get { return dataViewer; }
+            set { dataViewer = value; }
+        }
+
+        public System.Drawing.Rectangle DataRegion
+        {
+            get { return dataRegion; }
+        }
+        #endregion
+        #region 数据属性
+        List<PointF[]> dataList;
+        /// <summary>
+        /// 点的数据
+        /// </summary>
+        public List<PointF[]> DataList
+        {
+            get { return dataList; }
+            set
+            {
+                dataList = value;
+                //恢复比例第一
+                Adjust();
+                //整张图片
+                DrawAllData();
+                //绘制选择图片
+                DrawSelect();
+
+                //如果有方法绑定，则通知变化
+                if (DataChangeF != null)
+                {
+                    RectangleF data = GetTureRect(dataRegion);
+                    DataChangeF(data);
+                }
+            }
+        }
+        #endregion
+
+        #region 事件定义
+        /// <summary>
+        /// 通知数据的变化
+        /// </summary>
+        /// <param name="dataRegion"></param>
+        public delegate void DataChangeFEventHandler(System.Drawing.RectangleF dataRegion);
+        /// <summary>
+        /// 通知数据的变化
+        /// </summary>
+        public event DataChangeFEventHandler DataChangeF;
+        #endregion
+
+
+        #region 构造
+        public ScrollBarViewer()
+        {
+            InitializeComponent();
+        }
+        public ScrollBarViewer(System.ComponentModel.IContainer container)
+        {
+            container.Add(this);
+            InitializeComponent();
+
+            textViewer = new Bitmap(this.Width, this.Height);
+            DrawCanel();
+            regionViewer = new Bitmap(this.Width, this.Height);
+            viewSize = regionViewer.Width;
+
+            dataRegion.Location = new Point(20, 0);
+            dataRegion.Size = new Size(leftMin, Height);
+
+            initRegionBarSize = dataRegion;
+            SetBarRect();
+            dataViewer = new Bitmap(this.Width, this.Height);
+            DrawSelect();
+        }
+        #endregion
+        #region 私有方法
+        /// <summary>
+        /// 画出显示的文字
+        /// </summary>
+        void DrawCanel()
+        {
+            Graphics graph = Graphics.FromImage(textViewer);
+            RectangleF rect = new RectangleF(0, 0, 100, 16);
+            rect.X = textViewer.Width - rect.Width;
+            graph.DrawString(text, SystemFonts.DefaultFont, SystemBrushes.ControlText, rect);
+
+        }
+        /// <summary>
+        /// 重新设置部分数据
+        /// </summary>
+        void Adjust()
+        {
+            if (dataList == null) { return; }
+            MaxX = MinX = dataList[0][0].X;
+            MaxY = MinY = dataList[0][0].Y;
+            foreach (var list in dataList)
+            {
+                foreach (PointF p in list)
+                {
+                    if (p.X > MaxX)
+                    {
+                        MaxX = p.X;
+                    }
+                    if (p.X < MinX)
+                    {
+                        MinX = p.X;
+                    }
+                    if (p.Y > MaxY)
+                    {
+                        MaxY = p.Y;
+                    }
+                    if (p.Y < MinY)
+                    {
+                        MinY = p.Y;
+                    }
+
+                }
+            }
+            SetUnit();
+        }
+        void SetUnit()
+        {
+            xratio = (float)this.Width / (MaxX - MinX);
+            yratio = (this.Height - 2 * upBounday) / (MaxY - MinY);
+        }
+        /// <summary>
+        /// 绘制选择的区域，并设置滑块与左右按钮的矩形
+        /// </summary>
+        void SetBarRect()
+        {
+            regionViewer = new Bitmap(this.Width, this.Height);
+            Graphics graph = Graphics.FromImage(regionViewer);
+            try
+            {
+                graph.DrawRectangle(new Pen(Color.FromArgb(155, 72, 118, 255), 3), dataRegion);
+                graph.FillRectangle(new SolidBrush(Color.FromArgb(140, 198, 226, 255)), dataRegion);
+            }
+            finally
+            {
+                if (graph != null) graph.Dispose();
+            }
+            regionScrollBar = new Rectangle(dataRegion.X + 3, dataRegion.Y, dataRegion.Width - 6, dataRegion.Height);
+            leftScrollBarButton = new Rectangle(dataRegion.X - 3, dataRegion.Y, 6, dataRegion.Height);
+            rightScrollBarButton = new Rectangle(dataRegion.X + dataRegion.Width - 3, dataRegion.Y, 6, dataRegion.Height);
+        }
+        /// <summary>
+        /// 合成各部分的图像并显示
+        /// </summary>
+        void DrawSelect()
+        {
+            allViewer = new Bitmap(this.Width, this.Height);
+            Graphics graph = Graphics.FromImage(allViewer);
+            try
+            {
+                if (dataViewer != null)
+                {
+                    graph.DrawImage(dataViewer, 0, 0);
+                }
+                if (regionViewer != null)
+                {
+                    graph.DrawImage(regionViewer, 0, 0);
+                }
+                if (textViewer != null)
+                {
+                    graph.DrawImage(textViewer, 0, 0);
+                }
+            }
+            finally
+            {
+                if (graph != null) graph.Dispose();
+            }
+            this.Image = allViewer;
+        }
+       /// <summary>
+       /// 画出各组数据的折线图像
+       /// </summary>
+        void DrawAllData()
+        {
+
+
+            if (dataList == null) { return; }
+            dataViewer = new Bitmap(this.Width, this.Height);
+            Graphics graph = Graphics.FromImage(dataViewer);
+            try
+            {
+                int index = 0;
+                foreach (var list in dataList)
+                {
+                    PointF pre = new PointF(-1, -1);
+                    for (int i = 0; i < list.Length; i++)
+                    {
+                        PointF p = list[i];
+                        if (pre.X == -1 && pre.Y == -1)
+                        {
+                            pre = new PointF((p.X - MinX) * xratio, (p.Y - MinY) * yratio + upBounday);
+                        }
+                        else
+                        {
+                            float x = (p.X - MinX) * xratio;
+                            float y = (p.Y - MinY) * yratio + upBounday;
+                            PointF current = new PointF(x, y);
+                            graph.DrawLine(new Pen(colorScales[index]), pre, current);
+                            pre = current;
+                        }
+                    }
+                    index++;
+                }
+            }
+            finally
+            {
+                if (graph != null) graph.Dispose();
+            }
+
+        }
+
+
+        #region 鼠标的相应事件
+
+        /// <summary>
+        /// 鼠标按下是的判断
+        /// </summary>
+        /// <param name="b"></param>
+        /// <param name="e"></param>
+        void scrollBarViewer_MouseDown(object b, MouseEventArgs e)
+        {
+            if (regionScrollBar.Contains(e.X, e.Y))
+            {
+                isMouseDown = true;
+                initX = e.X;
+            }
+            else if (leftScrollBarButton.Contains(e.X, e.Y))
+            {
+                leftScoll = true;
+                initX = e.X;
+            }
+            else if (rightScrollBarButton.Contains(e.X, e.Y))
+            {
+                rightScoll = true;
+                initX = e.X;
+            }
+        }
+        void scrollBarViewer_MouseUp(object b, MouseEventArgs e)
+        {
+            if (leftScoll || rightScoll || isMouseDown)
+            {
+                if (DataChangeF != null)
+                {
+                    RectangleF data = GetTureRect(dataRegion);
+                    DataChangeF(data);
+                }
+            }
+            leftScoll = false;
+            rightScoll = false;
+            isMouseDown = false;
+            initX = 0;
+        }
+        /// <summary>
+        /// 将windows的区域转换为数据的区域
+        /// </summary>
+        /// <param name="b"></param>
+        /// <returns></returns>
+        RectangleF GetTureRect(Rectangle b)
+        {
+            float x, y, width, height;
+            width = b.Width / xratio;
+            height = b.Height / yratio;
+            x = b.X / xratio + MinX;
+            y = b.Y / yratio + MinY;
+            return new RectangleF(x, y, width, height);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 根据鼠标位置设置光标
+        /// </summary>
+        /// <param name="e"></param>
+        void SetCursor(MouseEventArgs e)
+        {
+            if (regionScrollBar.Contains(e.X, e.Y))
+            {
+                this.Cursor = Cursors.Hand;
+            }
+            else if (leftScrollBarButton.Contains(e.X, e.Y))
+            {
+                this.Cursor = Cursors.SizeWE;
+            }
+            else if (rightScrollBarButton.Contains(e.X, e.Y))
+            {
+                this.Cursor = Cursors.SizeWE;
+            }
+            else
+            {
+                this.Cursor = Cursors.Default;
+            }
+        }
+
+        void scrollBarViewer_MouseMove(object b, MouseEventArgs e)
+        {
+
+            int move = e.X - initX;
+
+            SetCursor(e);
+
+            if (isMouseDown)
+            {
+                if (dataRegion.X + move > 0 && dataRegion.X + dataRegion.Width + move < regionViewer.Width)
+                {
+                    dataRegion.X += move;
+                }
+            }
+            if (leftScoll)
+            {
+                if (dataRegion.Width - move > leftMin && dataRegion.X + move > 0)
+                {
+                    dataRegion.X += move;
+                    dataRegion.Width -= move;
+                }
+            }
+            if (rightScoll)
+            {
+                if (dataRegion.Width + move > leftMin && dataRegion.X + dataRegion.Width + move < regionViewer.Width)
+                {
+                    dataRegion.Width += move;
+                }
+            }
+
+            initRegionBarSize.X = dataRegion.X / scale;
+            initRegionBarSize.Width = dataRegion.Width / scale;
+            SetBarRect();
+            DrawSelect();
+            initX = e.X;
+
+        }
+        #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 组件设计器生成的代码
+
+        private System.ComponentModel.IContainer components;
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // ScrollBarViewer
+            // 
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(scrollBarViewer_MouseMove);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(scrollBarViewer_MouseDown);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(scrollBarViewer_MouseUp);
+            this.SizeChanged += new System.EventHandler(ScrollBarViewer_Resize);
+            this.MouseEnter += new System.EventHandler(ScrollBarViewer_MouseEnter);
+            ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
+            this.ResumeLayout(false);
+
+
+        }
+        /// <summary>
+        /// 当控件尺寸变化时
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        void ScrollBarViewer_Resize(object sender, EventArgs e)
+        {
+
+            if (this.Width != 0 && this.Height != 0)
+            {
+                textViewer = new Bitmap(Width, Height);
+                regionViewer = new Bitmap(Width, Height);
+                scale = (float)regionViewer.Width / (float)viewSize;
+
+                dataRegion.Height = Height;
+                dataRegion.X = (int)(initRegionBarSize.X * scale);
+                dataRegion.Width = (int)(initRegionBarSize.Width * scale);
+                SetBarRect();
+                SetUnit();
+                DrawAllData();
+                //显示文字
+                DrawCanel();
+                DrawSelect();
+
+
+            }
+        }
+        /// <summary>
+        /// 鼠标进入时获得焦点
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        void ScrollBarViewer_MouseEnter(object sender, EventArgs e)
+        {
+            this.Focus();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,41 @@
+using System.Net;
+using TelveVik.FunctionClass;
+using QUADATIAWin32.WindowAPI;
+
+namespace TelveVik.DataSturct
+{
+    public class HeadingDeviceNet : PRHDevice
+    {
+        public string HeadingFormatName;
+        public HeadingMessageType HeadingDeviceType;
+        public IPAddress localIPAddress;
+        public int localPort;
+        public IPAddress remoteIPAddress;
+        public int remotePort;
+        public QuadatiaCommunication CommType;
+
+        /// <summary>
+        /// IClone
+        /// </summary>
+        /// <returns></returns>
+        public override object Clone()
+        {
+            var newobj = new HeadingDeviceNet()
+            {
+                localIPAddress = localIPAddress,
+                localPort = localPort,
+                remoteIPAddress = remoteIPAddress,
+                remotePort = remotePort,
+                DeviceType = DeviceType,
+                FormatName = FormatName,
+                HeadingDeviceType = HeadingDeviceType,
+                HeadingFormatName = HeadingFormatName,
+                CommType = CommType,
+                PortName = PortName,
+                BaudRate = BaudRate,
+                Settings = (PortSettings)Settings.Clone()
+            };
+            return newobj;
+        }
+    }
+}
