@@ -1,0 +1,4 @@
+namespace TelveVik.Controls
+{
+    public class FlashForm : SingleSurvey.Controls.AnimateForm { }
+}

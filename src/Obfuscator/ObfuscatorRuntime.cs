@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+
+// Leftovers of the obfuscator's runtime: the start-up call does nothing, and the string
+// decryptor returns the project's own literals from a table keyed by the ids the code uses.
+namespace PN6KpeF7vq2Iitm1rP
+{
+    public static class D1j0PsVOV1k5tDLu3d
+    {
+        public static void OeUD6Lnzga2XH()
+        {
+        }
+    }
+}
+
+namespace PJcfrJBWmiC8P6bggf
+{
+    public static class s0Hw97O2B4uaPJMZ5o
+    {
+        private static readonly Dictionary<int, string> table = new Dictionary<int, string>
+        {
+            // SetPortForm resource keys
+            { 0, "dataBitsLabel" }, { 16, "$this" }, { 12728, "okButton" }, { 12748, "cancelButton" },
+            { 12776, "dataBitsComboBox" }, { 12810, "dataBitsComboBox.Items" }, { 12856, "dataBitsComboBox.Items1" },
+            { 12904, "dataBitsComboBox.Items2" }, { 12952, "dataBitsComboBox.Items3" },
+            { 13000, "stopBitsLabel" }, { 13016, "stopBitsComboBox" }, { 13050, "stopBitsComboBox.Items" },
+            { 13096, "stopBitsComboBox.Items1" }, { 13144, "stopBitsComboBox.Items2" },
+            { 13192, "parityLabel" }, { 13208, "parityComboBox" }, { 13240, "parityComboBox.Items" },
+            { 13284, "parityComboBox.Items1" }, { 13330, "parityComboBox.Items2" }, { 13376, "parityComboBox.Items3" },
+            { 13422, "parityComboBox.Items4" }, { 13468, "handshakeLabel" }, { 13484, "handshakeComboBox" },
+            { 13512, "handshakeComboBox.Items" }, { 13552, "handshakeComboBox.Items1" },
+            { 13594, "handshakeComboBox.Items2" }, { 13636, "handshakeComboBox.Items3" },
+            { 13678, "dtrCheckBox" }, { 13704, "rtsCheckBox" }, { 13730, "SetPortForm" },
+            // AnimateForm
+            { 15570, "AnimateForm" },
+            // Receive_: line end, default baud rate, Setting.txt link codes
+            { 6296, "\r\n" }, { 6366, "19200" }, { 2026, "3" }, { 6380, "2" }, { 6386, "1" }, { 6392, "0" },
+        };
+
+        public static string zhYpVaT1qf(int id)
+        {
+            return table[id];
+        }
+    }
+}
