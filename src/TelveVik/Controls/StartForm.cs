@@ -170,7 +170,7 @@ namespace TelveVik.Controls {
 			TalsaTecSys.DefaultDamPath = TalsaTecSys.GeoPathDirectoy + "\\航道坝体.dam";
 			TalsaTecSys.EllipseFilePath = TalsaTecSys.GeoPathDirectoy + "\\WGSToBJElli.dat";
 			TalsaTecSys.DefaultShipFile = Application.StartupPath + "\\Resource\\UserFormat\\航道形状.tab";
-			TalsaTecSys.CurrentDisplayConfig = new DisplayConfig(Application.StartupPath + "\\Resource\\未命名铺底图.jpg");
+			TalsaTecSys.CurrentDisplayConfig = new DisplayConfig(Application.StartupPath + "\\Resource\\DisplayConfig.ini");
 			TalsaTecSys.CurrentDisplayConfig.LoadParam();
 
 			TalsaTecSys.UserFormatDirectoy = Application.StartupPath + "\\Resource\\UserFormat";

@@ -71,10 +71,10 @@ namespace TelveVik.Controls
             }
             else
             {
-                strParaFileName = info[0].Directory + "" + info[0].Name + "";
+                strParaFileName = info[0].Directory + "\\" + info[0].Name + ".mprh";
                 if (TelveVik.DataSturct.TalsaTecSys.ProjectTask.LoadParam(strParaFileName))
                 {
-                    if (TelveVik.DataSturct.TalsaTecSys.CurrentCoord.LoadParam(Path.GetDirectoryName(strParaFileName) + "" + TelveVik.DataSturct.TalsaTecSys.ProjectTask.ProjectCoord.DamName + ""))
+                    if (TelveVik.DataSturct.TalsaTecSys.CurrentCoord.LoadParam(Path.GetDirectoryName(strParaFileName) + "\\TalsaTec\\" + TelveVik.DataSturct.TalsaTecSys.ProjectTask.ProjectCoord.DamName + ".dxf"))
                     {
                         TelveVik.DataSturct.TalsaTecSys.CurrentProjectPath = strParaFileName;
                     }
@@ -95,8 +95,8 @@ namespace TelveVik.Controls
             {
                 infoType = new ProjectTabInfo();
                 DateTime dateTimeNow = DateTime.Now;
-                infoType.Name = (dateTimeNow.Year.ToString() + dateTimeNow.Month.ToString("") + dateTimeNow.Day.ToString("") + "" + dateTimeNow.Hour.ToString("") + dateTimeNow.Minute.ToString("") + dateTimeNow.Second.ToString(""));
-                infoType.Directory = (TelveVik.DataSturct.TalsaTecSys.ProjectsDirectoy + "" + infoType.Name);
+                infoType.Name = (dateTimeNow.Year.ToString() + dateTimeNow.Month.ToString("00") + dateTimeNow.Day.ToString("00") + "_" + dateTimeNow.Hour.ToString("00") + dateTimeNow.Minute.ToString("00") + dateTimeNow.Second.ToString("00"));
+                infoType.Directory = (TelveVik.DataSturct.TalsaTecSys.ProjectsDirectoy + "\\" + infoType.Name);
                 if (!TelveVik.DataSturct.TalsaTecSys.ProjectTask.CreateNewProject(infoType.Directory, infoType.Name))
                 {
                     MessageBox.Show(TelveVik.Properties.Resources.Ck22kRiLp());
@@ -104,9 +104,9 @@ namespace TelveVik.Controls
                     return;
                 }
                 projectFile.AddProjectInfo(infoType);
-                TelveVik.DataSturct.TalsaTecSys.CurrentProjectPath = (infoType.Directory + "" + infoType.Name + "");
+                TelveVik.DataSturct.TalsaTecSys.CurrentProjectPath = (infoType.Directory + "\\" + infoType.Name + ".mprh");
                 TelveVik.DataSturct.TalsaTecSys.ProjectTask.LoadParam(TelveVik.DataSturct.TalsaTecSys.CurrentProjectPath);
-                TelveVik.DataSturct.TalsaTecSys.CurrentCoord.LoadParam(Path.GetDirectoryName(TelveVik.DataSturct.TalsaTecSys.CurrentProjectPath) + "" + TelveVik.DataSturct.TalsaTecSys.ProjectTask.ProjectCoord.DamName + "");
+                TelveVik.DataSturct.TalsaTecSys.CurrentCoord.LoadParam(Path.GetDirectoryName(TelveVik.DataSturct.TalsaTecSys.CurrentProjectPath) + "\\TalsaTec\\" + TelveVik.DataSturct.TalsaTecSys.ProjectTask.ProjectCoord.DamName + ".dxf");
                 projectFile.Save();
             }
         }
@@ -178,6 +178,7 @@ namespace TelveVik.Controls
                 {
                     MessageBox.Show(Properties.Resources.qXSMZROcX9(), Properties.Resources.NLfMotuYgl(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     this.Close();
+                    return;
                 }
                 AutoOpenProject();
                 threadInit = new Thread(new ThreadStart(Threadslipnotes));

@@ -1,0 +1,24 @@
+namespace TelveVik.Properties
+{
+    // Start-up resources: splash images, splash and dongle messages, BaseMainFrm's texts.
+    internal partial class Resources
+    {
+        internal static System.Drawing.Bitmap jcDogWarn => (System.Drawing.Bitmap)ResourceManager.GetObject("jcDogWarn", resourceCulture);
+        internal static System.Drawing.Bitmap dogwaiting => (System.Drawing.Bitmap)ResourceManager.GetObject("dogwaiting", resourceCulture);
+        internal static System.Drawing.Bitmap uges_loaing_page => (System.Drawing.Bitmap)ResourceManager.GetObject("uges_loaing_page", resourceCulture);
+
+        internal static string StartLoadConfig => ResourceManager.GetString("StartLoadConfig", resourceCulture);
+        internal static string StartLoadDone => ResourceManager.GetString("StartLoadDone", resourceCulture);
+        internal static string DogOfSoft1Found => ResourceManager.GetString("DogOfSoft1Found", resourceCulture);
+        internal static string DogOfSoft2Found => ResourceManager.GetString("DogOfSoft2Found", resourceCulture);
+        internal static string DogNotFound => ResourceManager.GetString("DogNotFound", resourceCulture);
+        internal static string DogTimeout => ResourceManager.GetString("DogTimeout", resourceCulture);
+
+        internal static string wxCMXwD8oO() => ResourceManager.GetString("wxCMXwD8oO", resourceCulture);
+        internal static string Ck22kRiLp() => ResourceManager.GetString("Ck22kRiLp", resourceCulture);
+        internal static string SlsMLLiLCf() => ResourceManager.GetString("SlsMLLiLCf", resourceCulture);
+        internal static string KlMMI3FVfb() => ResourceManager.GetString("KlMMI3FVfb", resourceCulture);
+        internal static string qXSMZROcX9() => ResourceManager.GetString("qXSMZROcX9", resourceCulture);
+        internal static string NLfMotuYgl() => ResourceManager.GetString("NLfMotuYgl", resourceCulture);
+    }
+}
