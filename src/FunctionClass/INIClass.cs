@@ -27,6 +27,7 @@ namespace TelveVik.FunctionClass
             int i = WinAPI.GetPrivateProfileString(section, key, "",temp, 500,this.inipath);
             return temp.ToString();
         }
+        public string IniReadValue(string s, string k) { return ReadString(s, k); }
         public string ReadString(string section, string key, string def)
         {
             StringBuilder temp = new StringBuilder(500);

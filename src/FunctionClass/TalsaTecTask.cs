@@ -23,6 +23,7 @@ namespace TelveVik.FunctionClass
                 System.IO.Directory.CreateDirectory(directory + "\\四性检测\\观测加载基线检测记录");
                 System.IO.Directory.CreateDirectory(directory + "\\四性检测\\激光四性检测报告");
                 System.IO.Directory.CreateDirectory(directory + "\\四性检测\\激光四性检测记录");
+                System.IO.Directory.CreateDirectory(directory + "\\TalsaTec");
             }         
             catch
             {
@@ -50,7 +51,7 @@ namespace TelveVik.FunctionClass
             {
                 return false ;
             }
-            return _task.SaveParam(directory + "\\" + name + ".him");
+            return _task.SaveParam(directory + "\\" + name + ".mprh");
         }
         
         //0 create from file

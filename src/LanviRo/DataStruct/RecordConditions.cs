@@ -66,5 +66,9 @@ namespace TelveVik.DataSturct
         /// 时间间隔
         /// </summary>
         public double TimeInterval;
+        public int MarkTimeInterval;
+        public int MarkDistanceInterval;
+        public void Count(int n) { FileMaxSize = n; }
+        public void Index(int n) { PositionDelay = n; }
     }
 }

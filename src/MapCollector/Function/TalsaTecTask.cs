@@ -15,6 +15,8 @@ namespace TelveVik.FunctionClass
             {
                 return false;
             }
+            if (new INIClass(filePath).ReadString("SoftwarePara", "SoftwareType") != "")
+                return LoadParam(filePath, new List<string> { "ProjectInfo", "ProjectCoord", "BoatContour", "DeviceSpeed", "DeviceSounder", "DevicePRH", "DevicePRH_2", "DeviceSirius", "DevicePPS", "SurveyLineNameConfig", "MapParam", "DeviceRecord", "PlaceholderSection1", "PlaceholderSection2", "PlaceholderSection3", "PlaceholderSection4", "PlaceholderSection5" });
             INIClass iNIClass = new INIClass(filePath);
             string section = "CamcraParam";
             CamcraParam.DVRIPAddress = iNIClass.IniReadValue(section, "DVRIPAddress");
@@ -940,9 +942,9 @@ namespace TelveVik.FunctionClass
             try
             {
                 string[] array2 = value5.Split(',');
-                DevicePositionParam.HeadingOffset = QUADATIAUtility.ConvertFromString(array2[0]);
-                DevicePositionParam.PitchOffset = QUADATIAUtility.ConvertFromString(array2[1]);
-                DevicePositionParam.RollOffset = QUADATIAUtility.ConvertFromString(array2[2]);
+                DevicePositionParam.HeadingOffset = (float)QUADATIAUtility.ConvertFromString(array2[0]);
+                DevicePositionParam.PitchOffset = (float)QUADATIAUtility.ConvertFromString(array2[1]);
+                DevicePositionParam.RollOffset = (float)QUADATIAUtility.ConvertFromString(array2[2]);
             }
             catch (Exception)
             {
@@ -950,8 +952,8 @@ namespace TelveVik.FunctionClass
             try
             {
                 string[] array3 = value8.Split(',');
-                DevicePositionParam.GpsPosX = QUADATIAUtility.ConvertFromString(array3[0]);
-                DevicePositionParam.GpsPosY = QUADATIAUtility.ConvertFromString(array3[1]);
+                DevicePositionParam.GpsPosX = (float)QUADATIAUtility.ConvertFromString(array3[0]);
+                DevicePositionParam.GpsPosY = (float)QUADATIAUtility.ConvertFromString(array3[1]);
             }
             catch (Exception)
             {
@@ -959,9 +961,9 @@ namespace TelveVik.FunctionClass
             try
             {
                 string[] array4 = value9.Split(',');
-                DevicePositionParam.TransducerPosX = QUADATIAUtility.ConvertFromString(array4[0]);
-                DevicePositionParam.TransducerPosY = QUADATIAUtility.ConvertFromString(array4[1]);
-                DevicePositionParam.TransducerPosH = QUADATIAUtility.ConvertFromString(array4[2]);
+                DevicePositionParam.TransducerPosX = (float)QUADATIAUtility.ConvertFromString(array4[0]);
+                DevicePositionParam.TransducerPosY = (float)QUADATIAUtility.ConvertFromString(array4[1]);
+                DevicePositionParam.TransducerPosH = (float)QUADATIAUtility.ConvertFromString(array4[2]);
             }
             catch (Exception)
             {
@@ -969,9 +971,9 @@ namespace TelveVik.FunctionClass
             try
             {
                 string[] array5 = value10.Split(',');
-                DevicePositionParam.PRHPosX = QUADATIAUtility.ConvertFromString(array5[0]);
-                DevicePositionParam.PRHPosY = QUADATIAUtility.ConvertFromString(array5[1]);
-                DevicePositionParam.PRHPosH = QUADATIAUtility.ConvertFromString(array5[2]);
+                DevicePositionParam.PRHPosX = (float)QUADATIAUtility.ConvertFromString(array5[0]);
+                DevicePositionParam.PRHPosY = (float)QUADATIAUtility.ConvertFromString(array5[1]);
+                DevicePositionParam.PRHPosH = (float)QUADATIAUtility.ConvertFromString(array5[2]);
             }
             catch (Exception)
             {

@@ -1,5 +1,4 @@
 using System.Net;
-using QUADATIAWin32.WindowAPI;
 using TelveVik.FunctionClass;
 
 namespace TelveVik.DataSturct

@@ -1,6 +1,5 @@
 using System.Net;
 using TelveVik.FunctionClass;
-using QUADATIAWin32.WindowAPI;
 
 namespace TelveVik.DataSturct
 {
@@ -26,6 +25,7 @@ namespace TelveVik.DataSturct
                 localPort = localPort,
                 remoteIPAddress = remoteIPAddress,
                 remotePort = remotePort,
+                HighE = HighE,
                 DeviceType = DeviceType,
                 FormatName = FormatName,
                 HeadingDeviceType = HeadingDeviceType,

@@ -1,4 +1,3 @@
-using QUADATIAWin32.WindowAPI;
 
 namespace TelveVik.DataSturct
 {

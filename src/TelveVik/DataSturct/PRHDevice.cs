@@ -1,6 +1,5 @@
 using System;
 using QUADATIA.Basic;
-using QUADATIAWin32.WindowAPI;
 
 namespace TelveVik.DataSturct
 {

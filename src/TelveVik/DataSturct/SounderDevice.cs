@@ -1,5 +1,4 @@
 using System;
-using QUADATIAWin32.WindowAPI;
 
 namespace TelveVik.DataSturct
 {

@@ -1,12 +1,8 @@
-using HC_Redevelopment.DataSturct;
-using HCCommClassLibrary;
-using HCDefine;
 using TelveVik.DataSturct;
 using System.Drawing;
 using System.Drawing.Design;
 using System.IO.Ports;
 using System.Runtime.CompilerServices;
-using ZTimer;
 
 namespace TelveVik.FunctionClass
 {

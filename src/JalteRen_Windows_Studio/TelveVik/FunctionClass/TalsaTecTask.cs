@@ -7,7 +7,7 @@ using System.IO.Ports;
 using System.Linq;
 using System.Net;
 using System.Runtime.CompilerServices;
-using ZHDCommLib;
+using ZhdCommunication = TelveVik.FunctionClass.QuadatiaCommunication;
 
 namespace TelveVik.FunctionClass
 {
@@ -595,6 +595,7 @@ namespace TelveVik.FunctionClass
 						catch
 						{
 						}
+						if (bool.TryParse(ini.ReadString(section, "IsReturnMarkData"), out bool returnMark)) RecordParam.IsReturnMarkData = returnMark;
 						break;
 
 					case "PlaceholderSection1":
@@ -861,13 +862,14 @@ namespace TelveVik.FunctionClass
 						catch
 						{
 						}
+						if (double.TryParse(ini.ReadString(section, "HighE"), out double headingHighE)) DeviceHeadingNet.HighE = headingHighE;
 						break;
 
 					case "PlaceholderSection4":
 						section = "PlaceholderSection4";
 						try
 						{
-							text = ini.ReadString(section, "PlaceholderKey10");
+							text = ini.ReadString(section, "PlaceholderKey5");
 							DeviceAttitudeNet.CommType = (ZhdCommunication)Enum.Parse(typeof(ZhdCommunication), text);
 						}
 						catch
@@ -971,6 +973,7 @@ namespace TelveVik.FunctionClass
 						catch
 						{
 						}
+						if (double.TryParse(ini.ReadString(section, "HighE"), out double attitudeHighE)) DeviceAttitudeNet.HighE = attitudeHighE;
 						break;
 
 					case "PlaceholderSection5":

@@ -183,8 +183,8 @@ namespace TelveVik.FunctionClass {
 
                 section = (string)GetString(5296);
                 WriteIniValue(ini, section, GetString(5114), DeviceHeadingNet.CommType.ToString());
-                WriteIniValue(ini, section, GetString(4068), ((int)(byte)DeviceHeadingNet.DeviceType).ToString());
-                WriteIniValue(ini, section, GetString(4092), DeviceHeadingNet.FormatName);
+                WriteIniValue(ini, section, GetString(4068), ((int)(byte)DeviceHeadingNet.HeadingDeviceType).ToString());
+                WriteIniValue(ini, section, GetString(4092), DeviceHeadingNet.HeadingFormatName);
                 WriteIniValue(ini, section, GetString(4116), DeviceHeadingNet.PortName);
                 WriteIniValue(ini, section, GetString(4136), DeviceHeadingNet.BaudRate.ToString());
                 WriteIniValue(ini, section, GetString(4156), DeviceHeadingNet.Settings.DataBits.ToString());
@@ -201,8 +201,8 @@ namespace TelveVik.FunctionClass {
 
                 section = (string)GetString(5254);
                 WriteIniValue(ini, section, GetString(5114), DeviceAttitudeNet.CommType.ToString());
-                WriteIniValue(ini, section, GetString(4068), ((int)(byte)DeviceAttitudeNet.DeviceType).ToString());
-                WriteIniValue(ini, section, GetString(4092), DeviceAttitudeNet.FormatName);
+                WriteIniValue(ini, section, GetString(4068), ((int)(byte)DeviceAttitudeNet.AttitudeDeviceType).ToString());
+                WriteIniValue(ini, section, GetString(4092), DeviceAttitudeNet.AttitudeFormatName);
                 WriteIniValue(ini, section, GetString(4116), DeviceAttitudeNet.PortName);
                 WriteIniValue(ini, section, GetString(4136), DeviceAttitudeNet.BaudRate.ToString());
                 WriteIniValue(ini, section, GetString(4156), DeviceAttitudeNet.Settings.DataBits.ToString());

@@ -3,10 +3,9 @@ using System.Linq;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using TelveVik.DataSturct;
-using QUADATIA.Coords;
 namespace TelveVik.FunctionClass
 {
-    public class TalsaTecTask
+    public partial class TalsaTecTask
     {
         /// <summary>
         /// 工程信息
@@ -146,9 +145,9 @@ namespace TelveVik.FunctionClass
                 DeviceParasGNSS.Settings.Parity = System.IO.Ports.Parity.None;
                 DeviceParasGNSS.Settings.StopBits = System.IO.Ports.StopBits.One;
                 DeviceParasGNSS.Settings.Handshake = System.IO.Ports.Handshake.None;
-                DeviceParasGNSS.localIPAddress = System.Net.IPAddress.Parse("NetIP.LocalHost");
+                DeviceParasGNSS.localIPAddress = System.Net.IPAddress.Parse("127.0.0.1");
                 DeviceParasGNSS.localPort = 6868;
-                DeviceParasGNSS.remoteIPAddress = System.Net.IPAddress.Parse("NetIP.LocalHost");
+                DeviceParasGNSS.remoteIPAddress = System.Net.IPAddress.Parse("127.0.0.1");
                 DeviceParasGNSS.remotePort = 6868;
             }
             //声纳
@@ -208,9 +207,9 @@ namespace TelveVik.FunctionClass
                 DeviceAttitudeNet.Settings.Parity = System.IO.Ports.Parity.None;
                 DeviceAttitudeNet.Settings.StopBits = System.IO.Ports.StopBits.One;
                 DeviceAttitudeNet.Settings.Handshake = System.IO.Ports.Handshake.None;
-                DeviceAttitudeNet.localIPAddress = System.Net.IPAddress.Parse("NetIP.LocalHost");
+                DeviceAttitudeNet.localIPAddress = System.Net.IPAddress.Parse("127.0.0.1");
                 DeviceAttitudeNet.localPort = 8114;
-                DeviceAttitudeNet.remoteIPAddress = System.Net.IPAddress.Parse("NetIP.LocalHost");
+                DeviceAttitudeNet.remoteIPAddress = System.Net.IPAddress.Parse("127.0.0.1");
                 DeviceAttitudeNet.remotePort = 8115;
             }
             DeviceHeadingNet = new HeadingDeviceNet();//航向
@@ -226,9 +225,9 @@ namespace TelveVik.FunctionClass
                 DeviceHeadingNet.Settings.Parity = System.IO.Ports.Parity.None;
                 DeviceHeadingNet.Settings.StopBits = System.IO.Ports.StopBits.One;
                 DeviceHeadingNet.Settings.Handshake = System.IO.Ports.Handshake.None;
-                DeviceHeadingNet.localIPAddress = System.Net.IPAddress.Parse("NetIP.LocalHost");
+                DeviceHeadingNet.localIPAddress = System.Net.IPAddress.Parse("127.0.0.1");
                 DeviceHeadingNet.localPort = 8114;
-                DeviceHeadingNet.remoteIPAddress = System.Net.IPAddress.Parse("NetIP.LocalHost");
+                DeviceHeadingNet.remoteIPAddress = System.Net.IPAddress.Parse("127.0.0.1");
                 DeviceHeadingNet.remotePort = 8115;
             }
             //集成设备
