@@ -62,10 +62,14 @@ namespace TelveVik.Tests
         {
             TalsaTecTask saved = FilledTask();
             string path = temp + "\\task.mprh";
+            string version = TalsaTecSys.SoftwareVersion;
+            TalsaTecSys.SoftwareVersion = "0.9";
             Assert.True(saved.SaveParam(path));
+            TalsaTecSys.SoftwareVersion = version;
 
             TalsaTecTask loaded = new TalsaTecTask();
             Assert.True(loaded.LoadParam(path));
+            Assert.Equal(version, TalsaTecSys.SoftwareVersion); // the running program's version stays
             AssertSameFields(saved, loaded, "task");
 
             // the slips mended: attitude CommType key, heading/attitude type and format, HighE, IsReturnMarkData
@@ -87,14 +91,12 @@ namespace TelveVik.Tests
         {
             string path = temp + "\\task.mprh";
             Assert.True(FilledTask().SaveParam(path));
-            string software = TalsaTecSys.SoftwareVersion;
 
             TalsaTecTask loaded = new TalsaTecTask();
             Assert.True(loaded.LoadParam(path, new List<string> { "ProjectInfo", "PlaceholderSection4" }));
             Assert.Equal("测量任务", loaded.ProjectInfo.ProjectTask);
             Assert.Equal(7006, loaded.DeviceAttitudeNet.remotePort);
             Assert.Equal(new TalsaTecTask().BoatShape.Width, loaded.BoatShape.Width);
-            Assert.Equal(software, TalsaTecSys.SoftwareVersion);
         }
 
         [Fact]
