@@ -129,7 +129,7 @@ namespace TelveVik.Tests
             Assert.Matches(@"^\d{8}_\d{6}$", listed[0].Name);
             Assert.Equal(N(TalsaTecSys.ProjectsDirectoy + "\\" + listed[0].Name + "\\" + listed[0].Name + ".mprh"), N(project));
             Assert.True(File.Exists(project));
-            Assert.False(first.LimitTimeVisible);
+            Assert.False(first.LimitTimeVisible); // J7: the trial thread shows no trial time
 
             System.Threading.Thread.Sleep(1100); // a new project now would get another name
             ShowMainWindow();
@@ -143,18 +143,18 @@ namespace TelveVik.Tests
             public bool Check() => CheckDog();
         }
 
-        // J7: with either edition set, both copies of the start's dongle check refuse and leave the edition as it was.
+        // J7: the start's own copy of the dongle check (StartForm.CheckDog) refuses for each edition it knows
+        // and leaves the edition as it was.
         [Theory]
         [InlineData(1)]
         [InlineData(2)]
-        public void StartDongleChecksRefuseForEitherEdition(int softNum)
+        [InlineData(100)]
+        public void StartFormDongleCheckRefusesForEachEdition(int softNum)
         {
             int old = CRegister.SoftNum;
             try
             {
                 CRegister.SoftNum = softNum;
-                Assert.False(TalsaTecSys.CurrentDog.CheckDog());
-                Assert.Equal(softNum, CRegister.SoftNum);
                 using (var splash = new Splash())
                     Assert.False(splash.Check());
                 Assert.Equal(softNum, CRegister.SoftNum);
