@@ -44,7 +44,7 @@ namespace TelveVik.Controls
 	    public bool IsLatitude
 		{
 			get { return m_bLatitude; }
-			set { m_bLatitude = value; }
+			set { m_dbValue = GetDouble(); m_bLatitude = value; Text = GetString(); }
 		}
 		
         public CoordUnits InputMode
@@ -567,40 +567,40 @@ namespace TelveVik.Controls
 			{
 				if (this.m_nType == CoordUnits.typeD)
 				{
-					return tmpValue.ToString(".00") + "°" + (this.m_dbValue >= 0 ? "N" : "S");
+					return tmpValue.ToString("00.00") + "°" + (this.m_dbValue >= 0 ? "N" : "S");
 				}
 				else if (this.m_nType == CoordUnits.typeDM)
 				{
 					int gbDu = (int)tmpValue;
 					double gbFen = (tmpValue - gbDu) * 60;
-					return gbDu.ToString("00") + "°" + gbFen.ToString(".0") + "′" + (this.m_dbValue >= 0 ? "N" : "S");
+					return gbDu.ToString("00") + "°" + gbFen.ToString("00.0") + "′" + (this.m_dbValue >= 0 ? "N" : "S");
 				}
 				else
 				{
 					int gbDu = (int)tmpValue;
 					int gbFen = (int)((tmpValue - gbDu) * 60);
 					double gbMiao = ((tmpValue - gbDu) * 60 - gbFen) * 60;
-					return gbDu.ToString("00") + "°" + gbFen.ToString("00") + "′" + gbMiao.ToString(".00") + "″" + (this.m_dbValue >= 0 ? "N" : "S");
+					return gbDu.ToString("00") + "°" + gbFen.ToString("00") + "′" + gbMiao.ToString("00.00") + "″" + (this.m_dbValue >= 0 ? "N" : "S");
 				}
 			}
 			else
 			{
 				if (this.m_nType == CoordUnits.typeD)
 				{
-					return tmpValue.ToString(".00") + "°" + (this.m_dbValue >= 0 ? "E" : "W");
+					return tmpValue.ToString("000.00") + "°" + (this.m_dbValue >= 0 ? "E" : "W");
 				}
 				else if (this.m_nType == CoordUnits.typeDM)
 				{
 					int lBVDu = (int)tmpValue;
 					double lBVFen = (tmpValue - lBVDu) * 60;
-					return lBVDu.ToString("000") + "°" + lBVFen.ToString(".0") + "′" + (this.m_dbValue >= 0 ? "E" : "W");
+					return lBVDu.ToString("000") + "°" + lBVFen.ToString("00.0") + "′" + (this.m_dbValue >= 0 ? "E" : "W");
 				}
 				else
 				{
 					int lBVDu = (int)tmpValue;
 					int lBVFen = (int)((tmpValue - lBVDu) * 60);
 					double lBVMiao = ((tmpValue - lBVDu) * 60 - lBVFen) * 60;
-					return lBVDu.ToString("000") + "°" + lBVFen.ToString("00") + "′" + lBVMiao.ToString(".00") + "″" + (this.m_dbValue >= 0 ? "E" : "W");
+					return lBVDu.ToString("000") + "°" + lBVFen.ToString("00") + "′" + lBVMiao.ToString("00.00") + "″" + (this.m_dbValue >= 0 ? "E" : "W");
 				}
 			}
 		}

@@ -220,10 +220,10 @@ namespace TelveVik.Controls
             fmin = (deg - (int)deg) * 60;
             sec = (fmin - (int)fmin) * 60;
             string strValue = "";
-            string degFormat = "0";
+            string degFormat = "000";
             if (m_AngleType == AngleFormat.Latitude)
             {
-                degFormat = "";
+                degFormat = "00";
             }
 
             switch (m_nUnitType)
@@ -238,7 +238,7 @@ namespace TelveVik.Controls
                         deg++;
                     }
                     strValue = ((int)deg).ToString(degFormat) + "-" + 
-                        fmin.ToString("" + strFormat) + "－";
+                        fmin.ToString("00" + strFormat) + "－";
                     break;
                 default:
                     if (Math.Round(sec, 4) >= 60)
@@ -251,8 +251,8 @@ namespace TelveVik.Controls
                         fmin = 0;
                         deg++;
                     }
-                    strValue = ((int)deg).ToString(degFormat) + "-" + ((int)fmin).ToString("") +
-                       "－" + sec.ToString("" + strFormat) + "\""; 
+                    strValue = ((int)deg).ToString(degFormat) + "-" + ((int)fmin).ToString("00") +
+                       "－" + sec.ToString("00" + strFormat) + "\""; 
                     break;
             }
 

@@ -151,7 +151,7 @@ namespace TelveVik.FunctionClass
         {
             try
             {
-                return s != "UNREADABLE" && s != "False";
+                return s == "1" || string.Equals(s, "True", StringComparison.OrdinalIgnoreCase);
             }
             catch
             {

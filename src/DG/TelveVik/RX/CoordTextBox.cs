@@ -5,49 +5,49 @@ namespace TelveVik.Controls
     public partial class CoordTextBox : TextBox
     {
         #region 转换函数
-        private double SwitchToDegrees()
+        private double GetAngel()
         {
             try
             {
-                if (moCqnYCp73 == UnitFormat.typeDD)
+                if (m_nUnitType == UnitFormat.typeD)
                 {
-                    if (N9uqGdBiU6 == AngleFormat.Latitude)
+                    if (m_AngleType == AngleFormat.Latitude)
                     {
-                        double number1 = double.Parse(this.Text.Substring(0, 3 + kAwqcdSBoO));
+                        double number1 = double.Parse(this.Text.Substring(0, 3 + m_nDecimalPlaces));
                         if (this.Text.Substring(this.Text.Length - 1, 1) == "S")
                             number1 = -number1;
                         return number1;
                     }
 
-                    if (N9uqGdBiU6 == AngleFormat.Longitude)
+                    if (m_AngleType == AngleFormat.Longitude)
                     {
-                        double number1 = double.Parse(this.Text.Substring(0, 4 + kAwqcdSBoO));
+                        double number1 = double.Parse(this.Text.Substring(0, 4 + m_nDecimalPlaces));
                         if (this.Text.Substring(this.Text.Length - 1, 1) == "W")
                             number1 = -number1;
                         return number1;
                     }
 
-                    double number = double.Parse(this.Text.Substring(1, 4 + kAwqcdSBoO));
-                    if (this.Text.Substring(0, 1) == "-")
+                    double number = double.Parse(this.Text.Substring(1, 4 + m_nDecimalPlaces));
+                    if (this.Text.Substring(0, 1) == "−")
                         number = -number;
                     return number;
                 }
-                else if (moCqnYCp73 == UnitFormat.typeDM)
+                else if (m_nUnitType == UnitFormat.typeDM)
                 {
-                    if (N9uqGdBiU6 == AngleFormat.Latitude)
+                    if (m_AngleType == AngleFormat.Latitude)
                     {
                         double number1 = double.Parse(this.Text.Substring(0, 2));
-                        double number2 = double.Parse(this.Text.Substring(3, 3 + kAwqcdSBoO));
+                        double number2 = double.Parse(this.Text.Substring(3, 3 + m_nDecimalPlaces));
                         double result = number1 + number2 / 60;
                         if (this.Text.Substring(this.Text.Length - 1) == "S")
                             result = -result;
                         return result;
                     }
 
-                    if (N9uqGdBiU6 == AngleFormat.Longitude)
+                    if (m_AngleType == AngleFormat.Longitude)
                     {
                         double number1 = double.Parse(this.Text.Substring(0, 3));
-                        double number2 = double.Parse(this.Text.Substring(4, 3 + kAwqcdSBoO));
+                        double number2 = double.Parse(this.Text.Substring(4, 3 + m_nDecimalPlaces));
                         double result = number1 + number2 / 60;
                         if (this.Text.Substring(this.Text.Length - 1, 1) == "W")
                             result = -result;
@@ -55,30 +55,30 @@ namespace TelveVik.Controls
                     }
 
                     double number3 = double.Parse(this.Text.Substring(1, 3));
-                    double number4 = double.Parse(this.Text.Substring(5, 3 + kAwqcdSBoO));
+                    double number4 = double.Parse(this.Text.Substring(5, 3 + m_nDecimalPlaces));
                     double value = number3 + number4 / 60;
-                    if (this.Text.Substring(0, 1) == "-")
+                    if (this.Text.Substring(0, 1) == "−")
                         value = -value;
                     return value;
                 }
                 else
                 {
-                    if (N9uqGdBiU6 == AngleFormat.Latitude)
+                    if (m_AngleType == AngleFormat.Latitude)
                     {
                         double number1 = double.Parse(this.Text.Substring(0, 2));
                         double number2 = double.Parse(this.Text.Substring(3, 2));
-                        double number3 = double.Parse(this.Text.Substring(6, 3 + kAwqcdSBoO));
+                        double number3 = double.Parse(this.Text.Substring(6, 3 + m_nDecimalPlaces));
                         double result = number1 + number2 / 60 + number3 / 3600;
                         if (this.Text.Substring(this.Text.Length - 1, 1) == "S")
                             result = -result;
                         return result;
                     }
 
-                    if (N9uqGdBiU6 == AngleFormat.Longitude)
+                    if (m_AngleType == AngleFormat.Longitude)
                     {
                         double number1 = double.Parse(this.Text.Substring(0, 3));
                         double number2 = double.Parse(this.Text.Substring(4, 2));
-                        double number3 = double.Parse(this.Text.Substring(7, 3 + kAwqcdSBoO));
+                        double number3 = double.Parse(this.Text.Substring(7, 3 + m_nDecimalPlaces));
                         double result = number1 + number2 / 60 + number3 / 3600;
                         if (this.Text.Substring(this.Text.Length - 1, 1) == "W")
                             result = -result;
@@ -87,9 +87,9 @@ namespace TelveVik.Controls
 
                     double number4 = double.Parse(this.Text.Substring(1, 3));
                     double number5 = double.Parse(this.Text.Substring(5, 2));
-                    double number6 = double.Parse(this.Text.Substring(8, 3 + kAwqcdSBoO));
+                    double number6 = double.Parse(this.Text.Substring(8, 3 + m_nDecimalPlaces));
                     double value = number4 + number5 / 60 + number6 / 3600;
-                    if (this.Text.Substring(0, 1) == "-")
+                    if (this.Text.Substring(0, 1) == "−")
                         value = -value;
                     return value;
                 }

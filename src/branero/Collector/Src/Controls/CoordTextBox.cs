@@ -5,19 +5,19 @@ namespace TelveVik.Controls
 {
     public partial class CoordTextBox:TextBox
     {
-        private const string FirstFieldName = "FirstField";
-        private const string SecondFieldName = "SecondField";
-        private const string ThirdFieldName = "ThirdField";
-        private const string FourthFieldName = "FourthField";
+        private const string FirstFieldName = "-";
+        private const string SecondFieldName = "－";
+        private const string ThirdFieldName = "\"";
+        private const string FourthFieldName = ".";
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            if ((this.N9uqGdBiU6 == AngleFormat.Latitude) || (this.N9uqGdBiU6 == AngleFormat.Longitude))
+            if ((this.m_AngleType == AngleFormat.Latitude) || (this.m_AngleType == AngleFormat.Longitude))
             {
                 if (base.SelectionStart < this.Text.Length)
                 {
                     this.SelectionLength = 1;
-                    if ((this.Name == FirstFieldName) || (this.Name == ThirdFieldName) || (this.Name == FourthFieldName) || (this.Name == SecondFieldName))
+                    if ((this.SelectedText == FirstFieldName) || (this.SelectedText == ThirdFieldName) || (this.SelectedText == FourthFieldName) || (this.SelectedText == SecondFieldName))
                     {
                         this.SelectionStart = base.SelectionStart + 1;
                         this.SelectionLength = 1;
@@ -32,7 +32,7 @@ namespace TelveVik.Controls
             else if (base.SelectionStart < this.Text.Length - 1)
             {
                 this.SelectionLength = 1;
-                if ((this.Name == FirstFieldName) || (this.Name == ThirdFieldName) || (this.Name == FourthFieldName) || (this.Name == SecondFieldName))
+                if ((this.SelectedText == FirstFieldName) || (this.SelectedText == ThirdFieldName) || (this.SelectedText == FourthFieldName) || (this.SelectedText == SecondFieldName))
                 {
                     this.SelectionStart = base.SelectionStart + 1;
                     this.SelectionLength = 1;
@@ -53,7 +53,7 @@ namespace TelveVik.Controls
                 {
                     this.SelectionLength = 1;
                 }
-                if ((this.Name == FirstFieldName) || (this.Name == SecondFieldName) || (this.Name == ThirdFieldName) || (this.Name == FourthFieldName))
+                if ((this.SelectedText == FirstFieldName) || (this.SelectedText == SecondFieldName) || (this.SelectedText == ThirdFieldName) || (this.SelectedText == FourthFieldName))
                 {
                     this.SelectionStart = 0;
                 }
@@ -66,11 +66,11 @@ namespace TelveVik.Controls
             {
                 this.SelectionLength = 1;
             }
-            if (this.Name == "")
+            if (this.SelectedText == "")
             {
                 this.SelectionLength = 1;
             }
-            if ((this.Name == FirstFieldName) || (this.Name == SecondFieldName) || (this.Name == ThirdFieldName) || (this.Name == FourthFieldName))
+            if ((this.SelectedText == FirstFieldName) || (this.SelectedText == SecondFieldName) || (this.SelectedText == ThirdFieldName) || (this.SelectedText == FourthFieldName))
             {
                 this.SelectionStart = base.SelectionStart + 1;
                 this.SelectionLength = 1;

@@ -1,0 +1,99 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using TelveVik.Controls;
+using TelveVik.DataSturct;
+using Xunit;
+
+namespace TelveVik.Tests
+{
+    public class CoordinatesFormsTests
+    {
+        const BindingFlags Prot = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        // a key pressed in a box: KeyDown, then the character as Windows hands it on (WM_CHAR)
+        internal static void Press(Control box, Keys key, char ch = '\0')
+        {
+            var down = new KeyEventArgs(key);
+            box.GetType().GetMethod("OnKeyDown", Prot).Invoke(box, new object[] { down });
+            if (ch == '\0' || down.SuppressKeyPress) return;
+            var m = Message.Create(box.Handle, 0x0102, (IntPtr)ch, IntPtr.Zero);
+            box.GetType().GetMethod("WndProc", Prot).Invoke(box, new object[] { m });
+        }
+
+        static void MouseUp(Control box) =>
+            box.GetType().GetMethod("OnMouseUp", Prot).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+
+        static T Shown<T>(Form form, T box) where T : Control
+        {
+            form.Controls.Add(box);
+            form.Show();
+            box.Focus();
+            return box;
+        }
+
+        // J12 + S1/S2: a value set reads back the same in D, DM and DMS, for latitude, longitude and plain angles, both signs
+        [Theory]
+        [InlineData(AngleFormat.Latitude, 5.25)]
+        [InlineData(AngleFormat.Latitude, -22.5123)]
+        [InlineData(AngleFormat.Longitude, 22.51)]
+        [InlineData(AngleFormat.Longitude, -113.0625)]
+        [InlineData(AngleFormat.None, 7.5)]
+        [InlineData(AngleFormat.None, -215.3)]
+        public void CoordTextBoxValueReadsBackInEachUnit(AngleFormat kind, double value)
+        {
+            using (var box = new CoordTextBox { AngleType = kind, DecimalPlaces = 4 })
+                foreach (UnitFormat unit in Enum.GetValues(typeof(UnitFormat)))
+                {
+                    box.UnitType = unit;
+                    box.Value = value;
+                    Assert.Equal(value, box.Value, 6);
+                }
+        }
+
+        // J12 + S3: a click that lands on a separator moves on to the next digit, so typing keeps the mask
+        [Fact]
+        public void CoordTextBoxTypedDigitAndHemisphereKey()
+        {
+            using (var form = new Form())
+            {
+                var box = Shown(form, new CoordTextBox { AngleType = AngleFormat.Latitude, UnitType = UnitFormat.typeDM, DecimalPlaces = 2 });
+                box.Value = -5.25;
+                Assert.Equal("05-15.00－S", box.Text);
+                box.Select(2, 1);               // the click left the "-" selected
+                MouseUp(box);
+                Assert.Equal(3, box.SelectionStart);
+                Press(box, Keys.D4, '4');       // 15' → 45'
+                Assert.Equal("05-45.00－S", box.Text);
+                box.Select(box.Text.Length - 1, 1);
+                Press(box, Keys.Up);            // S → N
+                Assert.Equal(5.75, box.Value, 6);
+            }
+        }
+
+        // J13 + S4/S5: the mask holds for small values, the hemisphere key works, and IsLatitude reformats
+        [Fact]
+        public void CoordTextBoxExTypedHemisphereAndKindChange()
+        {
+            using (var form = new Form())
+            {
+                var box = Shown(form, new CoordTextBoxEx { InputMode = CoordUnits.typeDMS });
+                box.Value = 5.5;
+                Assert.Equal("05°30′00.00″N", box.Text);
+                box.Select(box.Text.Length - 1, 1);
+                Press(box, Keys.S, 's');
+                Assert.Equal(-5.5, box.Value, 6);
+                box.Select(0, 1);
+                Press(box, Keys.D1, '1');
+                Assert.Equal(-15.5, box.Value, 6);
+
+                box.InputMode = CoordUnits.typeDM;
+                box.IsLatitude = false;
+                Assert.Equal("015°30.0′W", box.Text);
+                Assert.Equal(-15.5, box.Value, 6);
+                box.InputMode = CoordUnits.typeD;
+                Assert.Equal("015.50°W", box.Text);
+            }
+        }
+    }
+}
