@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using TelveVik.Controls;
 using TelveVik.DataSturct;
+using TelveVik.FunctionClass;
 using Xunit;
 
 namespace TelveVik.Tests
@@ -93,6 +94,83 @@ namespace TelveVik.Tests
                 Assert.Equal(-15.5, box.Value, 6);
                 box.InputMode = CoordUnits.typeD;
                 Assert.Equal("015.50°W", box.Text);
+            }
+        }
+            // answers the next modal CoordInput: fills it with the given point and presses OK
+        static void AnswerCoordInput(CoordLib point)
+        {
+            EventHandler idle = null;
+            idle = (o, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f is CoordInput input && f.Visible)
+                    {
+                        Application.Idle -= idle;
+                        input.Coord = point;
+                        foreach (Control c in input.Controls)
+                            if (c is Button b && b.DialogResult == DialogResult.OK) b.PerformClick();
+                        return;
+                    }
+            };
+            Application.Idle += idle;
+        }
+
+        // AnimateForm's User32 fade-out on close has no Mono counterpart; its platform check is issue 7's mend.
+        // Until that merge, unhook it so that Close runs the dialog's own FormClosing.
+        static CoordLibraryForm NewLibraryForm()
+        {
+            var form = new CoordLibraryForm();
+            var fade = typeof(SingleSurvey.Controls.AnimateForm).GetMethod("AnimatedForm_FormClosing", Prot);
+            if (fade != null)
+                form.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), form, fade);
+            return form;
+        }
+
+        static void Click(Form form, string name) => ((Button)form.Controls.Find(name, true)[0]).PerformClick();
+
+        // J11: the library dialog adds and modifies points through CoordInput, picks one, and keeps the library on close
+        [Fact]
+        public void CoordLibraryFormAddModifyPickAndReload()
+        {
+            if (TalsaTecSys.CurrentDisplayConfig == null)
+                TalsaTecSys.CurrentDisplayConfig = new DisplayConfig(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "coordtests_display.ini"));
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Application.StartupPath, "Resource", "Path"));
+            string libFile = System.IO.Path.Combine(Application.StartupPath, "Resource", "Path", "CoordLib.txt");
+            System.IO.File.Delete(libFile);
+            try
+            {
+                using (var form = NewLibraryForm())
+                {
+                    form.Show();
+                    var grid = (ListView)form.Controls.Find("ListView_CoordGrid", true)[0];
+                    Assert.Equal(7, grid.Columns.Count);
+                    AnswerCoordInput(new CoordLib(new Collector.PointXY(2500000, 500000), 1.5, 22.5, 114.25, 2.5, "P1"));
+                    Click(form, "Button_Add");
+                    Assert.Single(grid.Items);
+                    Assert.Equal("22°30.00000N", grid.Items[0].SubItems[4].Text);
+                    grid.Items[0].Selected = true;
+                    AnswerCoordInput(new CoordLib(new Collector.PointXY(2500010, 500020), 1.5, -22.5, -114.25, 2.5, "P2"));
+                    Click(form, "Button_Modify");
+                    Assert.Equal("P2", grid.Items[0].Text);
+                    grid.Items[0].Selected = true;
+                    Click(form, "Button_OK");
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                    Assert.Equal(-114.25, form.CoordData[0].L, 6);
+                    Assert.Equal(500020, form.CoordData[0].Coord.dEast, 6);
+                    form.Close();
+                }
+                using (var form = NewLibraryForm())
+                {
+                    form.Show();
+                    var grid = (ListView)form.Controls.Find("ListView_CoordGrid", true)[0];
+                    Assert.Single(grid.Items);
+                    Assert.Equal("2500010.000", grid.Items[0].SubItems[1].Text);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(libFile);
             }
         }
     }

@@ -23,6 +23,7 @@ namespace TelveVik.FunctionClass
 
             FilePath = path;
         }
+        public CoordLibrary() : this(System.Windows.Forms.Application.StartupPath + "\\Resource\\Path\\CoordLib.txt") { }
 
         /// <summary>
         /// 读取坐标库文件
@@ -156,8 +157,8 @@ namespace TelveVik.FunctionClass
             for (int i = 0; i < Count; i++)
             {
                 clbNew = new CoordLib();
-                clbNew.Coord.dNorth = dXFDataReader.pro_PointList[i].Point.X;
-                clbNew.Coord.dEast = dXFDataReader.pro_PointList[i].Point.Y;
+                clbNew.Coord.dNorth = dXFDataReader.pro_PointList[i].Point.Y;
+                clbNew.Coord.dEast = dXFDataReader.pro_PointList[i].Point.X;
                 clbNew.h = dXFDataReader.pro_PointList[i].Point.Z;
                 clbNew.Name = "DXFClb" + i.ToString();
                 TalsaTecSys.CurrentCoord.xyhtoBLH(clbNew.Coord.dNorth, clbNew.Coord.dEast, clbNew.h, ref clbNew.B, ref clbNew.L, ref clbNew.H);

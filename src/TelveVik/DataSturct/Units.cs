@@ -114,7 +114,7 @@ namespace TelveVik.DataSturct
                     Minute = 0;
                 }
                 if (flag)
-                    return "E" + Degree.ToString().PadLeft(2, '0') + "°" + Minute + "'" + Second.ToString("f5") + "\"" + (EastWest ? "W" : "E");
+                    return Degree.ToString().PadLeft(2, '0') + "°" + Minute + "'" + Second.ToString("f5") + "\"" + (EastWest ? "S" : "N");
                 else
                     return Degree.ToString().PadLeft(3, '0') + "°" + Minute + "'" + Second.ToString("f5") + "\"" + (EastWest ? "W" : "E");
             }
@@ -131,13 +131,13 @@ namespace TelveVik.DataSturct
                     Minute = 0;
                 }
                 if (flag)
-                    return "E" + Degree.ToString().PadLeft(2, '0') + "°" + Minute.ToString("f5") + (EastWest ? "W" : "E");
+                    return Degree.ToString().PadLeft(2, '0') + "°" + Minute.ToString("f5") + (EastWest ? "S" : "N");
                 else
                     return Degree.ToString().PadLeft(3, '0') + "°" + Minute.ToString("f5") + (EastWest ? "W" : "E");
             }
 
             if (flag)
-                return "E" + value.ToString("00.000000").PadLeft(13, '0') + "°" + (EastWest ? "W" : "E");
+                return value.ToString("00.000000").PadLeft(13, '0') + "°" + (EastWest ? "S" : "N");
             else
                 return value.ToString("00.000000").PadLeft(14, '0') + "°" + (EastWest ? "W" : "E");
         }

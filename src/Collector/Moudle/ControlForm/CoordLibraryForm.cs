@@ -29,6 +29,7 @@ namespace TelveVik.Controls
 		public CoordLib[] CoordData {
 			get { return this._CoordData; }
 		}		
+		public CoordLibraryForm() { InitializeComponent(); }
 		
 		
 		# region 事件
