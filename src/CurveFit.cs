@@ -209,7 +209,7 @@ namespace TelveVik.FunctionClass
                 swapCount = 0;
                 for (i = k; i <= n; i++)
                 {
-                    if (gV7MZffbE47FdHw6liB(coeff, i, k) == 0.0d)
+                    if (coeff[i, k] == 0.0d)
                     {
                         zeroCount++;
                     }
@@ -218,14 +218,14 @@ namespace TelveVik.FunctionClass
                 //主元为零的行移到末尾
                 for (i = k; i <= n - zeroCount; i++)
                 {
-                    if (gV7MZffbE47FdHw6liB(coeff, i, k) == 0.0d)
+                    if (coeff[i, k] == 0.0d)
                     {
                         swapCount++;
                         for (j = k; j <= n; j++)
                         {
-                            temp = gV7MZffbE47FdHw6liB(coeff, i, j);
-                            BOfEeVf6ixmqkOj5eZF(coeff, i, j, gV7MZffbE47FdHw6liB(coeff, n - swapCount + 1, j));
-                            BOfEeVf6ixmqkOj5eZF(coeff, n - swapCount + 1, j, temp);
+                            temp = coeff[i, j];
+                            coeff[i, j] = coeff[n - swapCount + 1, j];
+                            coeff[n - swapCount + 1, j] = temp;
                         }
                         temp = y[i];
                         y[i] = y[n - swapCount + 1];
@@ -235,10 +235,10 @@ namespace TelveVik.FunctionClass
 
                 for (i = k; i <= n - zeroCount; i++)
                 {
-                    pivot = gV7MZffbE47FdHw6liB(coeff, i, k);
+                    pivot = coeff[i, k];
                     for (j = k; j <= n; j++)
                     {
-                        BOfEeVf6ixmqkOj5eZF(coeff, i, j, gV7MZffbE47FdHw6liB(coeff, i, j) / pivot);
+                        coeff[i, j] = coeff[i, j] / pivot;
                     }
                     y[i] = y[i] / pivot;
                 }
@@ -247,7 +247,7 @@ namespace TelveVik.FunctionClass
                 {
                     for (j = k; j <= n; j++)
                     {
-                        BOfEeVf6ixmqkOj5eZF(coeff, i, j, gV7MZffbE47FdHw6liB(coeff, i, j) - gV7MZffbE47FdHw6liB(coeff, k, j));
+                        coeff[i, j] = coeff[i, j] - coeff[k, j];
                     }
                     y[i] = y[i] - y[k];
                 }
@@ -257,19 +257,19 @@ namespace TelveVik.FunctionClass
             {
                 for (j = 1; j <= k - 1; j++)
                 {
-                    BOfEeVf6ixmqkOj5eZF(coeff, k, j, 0d);
+                    coeff[k, j] = 0d;
                 }
             }
 
-            x[n] = y[n] / gV7MZffbE47FdHw6liB(coeff, n, n);
+            x[n] = y[n] / coeff[n, n];
             for (k = n - 1; k >= 1; k--)
             {
                 sum = 0.0d;
                 for (j = k + 1; j <= n; j++)
                 {
-                    sum = sum + gV7MZffbE47FdHw6liB(coeff, k, j) * x[j];
+                    sum = sum + coeff[k, j] * x[j];
                 }
-                x[k] = (y[k] - sum) / gV7MZffbE47FdHw6liB(coeff, k, k);
+                x[k] = (y[k] - sum) / coeff[k, k];
             }
         }
 

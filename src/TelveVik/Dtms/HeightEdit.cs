@@ -76,10 +76,6 @@ namespace TelveVik.Controls
 				{
 					this._rulerRange.Min = this._rulerRange.Max - 4.0;
 				}
-				else
-				{
-					this._rulerRange = value;
-				}
 			}
 		}
 
@@ -176,7 +172,6 @@ namespace TelveVik.Controls
 		{
 			this._horizScale = 20;
 			this._pointsData = new HeightDepthCorrection[0];
-			txeEciO2mBgVdhtqUD3(this);
 			this.InitializeComponent();
 			this._rulerRange.Min = 0.0;
 			this._rulerRange.Max = 10.0;

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CoordLib;
 
 namespace TelveVik.FunctionClass
 {

@@ -1,12 +1,4 @@
 using System;
-using QUADATIA.Register.DataValueObj;
-using QUADATIA.HSurvey.DataProcess;
-using QUADATIA.Common;
-using QUADATIA.CoordSysTran;
-using QUADATIA.Garmin;
-using QUADATIA.HTGCollector.Globals;
-using QUADATIA.PublicClass.FieldData;
-using QUADATIA.Fieldata;
 namespace TelveVik.FunctionClass
 {
     public class PointNED
