@@ -195,3 +195,121 @@ namespace TelveVik.Tests
         }
     }
 }
+
+namespace TelveVik.Tests
+{
+    using System.Drawing;
+    using Collector;
+
+    public class BoatShapeTests
+    {
+        static string Temp(string ext) => Path.Combine(Path.GetTempPath(), "tvk_boat_" + Guid.NewGuid().ToString("N") + ext);
+
+        const string Dxf = "0\nSECTION\n2\nTABLES\n0\nTABLE\n2\nLAYER\n0\nLAYER\n2\nHULL\n62\n5\n0\nENDTAB\n0\nENDSEC\n"
+            + "0\nSECTION\n2\nENTITIES\n"
+            + "0\nLINE\n8\nHULL\n10\n1.5\n20\n0\n30\n0\n11\n1.5\n21\n10\n31\n0\n"
+            + "0\nLWPOLYLINE\n8\nHULL\n90\n3\n70\n0\n10\n0\n20\n0\n10\n3\n20\n0\n10\n3\n20\n8\n"
+            + "0\nPOLYLINE\n8\n0\n66\n1\n0\nVERTEX\n8\n0\n10\n0\n20\n8\n0\nVERTEX\n8\n0\n10\n1.5\n20\n10\n0\nSEQEND\n"
+            + "0\nENDSEC\n0\nEOF\n";
+
+        [Fact]
+        public void OutlineFromDxfTakesXAsEastAndLayerColour()
+        {
+            string dxf = Temp(".dxf"), own = Temp(".txt");
+            try
+            {
+                File.WriteAllText(dxf, Dxf);
+                BoatObject[] boat = BoatShape.GetDataFromDxf(dxf);
+                Assert.Equal(3, boat.Length);
+                var line = (BoatLine)boat[0];
+                Assert.Equal(Color.FromArgb(0, 0, 255).ToArgb(), line.Color.ToArgb());
+                Assert.Equal(new[] { 0.0, 10.0 }, line.Points.Select(p => p.dNorth));
+                Assert.Equal(new[] { 1.5, 1.5 }, line.Points.Select(p => p.dEast));
+                Assert.Equal(new[] { 8.0, 10.0 }, ((BoatLine)boat[1]).Points.Select(p => p.dNorth));
+                Assert.Equal(new[] { 0.0, 3.0, 3.0 }, ((BoatLine)boat[2]).Points.Select(p => p.dEast));
+
+                Assert.True(BoatShape.SaveFile(own, boat));
+                var back = BoatShape.ReadFile(own);
+                Assert.Equal(boat.Select(b => ((BoatLine)b).Points.Length), back.Select(b => ((BoatLine)b).Points.Length));
+                Assert.Equal(((BoatLine)boat[2]).Points, ((BoatLine)back[2]).Points);
+                Assert.Equal(line.Color.ToArgb(), back[0].Color.ToArgb());
+                Assert.Null(BoatShape.GetDataFromDxf(Temp(".dxf")));
+            }
+            finally { File.Delete(dxf); File.Delete(own); }
+        }
+
+        static BoatObject[] Sample()
+        {
+            return new BoatObject[]
+            {
+                new BoatPolygon { Points = new[] { new PointXY(100, 50), new PointXY(120, 53), new PointXY(100, 56) }, Color = Color.FromArgb(10, 20, 30) },
+                new BoatLine { Points = new[] { new PointXY(110, 50), new PointXY(110, 56) } },
+                new BoatCircle { CenterPoint = new PointXY(105, 53), Radius = 1 },
+                new BoatRound { CenterPoint = new PointXY(115, 53), Radius = 0.5, Color = Color.FromArgb(0, 128, 0) },
+                new BoatText { Point = new PointXY(102, 51), Context = "船首" },
+            };
+        }
+
+        [Fact]
+        public void OwnFileRoundTripsEveryKind()
+        {
+            string path = Temp(".txt");
+            try
+            {
+                var boat = Sample();
+                Assert.True(BoatShape.SaveFile(path, boat));
+                var back = BoatShape.ReadFile(path);
+                Assert.Equal(boat.Select(b => b.GetType()), back.Select(b => b.GetType()));
+                Assert.Equal(boat.Select(b => b.Color.ToArgb()), back.Select(b => b.Color.ToArgb()));
+                Assert.Equal(((BoatPolygon)boat[0]).Points, ((BoatPolygon)back[0]).Points);
+                Assert.Equal(((BoatLine)boat[1]).Points, ((BoatLine)back[1]).Points);
+                Assert.Equal(new PointXY(105, 53), ((BoatCircle)back[2]).CenterPoint);
+                Assert.Equal(0.5, ((BoatRound)back[3]).Radius);
+                Assert.Equal("船首", ((BoatText)back[4]).Context);
+                Assert.Equal(new PointXY(102, 51), ((BoatText)back[4]).Point);
+                File.WriteAllText(path, "NotABoat\n");
+                Assert.Null(BoatShape.ReadFile(path));
+            }
+            finally { File.Delete(path); }
+        }
+
+        [Fact]
+        public void ResizedBoatFillsLengthAndWidthUnmirrored()
+        {
+            AreaRect r = BoatShape.GetRect(Sample());
+            Assert.Equal(new[] { 100.0, 120.0, 50.0, 56.0 }, new[] { r.ToSouth, r.ToNorth, r.ToEast, r.ToWest });
+            Assert.Equal(20.0, r.Height);
+            Assert.Equal(6.0, r.Width);
+
+            var boat = BoatShape.ResetBoatShape(Sample(), 10, 3);
+            AreaRect s = BoatShape.GetRect(boat);
+            Assert.Equal(new[] { 0.0, 10.0, 0.0, 3.0 }, new[] { s.ToSouth, s.ToNorth, s.ToEast, s.ToWest });
+            Assert.Equal(new[] { new PointXY(0, 0), new PointXY(10, 1.5), new PointXY(0, 3) }, ((BoatPolygon)boat[0]).Points);
+            Assert.Equal(0.5, ((BoatCircle)boat[2]).Radius);
+            Assert.Equal(new PointXY(1, 0.5), ((BoatText)boat[4]).Point);
+            Assert.Null(BoatShape.ResetBoatShape(Sample(), 0, 3));
+        }
+
+        [Fact]
+        public void DrawPlacesTheOutlineThroughTheLayer()
+        {
+            var boat = new BoatObject[]
+            {
+                new BoatLine { Points = new[] { new PointXY(0, 0), new PointXY(0, 8) } },
+                new BoatRound { CenterPoint = new PointXY(4, 0), Radius = 1 },
+            };
+            var layer = new CoordinateLayer { ScreenOrigin = new PointF(50, 50), Scale = 5 };
+            using (var bmp = new Bitmap(100, 100))
+            {
+                using (var g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    BoatShape.DrawBoatShape(g, boat, layer, Color.Blue, 2f);
+                }
+                Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(70, 50).ToArgb());
+                Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), bmp.GetPixel(50, 30).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(30, 70).ToArgb());
+            }
+        }
+    }
+}
