@@ -4,7 +4,9 @@ namespace TelveVik.FunctionClass
 {
     public class CRC32
     {
-        static uint[] table;
+        static uint[] table = BuildTable();
+
+        static uint[] BuildTable() { uint[] t = new uint[256]; for (uint n = 0; n < 256; n++) { uint c = n; for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1; t[n] = c; } return t; }
 
         /// <summary>
         /// 获得字符串的CRC32校验值
@@ -30,9 +32,9 @@ namespace TelveVik.FunctionClass
             unchecked
             {
                 uint crc = uint.MaxValue;
-                for (int i = startIndex; i < count; i++)
+                for (int i = startIndex; i < startIndex + count; i++)
                 {
-                    crc = (crc >> 8) & (0x00ffffff ^ table[(int)(crc ^ bytes[i]) & 0xff]);
+                    crc = ((crc >> 8) & 0x00FFFFFF) ^ table[(int)(crc ^ bytes[i]) & 0xff];
                 }
 
                 return (int)crc ^ -1;

@@ -112,6 +112,19 @@ namespace TelveVik.FunctionClass
             return (byte)checkSum;
         }
         #endregion
+
+        private static byte transmissionNumber;
+
+        /// <summary>
+        /// 天宝 APPFILE(64h) 指令包：请求一条输出报文
+        /// </summary>
+        public static byte[] CreateCommand_RequestData(string name, int interval, int port)
+        {
+            byte[] packet = { 0x02, 0x00, 0x64, 0x0D, transmissionNumber++, 0x00, 0x00, 0x03, 0x00, 0x01, 0x00, 0x07, 0x04,
+                GetMessageType(name), (byte)port, ParseCommandFrequency(interval), 0x00, 0x00, 0x03 };
+            packet[17] = GetCheckSum(packet);
+            return packet;
+        }
     }
     #endregion
 }

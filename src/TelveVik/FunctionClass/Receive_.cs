@@ -1,4 +1,4 @@
-using System;using System.Collections.Generic;using System.Windows.Forms;using System.Runtime.CompilerServices;using System.Threading;using PJcfrJBWmiC8P6bggf;using System.IO;using System.Reflection;using ZHD.CommunicationLibrary;using ZHD.Win32;
+using System;using System.Collections.Generic;using System.Windows.Forms;using System.Runtime.CompilerServices;using System.Threading;using PJcfrJBWmiC8P6bggf;using System.IO;using System.Reflection;using ZHD.CommunicationLibrary;using ZHD.Win32;using QUADATIA.CommunicationLibrary;
 namespace TelveVik.FunctionClass { 
 public class ReceiveEx<ProtocolType, MsgDataType> : IDisposable where ProtocolType: Protocol<MsgDataType>
 where MsgDataType : IDataType, new()

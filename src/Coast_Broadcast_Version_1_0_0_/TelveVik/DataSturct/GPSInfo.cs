@@ -1,4 +1,5 @@
 using System;
+using TelveVik.Properties;
 
 namespace TelveVik.DataSturct
 {

@@ -22,8 +22,7 @@ namespace TelveVik.FunctionClass
         
         protected IntPtr m_pViewOfFile;
 
-        [DllImport("Kernel32.dll")]
-        public static extern bool GetFileSizeEx(int hFile, ref long lpFileSize);
+        public static bool GetFileSizeEx(int hFile, ref long lpFileSize) { return WinAPI.GetFileSizeEx(hFile, ref lpFileSize); }
 
         /// <summary>
         /// 当前文件位置
@@ -229,7 +228,7 @@ namespace TelveVik.FunctionClass
                 {
                     if (m_dwViewOfMapOffset + m_dwViewCurrentPosition >= m_dwFileSize)
                     {
-                        return false;
+                        uiReadedByte += dTmp; break;
                     }
 
                     if (!CreateMapViewOfFile(m_dwViewOfMapOffset + m_dwViewCurrentPosition))
