@@ -27,7 +27,7 @@ namespace TelveVik.FunctionClass
 
         private int currentMarkNumber;
 
-        protected String FileVersion;
+        protected String FileVersion = "hmx_5800_snp_file_v1.1";
 
         protected String SoftwareVersion;
 
@@ -60,28 +60,28 @@ namespace TelveVik.FunctionClass
                 return false;
 
             List<byte> content = new List<byte>();
-            content.AddRange(Encoding.Default.GetBytes("[release info];"));
-            content.AddRange(Encoding.Default.GetBytes("@RUNLINE_" + runlineName + ";"));
+            content.AddRange(Encoding.Default.GetBytes("[release info]\r\n"));
+            content.AddRange(Encoding.Default.GetBytes("RUNLINE=" + runlineName + "\r\n"));
 
             recordStartTime = now.Year.ToString() + now.Month.ToString("00") + now.Day.ToString("00") + "_"
                 + now.Hour.ToString("00") + now.Minute.ToString("00") + now.Second.ToString("00");
-            content.AddRange(Encoding.Default.GetBytes("@RSTIME_" + recordStartTime + ";"));
-            content.AddRange(Encoding.Default.GetBytes("@FVER_" + FileVersion + ";"));
-            content.AddRange(Encoding.Default.GetBytes("@SRC_" + TalsaTecSys.SoftwareType.ToString() + ";"));
-            content.AddRange(Encoding.Default.GetBytes("@SVER_" + TalsaTecSys.SoftwareVersion + ";"));
-            content.AddRange(Encoding.Default.GetBytes("[parameters];"));
+            content.AddRange(Encoding.Default.GetBytes("RSTIME=" + recordStartTime + "\r\n"));
+            content.AddRange(Encoding.Default.GetBytes("FILE_VERSION=" + FileVersion + "\r\n"));
+            content.AddRange(Encoding.Default.GetBytes("SOFTWARE=" + TalsaTecSys.SoftwareType.ToString() + "\r\n"));
+            content.AddRange(Encoding.Default.GetBytes("SOFTWARE_VERSION=" + TalsaTecSys.SoftwareVersion + "\r\n"));
+            content.AddRange(Encoding.Default.GetBytes("[parameters]\r\n"));
 
             string param = TransducerOffset.X.ToString("F4") + "," + TransducerOffset.Y.ToString("F4") + "," + TransducerOffset.Z.ToString("F4");
-            content.AddRange(Encoding.Default.GetBytes("@CALPARAM_" + param + ";"));
+            content.AddRange(Encoding.Default.GetBytes("CALPARAM=" + param + "\r\n"));
 
             param = GNSSOffset.X.ToString("F4") + "," + GNSSOffset.Y.ToString("F4") + "," + GNSSOffset.Z.ToString("F4");
-            content.AddRange(Encoding.Default.GetBytes("@GPSPARAM_" + param + ";"));
+            content.AddRange(Encoding.Default.GetBytes("GPSPARAM=" + param + "\r\n"));
 
             param = MRUOffset.X.ToString("F4") + "," + MRUOffset.Y.ToString("F4") + "," + MRUOffset.Z.ToString("F4");
-            content.AddRange(Encoding.Default.GetBytes("@MRUPARAM_" + param + ";"));
+            content.AddRange(Encoding.Default.GetBytes("MRUPARAM=" + param + "\r\n"));
 
             param = Calibration.Roll.ToString("F4") + "," + Calibration.Pitch.ToString("F4") + "," + Calibration.Yaw.ToString("F4");
-            content.AddRange(Encoding.Default.GetBytes("@INSCALIB_" + param + ";"));
+            content.AddRange(Encoding.Default.GetBytes("INSCALIB=" + param + "\r\n"));
 
             if (base.Write(BitConverter.GetBytes(content.Count), 4) == false)
                 return false;
@@ -89,19 +89,19 @@ namespace TelveVik.FunctionClass
             if (base.Write(content.ToArray(), (uint)content.Count) == false)
                 return false;
 
-            return true;
+            packetStartPos = (int)Position; return true;
         }
 
         protected virtual bool ReadSurveyFileBase(string name)
         {
             try
             {
-                uint readByte = 16;
-                byte[] readBuffer = new byte[16];
+                uint readByte = 19;
+                byte[] readBuffer = new byte[19];
                 if (Read(readBuffer, ref readByte) == false)
                     return false;
 
-                if (readByte < 16)
+                if (readByte < 19)
                     return false;
 
                 for (int i = 0; i < FileID.Length; ++i)
@@ -124,6 +124,7 @@ namespace TelveVik.FunctionClass
                 Read(readBuffer, ref headSize);
 
                 string filename = Application.StartupPath + @"\sur\" + name + ".mru";
+                Directory.CreateDirectory(Application.StartupPath + @"\sur");
                 File.WriteAllBytes(filename, readBuffer);
                 INIClass ini = new INIClass(filename);
 
@@ -201,7 +202,7 @@ namespace TelveVik.FunctionClass
 
                 File.Delete(filename);
 
-                packetStartPos = 20 + (int)headSize;
+                packetStartPos = 23 + (int)headSize;
             }
             catch
             {
@@ -825,6 +826,7 @@ namespace TelveVik.FunctionClass
 
             byte[] packet;
 
+            FlushBuffer(); long writePos = Position;
             Seek(packetStartPos, SeekOrigin.Begin);
             while (Position < m_dwFileSize)
             {
@@ -843,6 +845,7 @@ namespace TelveVik.FunctionClass
                 }
             }
 
+            Seek(writePos, SeekOrigin.Begin);
             return piece.ToArray();
         }
 
@@ -852,6 +855,7 @@ namespace TelveVik.FunctionClass
 
             byte[] packet;
 
+            FlushBuffer(); long writePos = Position;
             Seek(packetStartPos, SeekOrigin.Begin);
             while (Position < m_dwFileSize)
             {
@@ -870,6 +874,7 @@ namespace TelveVik.FunctionClass
                 }
             }
 
+            Seek(writePos, SeekOrigin.Begin);
             return piece.ToArray();
         }
 
@@ -879,6 +884,7 @@ namespace TelveVik.FunctionClass
 
             byte[] packet;
 
+            FlushBuffer(); long writePos = Position;
             Seek(packetStartPos, SeekOrigin.Begin);
             while (Position < m_dwFileSize)
             {
@@ -897,6 +903,7 @@ namespace TelveVik.FunctionClass
                 }
             }
 
+            Seek(writePos, SeekOrigin.Begin);
             return piece.ToArray();
         }
 
@@ -904,6 +911,7 @@ namespace TelveVik.FunctionClass
         {
             List<GPSInfo> items = new List<GPSInfo>();
 
+            FlushBuffer(); long writePos = Position;
             Seek(packetStartPos, SeekOrigin.Begin);
             while (Position < m_dwFileSize)
             {
@@ -918,6 +926,7 @@ namespace TelveVik.FunctionClass
                 }
             }
 
+            Seek(writePos, SeekOrigin.Begin);
             return items;
         }
 
@@ -927,6 +936,7 @@ namespace TelveVik.FunctionClass
 
             byte[] packet;
 
+            FlushBuffer(); long writePos = Position;
             Seek(packetStartPos, SeekOrigin.Begin);
             while (Position < m_dwFileSize)
             {
@@ -941,6 +951,7 @@ namespace TelveVik.FunctionClass
                 }
             }
 
+            Seek(writePos, SeekOrigin.Begin);
             return pieces.ToArray();
         }
 
