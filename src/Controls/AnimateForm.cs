@@ -40,7 +40,7 @@ namespace SingleSurvey.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AnimatedForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            AnimateWindow(Handle, 2000, AW_HIDE | AW_BLEND);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT) AnimateWindow(Handle, 2000, AW_HIDE | AW_BLEND);
         }
 
         /// <summary>

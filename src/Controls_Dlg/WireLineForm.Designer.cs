@@ -120,7 +120,7 @@ namespace TelveVik.Controls
             componentResourceManager.ApplyResources(this.TB_Support_Vertical, "TB_Support_Vertical");
             this.TB_Support_Vertical.DecimalPlaces = 4;
             this.TB_Support_Vertical.Increment = new decimal(new int[] { 1, 0, 0, 196608 });
-            this.TB_Support_Vertical.Maximum = new decimal(new int[] { 1000, 0, 0, 0 });
+            this.TB_Support_Vertical.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
             this.TB_Support_Vertical.Name = "TB_Support_Vertical";
 
             componentResourceManager.ApplyResources(this, "$this");

@@ -17,6 +17,11 @@ namespace TelveVik.Controls
         public WireLineForm()
         {
 
+            // 支架材质及其间距、高度（最后一项为自定义）；类型 0 可选架空/非架空
+            this.materials = new string[] { "标准支架", "加长支架", "自定义" };
+            this.spacings = new string[] { "0.5", "0.8", "0" };
+            this.heights = new string[] { "1.2", "2", "0" };
+            this.types = new string[] { "拉线式", "固定式" };
             this.InitializeComponent();
         }
 
@@ -24,6 +29,7 @@ namespace TelveVik.Controls
         {
             this.LoadMaterials(0);
             this.LoadTypes(0);
+            this.RB_Air_CheckedChanged(this.RB_Air, EventArgs.Empty);
         }
 
         private void LoadMaterials(int index)

@@ -72,6 +72,7 @@ namespace TelveVik
         /// </summary>
         private void ImgBtn_Resize(object sender, EventArgs e)
         {
+            if (pictureBox.Height <= 0) return;
             label.Font = new Font(label.Font.FontFamily, (13f * pictureBox.Height) / 100f);
         }
 
