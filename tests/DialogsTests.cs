@@ -1,8 +1,10 @@
 using System;
 using System.Drawing;
+using System.IO.Ports;
 using System.Reflection;
 using System.Windows.Forms;
 using TelveVik.Controls;
+using TelveVik.DataSturct;
 using Xunit;
 
 namespace TelveVik.Tests
@@ -25,6 +27,79 @@ namespace TelveVik.Tests
         {
             typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null)
                 .Invoke(control, new object[] { e });
+        }
+
+        private static PortSettings Port(int dataBits, StopBits stopBits, Parity parity, Handshake handshake, bool dtr, bool rts)
+        {
+            return new PortSettings { DataBits = dataBits, StopBits = stopBits, Parity = parity, Handshake = handshake, DtrEnable = dtr, RtsEnable = rts };
+        }
+
+        private static void AssertPort(PortSettings expected, PortSettings actual)
+        {
+            Assert.Equal(new object[] { expected.DataBits, expected.StopBits, expected.Parity, expected.Handshake, expected.DtrEnable, expected.RtsEnable },
+                new object[] { actual.DataBits, actual.StopBits, actual.Parity, actual.Handshake, actual.DtrEnable, actual.RtsEnable });
+        }
+
+        // J36: the dialog shows the settings; the user changes every one; OK returns them in a copy.
+        [Fact]
+        public void SetPortFormOkReturnsChangedSettingsInACopy()
+        {
+            var original = Port(7, StopBits.Two, Parity.Even, Handshake.XOnXOff, true, false);
+            using (var form = new SetPortForm(original))
+            {
+                var result = RunDialog(form, f =>
+                {
+                    var dataBits = Find<ComboBox>(f, "dataBitsComboBox");
+                    Assert.Equal("7", dataBits.SelectedItem);
+                    Assert.Equal("2", Find<ComboBox>(f, "stopBitsComboBox").Text);
+                    Assert.Equal("Even", Find<ComboBox>(f, "parityComboBox").Text);
+                    Assert.Equal("XOnXOff", Find<ComboBox>(f, "handshakeComboBox").Text);
+                    Assert.True(Find<CheckBox>(f, "dtrCheckBox").Checked);
+                    dataBits.SelectedItem = "5";
+                    Find<ComboBox>(f, "stopBitsComboBox").SelectedIndex = 1;
+                    Find<ComboBox>(f, "parityComboBox").SelectedIndex = 4;
+                    Find<ComboBox>(f, "handshakeComboBox").SelectedIndex = 3;
+                    Find<CheckBox>(f, "dtrCheckBox").Checked = false;
+                    Find<CheckBox>(f, "rtsCheckBox").Checked = true;
+                    Find<Button>(f, "okButton").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, result);
+                AssertPort(Port(5, StopBits.OnePointFive, Parity.Space, Handshake.RequestToSendXOnXOff, false, true), form.Settings);
+                Assert.NotSame(original, form.Settings);
+                AssertPort(Port(7, StopBits.Two, Parity.Even, Handshake.XOnXOff, true, false), original);
+            }
+        }
+
+        [Fact]
+        public void SetPortFormCancelLeavesSettings()
+        {
+            var original = Port(8, StopBits.One, Parity.Odd, Handshake.RequestToSend, false, true);
+            using (var form = new SetPortForm(original))
+            {
+                var result = RunDialog(form, f =>
+                {
+                    Find<ComboBox>(f, "dataBitsComboBox").SelectedItem = "6";
+                    Find<ComboBox>(f, "parityComboBox").SelectedIndex = 0;
+                    Find<Button>(f, "cancelButton").PerformClick();
+                });
+                Assert.Equal(DialogResult.Cancel, result);
+                AssertPort(original, form.Settings);
+            }
+        }
+
+        // The combo texts parse back to the values they show: OK without changes returns what came in.
+        [Theory]
+        [InlineData(8, StopBits.One, Parity.None, Handshake.None)]
+        [InlineData(6, StopBits.OnePointFive, Parity.Odd, Handshake.RequestToSend)]
+        [InlineData(5, StopBits.Two, Parity.Mark, Handshake.RequestToSendXOnXOff)]
+        public void SetPortFormOkKeepsUnchangedSettings(int dataBits, StopBits stopBits, Parity parity, Handshake handshake)
+        {
+            var original = Port(dataBits, stopBits, parity, handshake, true, true);
+            using (var form = new SetPortForm(original))
+            {
+                RunDialog(form, f => Find<Button>(f, "okButton").PerformClick());
+                AssertPort(original, form.Settings);
+            }
         }
 
         // J39: a dialog on the fading base closes through DialogResult and Close without User32.

@@ -37,6 +37,12 @@ namespace TelveVik.Controls
 
 		private CheckBox rtsCheckBox;
 
+		public SetPortForm(PortSettings settings)
+		{
+			InitializeComponent();
+			portSettings = (PortSettings)settings.Clone();
+		}
+
 		public PortSettings Settings
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
