@@ -115,17 +115,6 @@ namespace TelveVik.Tests
             Application.Idle += idle;
         }
 
-        // AnimateForm's User32 fade-out on close has no Mono counterpart; its platform check is issue 7's mend.
-        // Until that merge, unhook it so that Close runs the dialog's own FormClosing.
-        static CoordLibraryForm NewLibraryForm()
-        {
-            var form = new CoordLibraryForm();
-            var fade = typeof(SingleSurvey.Controls.AnimateForm).GetMethod("AnimatedForm_FormClosing", Prot);
-            if (fade != null)
-                form.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), form, fade);
-            return form;
-        }
-
         static void Click(Form form, string name) => ((Button)form.Controls.Find(name, true)[0]).PerformClick();
 
         // J11: the library dialog adds and modifies points through CoordInput, picks one, and keeps the library on close
@@ -139,7 +128,7 @@ namespace TelveVik.Tests
             System.IO.File.Delete(libFile);
             try
             {
-                using (var form = NewLibraryForm())
+                using (var form = new CoordLibraryForm())
                 {
                     form.Show();
                     var grid = (ListView)form.Controls.Find("ListView_CoordGrid", true)[0];
@@ -159,7 +148,7 @@ namespace TelveVik.Tests
                     Assert.Equal(500020, form.CoordData[0].Coord.dEast, 6);
                     form.Close();
                 }
-                using (var form = NewLibraryForm())
+                using (var form = new CoordLibraryForm())
                 {
                     form.Show();
                     var grid = (ListView)form.Controls.Find("ListView_CoordGrid", true)[0];
