@@ -110,7 +110,7 @@ namespace TelveVik.Controls
 			{
 				return false;
 			}
-			return fileName.ToUpper() == "<exe name>";
+			return fileName.ToUpper() == "DEVENV.EXE";
 		}
 
 		/// <summary>

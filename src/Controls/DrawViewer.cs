@@ -170,7 +170,8 @@ namespace TelveVik.Controls {
                     return;
             }
 
-            double dis = Math.Sqrt(Math.Pow((location.X - m_oldscreen.X) / m_HScale, 2) + Math.Pow((location.Y - m_oldscreen.Y) / m_VScale, 2));
+            PointF c0 = ScreenToCoord(m_oldscreen), c1 = ScreenToCoord(location);
+            double dis = Math.Sqrt(Math.Pow(c1.X - c0.X, 2) + Math.Pow(c1.Y - c0.Y, 2));
 
             string txt = dis.ToString("F3") + " m";
 
@@ -217,6 +218,7 @@ namespace TelveVik.Controls {
                 }
 
                 m_OperationMode = value;
+                m_measurepath = false;
 
                 switch (m_OperationMode.Equals(OperationModeType.Measure)) {
                     case true:
@@ -394,16 +396,10 @@ namespace TelveVik.Controls {
                         Rectangle umrect = new Rectangle(new Point(), new Size(m_image.Width, m_image.Height));
                         umrect.Inflate(1, 1);
 
-                        switch (umrect.Contains(new Point((int)screen.X, (int)screen.Y))) {
+                        switch (RectangleF.FromLTRB(Math.Min(old.X, screen.X), Math.Min(old.Y, screen.Y), Math.Max(old.X, screen.X), Math.Max(old.Y, screen.Y)).IntersectsWith(umrect)) {
 
                             case true:
                                 PointF pwork = screen;
-                                switch (umrect.Contains(new Point((int)pwork.X, (int)pwork.Y))) {
-                                    case false:
-                                        old = pwork;
-                                        break;
-
-                                    default:
                                         Pen pen = new Pen(d.DataColor);
                                         try {
                                             pen.DashStyle = DashStyle.Dot;
@@ -438,10 +434,8 @@ namespace TelveVik.Controls {
                                         }
                                         old = pwork;
 
-                                        break;
-                                }
-
                                 break;
+                            default: old = screen; break;
 
 
                         }
@@ -789,7 +783,7 @@ namespace TelveVik.Controls {
 
                 markbrush = new SolidBrush(m_hrulerMarkColor);
                 try {
-                    g.DrawString(mark.X.ToString("F3"), SystemFonts.DefaultFont, markbrush,
+                    g.DrawString((CoordMode == CoordModeType.Geo ? mark.Y : mark.X).ToString("F3"), SystemFonts.DefaultFont, markbrush,
                     new PointF(x - 15, 1));
                 } finally {
 
@@ -833,13 +827,12 @@ namespace TelveVik.Controls {
                     pen.Dispose();
             }
 
-            mark = ScreenToCoord(new PointF(step, 0));
-            start = mark.X;
+            start = (float)(step / m_HScale);
             if (start >= 5)
                 start = (float)Math.Floor(start);
 
-            mark = CoordToScreen(new PointF(start, 0));
-            interval = mark.X;
+            interval = (float)(start * m_HScale);
+            if (!(interval >= 1)) interval = step;
 
             x = -interval;
             while (x < m_image_hruler_down.Width) {
@@ -859,7 +852,7 @@ namespace TelveVik.Controls {
 
                 markbrush = new SolidBrush(m_hrulerMarkColor);
                 try {
-                    g.DrawString(Convert.ToInt32(mark.X).ToString(), SystemFonts.DefaultFont, markbrush,
+                    g.DrawString(Convert.ToInt32(CoordMode == CoordModeType.Geo ? mark.Y : mark.X).ToString(), SystemFonts.DefaultFont, markbrush,
                     new PointF(x - 15, tick + 1));
                 } finally {
 
@@ -913,6 +906,7 @@ namespace TelveVik.Controls {
                 top = value.Y;
                 right = value.X + value.Width;
                 bottom = value.Y + value.Height;
+                UpdateDrawParameters(); InvalidateViewer();
             }
         }
 
@@ -922,6 +916,7 @@ namespace TelveVik.Controls {
                 case true: {
 
                         point = ScreenToCoord(value);
+                        PointF o = ScreenToCoord(PointF.Empty); point.X -= o.X; point.Y -= o.Y;
 
                         m_viewDisplayRegion.X -= point.X;
                         m_viewDisplayRegion.Y -= point.Y;
@@ -1046,13 +1041,16 @@ namespace TelveVik.Controls {
             else
                 m_image_vruler_right = null;
 
+            m_image_title = new Bitmap(Math.Max(1, Width), 16);
             UpdateDrawParameters();
         }
 
         private bool UpdateDrawParameters() {
             try {
+                if (right == left) { left -= 0.5f; right += 0.5f; } if (bottom == top) { top -= 0.5f; bottom += 0.5f; }
                 m_HScale = m_canvas_region.Width / (right - left);
                 m_VScale = m_canvas_region.Height / (bottom - top);
+                if (CoordMode == CoordModeType.Geo) { m_HScale = m_canvas_region.Height / (right - left); m_VScale = m_canvas_region.Width / (bottom - top); }
                 m_viewDisplayRegion = new PointF(left, top);
                 return true;
             } catch {
@@ -1358,7 +1356,7 @@ namespace TelveVik.Controls {
 
                     markbrush = new SolidBrush(m_vrulerMarkColor);
                     try {
-                        g.DrawString(mark.Y.ToString("F3"), SystemFonts.DefaultFont, markbrush,
+                        g.DrawString((CoordMode == CoordModeType.Geo ? mark.X : mark.Y).ToString("F3"), SystemFonts.DefaultFont, markbrush,
                         new PointF(tick, y - 5));
                     } finally {
 
@@ -1383,7 +1381,7 @@ namespace TelveVik.Controls {
 
                 markbrush = new SolidBrush(m_vrulerMarkColor);
                 try {
-                    g.DrawString(mark.Y.ToString("F3"), SystemFonts.DefaultFont, markbrush,
+                    g.DrawString((CoordMode == CoordModeType.Geo ? mark.X : mark.Y).ToString("F3"), SystemFonts.DefaultFont, markbrush,
                     new PointF(tick, y - 5));
                 } finally {
 
@@ -1428,13 +1426,12 @@ namespace TelveVik.Controls {
                     pen.Dispose();
             }
 
-            mark = ScreenToCoord(new PointF(0, step));
-            start = mark.Y;
+            start = (float)(step / m_VScale);
             if (start >= 5)
                 start = (float)Math.Floor(start);
 
-            mark = CoordToScreen(new PointF(0, start));
-            interval = mark.Y;
+            interval = (float)(start * m_VScale);
+            if (!(interval >= 1)) interval = step;
 
             y = -interval;
             while (y < m_image_vruler_left.Height) {
@@ -1454,7 +1451,7 @@ namespace TelveVik.Controls {
 
                 markbrush = new SolidBrush(m_vrulerMarkColor);
                 try {
-                    g.DrawString(Convert.ToInt32(mark.Y).ToString(), SystemFonts.DefaultFont, markbrush,
+                    g.DrawString(Convert.ToInt32(CoordMode == CoordModeType.Geo ? mark.X : mark.Y).ToString(), SystemFonts.DefaultFont, markbrush,
                     new PointF(1, y - 5));
                 } finally {
 
@@ -1494,6 +1491,7 @@ namespace TelveVik.Controls {
             }
 
             Graphics g = Graphics.FromImage(m_image_title);
+            g.Clear(Color.Transparent);
             RectangleF rect = new RectangleF(0, 0, 100, 16);
 
             rect.X = m_image_title.Width - rect.Width;

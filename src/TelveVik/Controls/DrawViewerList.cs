@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace TelveVik.Controls
@@ -26,7 +27,7 @@ namespace TelveVik.Controls
         {
             this.Controls.Clear();
 
-            foreach (var viewer in viewers)
+            foreach (var viewer in viewers.OrderBy(v => (DockStyle)v.Tag != DockStyle.Fill))
             {
                 DockStyle style = (DockStyle)viewer.Tag;
                 if (style != DockStyle.Fill)

@@ -39,6 +39,7 @@ namespace TelveVik.Controls
                 {
                     SelectIndexChanged(selectIndex, new EventArgs());
                 }
+                Invalidate();
             }
         }
 

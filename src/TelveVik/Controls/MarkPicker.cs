@@ -162,6 +162,8 @@ namespace TelveVik.Controls
         }
         protected override void OnPaint(PaintEventArgs pe)
         {
+            base.OnPaint(pe);
+            if (ColCount == 0) return;
             int row = SelectIndex / ColCount, col = SelectIndex % ColCount;
 
             Pen pen = new Pen(Color.Blue, 2);
@@ -174,7 +176,6 @@ namespace TelveVik.Controls
                 if (pen != null)
                     pen.Dispose();
             }
-            base.OnPaint(pe);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)

@@ -154,11 +154,6 @@ namespace TelveVik.Controls
         public ScrollBarViewer()
         {
             InitializeComponent();
-        }
-        public ScrollBarViewer(System.ComponentModel.IContainer container)
-        {
-            container.Add(this);
-            InitializeComponent();
 
             textViewer = new Bitmap(this.Width, this.Height);
             DrawCanel();
@@ -172,6 +167,10 @@ namespace TelveVik.Controls
             SetBarRect();
             dataViewer = new Bitmap(this.Width, this.Height);
             DrawSelect();
+        }
+        public ScrollBarViewer(System.ComponentModel.IContainer container) : this()
+        {
+            container.Add(this);
         }
         #endregion
         #region 私有方法
@@ -221,6 +220,7 @@ namespace TelveVik.Controls
         }
         void SetUnit()
         {
+            if (MaxX == MinX) { MinX -= 0.5f; MaxX += 0.5f; } if (MaxY == MinY) { MinY -= 0.5f; MaxY += 0.5f; }
             xratio = (float)this.Width / (MaxX - MinX);
             yratio = (this.Height - 2 * upBounday) / (MaxY - MinY);
         }
@@ -300,7 +300,7 @@ namespace TelveVik.Controls
                             float x = (p.X - MinX) * xratio;
                             float y = (p.Y - MinY) * yratio + upBounday;
                             PointF current = new PointF(x, y);
-                            graph.DrawLine(new Pen(colorScales[index]), pre, current);
+                            graph.DrawLine(new Pen(colorScales[index % colorScales.Count]), pre, current);
                             pre = current;
                         }
                     }

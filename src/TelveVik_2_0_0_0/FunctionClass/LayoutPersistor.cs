@@ -23,7 +23,7 @@ namespace TelveVik.FunctionClass
         public const string ConfigFileVersion = "1.0";
         public static string[] CompatibleConfigFileVersions = new string[] {};
 
-        public static string DefaultFilename = "Default.layout";
+        public static string DefaultFilename = "Default";
 
         public struct ContentStruct
         {

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using TelveVik.Properties;
+using TelveVik.FunctionClass;
 
 namespace TelveVik.Controls.Layout
 {
@@ -40,20 +41,10 @@ namespace TelveVik.Controls.Layout
             m_display = TalsaTecSys.CurrentDisplayConfig;
 
             //取出所有界面文件
-            DirectoryInfo folder = new DirectoryInfo(Path.Combine(Application.StartupPath, "layout"));
-            FileInfo[] txtFiles = folder.GetFiles("*.lmf");
 
             this.lbLayoutConfig.Items.Clear();
             //循环赋值给界面文件列表
-            for (int i = 0; i < txtFiles.Length; i++)
-            {
-                path = txtFiles[i].Name;
-                //去文件名的后缀名，如文件名为aa.b.exe，就会去掉.exe,返回aa.b 
-                int end = path.LastIndexOf(".");
-                path = path.Remove(end);
-
-                this.lbLayoutConfig.Items.Add(path);
-            }
+            foreach (string n in LayoutPersistor.GetDirFileList(Path.Combine(Application.StartupPath, "Layout"))) this.lbLayoutConfig.Items.Add(n);
         }
 
         #endregion
@@ -75,7 +66,7 @@ namespace TelveVik.Controls.Layout
                 return;
             }
 
-            file = Path.Combine(Application.StartupPath, "layout", this.lbLayoutConfig.SelectedItem.ToString() + ".lmf");
+            file = Path.Combine(Application.StartupPath, "Layout", this.lbLayoutConfig.SelectedItem.ToString() + ".layout");
             if (File.Exists(file))
             {
                 File.Delete(file);
@@ -125,15 +116,15 @@ namespace TelveVik.Controls.Layout
 
             //弹出另存界面
             SaveFileDialog dialog = new SaveFileDialog();
-            dialog.Filter = "lmf界面文件(*.lmf)|*.lmf";
-            dialog.InitialDirectory = Path.Combine(Application.StartupPath, "layout");
+            dialog.Filter = "layout界面文件(*.layout)|*.layout";
+            dialog.InitialDirectory = Path.Combine(Application.StartupPath, "Layout");
             if (dialog.ShowDialog() != DialogResult.OK)
             {
                 return;
             }
             newName = dialog.FileName;
 
-            file = Path.Combine(Application.StartupPath, "layout", this.lbLayoutConfig.SelectedItem.ToString() + ".lmf");
+            file = Path.Combine(Application.StartupPath, "Layout", this.lbLayoutConfig.SelectedItem.ToString() + ".layout");
             if (newName == file)
             {
                 return;
@@ -167,9 +158,9 @@ namespace TelveVik.Controls.Layout
         {
             string openfile = string.Empty;
             OpenFileDialog dlgOpenLayout = new OpenFileDialog();
-            dlgOpenLayout.Filter = "lmf界面文件(*.lmf)|*.lmf";
+            dlgOpenLayout.Filter = "layout界面文件(*.layout)|*.layout";
             //设置默认目录
-            dlgOpenLayout.InitialDirectory = Path.Combine(Application.StartupPath, "layout");
+            dlgOpenLayout.InitialDirectory = Path.Combine(Application.StartupPath, "Layout");
             //打开界面布局文件为.lmf文件
 
             if (dlgOpenLayout.ShowDialog() == DialogResult.OK)
@@ -183,7 +174,7 @@ namespace TelveVik.Controls.Layout
 
             //锁定粘贴的目标路径
             string newpaht = string.Empty;
-            newpaht = Path.Combine(System.Windows.Forms.Application.StartupPath, "layout", dlgOpenLayout.SafeFileName);
+            newpaht = Path.Combine(System.Windows.Forms.Application.StartupPath, "Layout", dlgOpenLayout.SafeFileName);
 
             if (openfile == newpaht)
             {
@@ -226,7 +217,7 @@ namespace TelveVik.Controls.Layout
 
             for (int i = 0; i < index; i++)
             {
-                name = Path.Combine(Application.StartupPath, "layout", this.lbLayoutConfig.Items[i].ToString() + ".lmf");
+                name = Path.Combine(Application.StartupPath, "Layout", this.lbLayoutConfig.Items[i].ToString() + ".layout");
                 if (!File.Exists(name))
                 {
                     continue;
