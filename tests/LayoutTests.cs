@@ -170,5 +170,25 @@ namespace TelveVik.Tests
             saved.LoadParam();
             Assert.Equal("Default", saved.CurrentLayoutName);
         }
+
+        [Fact]
+        public void SoundVelocityAlarmAndOverlaySettingsComeBack()
+        {
+            string path = Path.Combine(temp, "Display.ini");
+            var config = new DisplayConfig(path);
+            config.AlarmsParam.SVD = 7.5;
+            config.AlarmsParam.SVDAlarm = false;
+            config.Condition.SV.isShow = true;
+            config.Condition.SV.fontSize = 12;
+            config.Condition.SV.fontColor = System.Drawing.Color.Blue;
+            config.SaveParam();
+            var loaded = new DisplayConfig(path);
+            Assert.True(loaded.LoadParam());
+            Assert.Equal(7.5, loaded.AlarmsParam.SVD);
+            Assert.False(loaded.AlarmsParam.SVDAlarm);
+            Assert.True(loaded.Condition.SV.isShow);
+            Assert.Equal(12f, loaded.Condition.SV.fontSize);
+            Assert.Equal(System.Drawing.Color.Blue.ToArgb(), loaded.Condition.SV.fontColor.ToArgb());
+        }
     }
 }

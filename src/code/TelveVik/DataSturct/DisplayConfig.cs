@@ -494,6 +494,8 @@ namespace TelveVik.DataSturct
             {
                 AlarmsParam.SoundSize = 5;
             }
+            if (!double.TryParse(iniFile.ReadString(section, "SVD"), out AlarmsParam.SVD)) AlarmsParam.SVD = 5;
+            if (!bool.TryParse(iniFile.ReadString(section, "SVDAlarm"), out AlarmsParam.SVDAlarm)) AlarmsParam.SVDAlarm = true;
 
             //文件限制
             section = "FileLimit";
@@ -1275,6 +1277,7 @@ namespace TelveVik.DataSturct
                 iniFile.WriteValue(section, "PingRate", Condition.PingRate.isShow + "," + Condition.PingRate.fontSize + "," + Condition.PingRate.fontColor.ToArgb());
                 iniFile.WriteValue(section, "DepthDiff", Condition.DepthDiff.isShow + "," + Condition.DepthDiff.fontSize + "," + Condition.DepthDiff.fontColor.ToArgb());
                 iniFile.WriteValue(section, "SoundVolocity", Condition.SoundVolocity.isShow + "," + Condition.SoundVolocity.fontSize + "," + Condition.SoundVolocity.fontColor.ToArgb());
+                iniFile.WriteValue(section, "SV", Condition.SV.isShow + "," + Condition.SV.fontSize + "," + Condition.SV.fontColor.ToArgb());
 
                 //网络发送
                 section = "TransmitInfo";
