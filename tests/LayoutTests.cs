@@ -63,6 +63,29 @@ namespace TelveVik.Tests
             return timer;
         }
 
+        // Answers the next file dialog with a full path, as a user typing it and pressing Open or Save.
+        private static Timer AnswerFileDialog(string path)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    var all = Descendants(f).ToList();
+                    var name = all.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    var ok = all.OfType<Button>().FirstOrDefault(b => b.Text.Contains("Open") || b.Text.Contains("Save"));
+                    if (name == null || ok == null) continue;
+                    timer.Stop();
+                    name.Text = path;
+                    ok.PerformClick();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
+
         private static void Click(Form form, string button) => ((Button)form.Controls["panel1"].Controls[button]).PerformClick();
 
         private static ListBox List(Form form) => (ListBox)form.Controls["panel1"].Controls["lbLayoutConfig"];
@@ -91,6 +114,15 @@ namespace TelveVik.Tests
 
                 Click(dialog, "btnRestoreDefault");
                 Assert.Equal(1, restored);
+
+                string outside = Path.Combine(temp, "Exported.layout");
+                using (AnswerFileDialog(outside)) Click(dialog, "btnReLayout");
+                Assert.Equal(Xml, File.ReadAllText(outside));
+                File.Move(outside, Path.Combine(temp, "Imported.layout"));
+                made.Add(Path.Combine(store, "Imported.layout"));
+                using (AnswerFileDialog(Path.Combine(temp, "Imported.layout"))) Click(dialog, "btnImportLayout");
+                Assert.Contains("Imported", List(dialog).Items.Cast<string>());
+                Assert.Equal(Xml, File.ReadAllText(made.Last()));
 
                 List(dialog).SelectedItem = "Survey";
                 Click(dialog, "btnInsertLayout");
