@@ -258,6 +258,16 @@ namespace TelveVik.Tests
         }
 
         [Fact]
+        public void StripWithASinglePointReportsAFiniteRange()
+        {
+            var strip = new Strip { Size = new Size(400, 60) };
+            RectangleF got = RectangleF.Empty;
+            strip.DataChangeF += r => got = r;
+            strip.DataList = new[] { new[] { new PointF(3, 4), new PointF(3, 4) } }.ToList();
+            Assert.True(got.Width > 0 && got.Height > 0 && !float.IsInfinity(got.Width) && !float.IsInfinity(got.Height));
+        }
+
+        [Fact]
         public void MarkPickerPaintsBeforeItsFirstResizeAndPicksByClick()
         {
             var picker = new Marks();
