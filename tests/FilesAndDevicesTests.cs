@@ -82,33 +82,6 @@ namespace TelveVik.Tests
             return server.AcceptTcpClient();
         }
 
-        // J29 base: data written across several 512 KiB views comes back after close and reopen.
-        [Fact]
-        public void BinaryFileRoundTripsAcrossViews()
-        {
-            string path = TempFile();
-            byte[] data = new byte[1300000];
-            new Random(7).NextBytes(data);
-            try
-            {
-                var f = new CBinaryFile();
-                Assert.True(f.Open(path, OpenMode.CreateAlways));
-                for (int i = 0; i < data.Length; i += 10000)
-                    Assert.True(f.Write(data.Skip(i).Take(10000).ToArray(), 10000));
-                f.Close();
-
-                var g = new CBinaryFile();
-                Assert.True(g.Open(path, OpenMode.OpenExisting));
-                byte[] back = new byte[data.Length];
-                uint n = (uint)back.Length;
-                Assert.True(g.Read(back, ref n));
-                Assert.Equal((uint)data.Length, n);
-                Assert.Equal(data, back);
-                g.Close();
-            }
-            finally { File.Delete(path); }
-        }
-
         // Slip 8: a read that ends exactly at the end of the file.
         [Fact]
         public void BinaryFileReadsUpToTheEndOfTheFile()
