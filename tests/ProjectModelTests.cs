@@ -161,6 +161,11 @@ namespace TelveVik.Tests
             config.ShipParam.LineWidth = 3.5;
             config.TimeZone = 9;
             config.CurrentLayoutName = "测量布局";
+            config.AlarmsParam.SVD = 7.5;
+            config.AlarmsParam.SVDAlarm = false;
+            config.Condition.SV.isShow = true;
+            config.Condition.SV.fontSize = 12;
+            config.Condition.SV.fontColor = System.Drawing.Color.Blue;
             Assert.True(config.SaveParam());
 
             var loaded = new DisplayConfig(path);
@@ -176,13 +181,20 @@ namespace TelveVik.Tests
             Assert.Equal(3.5, loaded.ShipParam.LineWidth);
             Assert.Equal(9, loaded.TimeZone);
             Assert.Equal("测量布局", loaded.CurrentLayoutName);
+            Assert.Equal(7.5, loaded.AlarmsParam.SVD);
+            Assert.False(loaded.AlarmsParam.SVDAlarm);
+            Assert.True(loaded.Condition.SV.isShow);
+            Assert.Equal(12f, loaded.Condition.SV.fontSize);
+            Assert.Equal(System.Drawing.Color.Blue.ToArgb(), loaded.Condition.SV.fontColor.ToArgb());
             Assert.False(new DisplayConfig(temp + "\\none.ini").LoadParam());
         }
 
         // J7: every licence query refuses without a dongle, whichever edition is asked for
         [Theory]
+        [InlineData(0)]
         [InlineData(1)]
         [InlineData(2)]
+        [InlineData(100)]
         public void EveryLicenceQueryRefusesWithoutADongle(int softNum)
         {
             var resources = new ResourceManager("TelveVik.Properties.Resources", typeof(DogControl).Assembly);

@@ -156,7 +156,7 @@ namespace TelveVik.FunctionClass
                 return false;
             }
 
-            return !TalsaTecSys.CurrentDog.DogTimeout();
+            return false;
         }
 
         #endregion
