@@ -18,9 +18,9 @@ namespace TelveVik.Controls
         {
 
             // 支架材质及其间距、高度（最后一项为自定义）；类型 0 可选架空/非架空
-            this.materials = new string[] { "标准支架", "加长支架", "自定义" };
-            this.spacings = new string[] { "0.5", "0.8", "0" };
-            this.heights = new string[] { "1.2", "2", "0" };
+            this.materials = new string[] { "自定义" };
+            this.spacings = new string[] { "0" };
+            this.heights = new string[] { "0" };
             this.types = new string[] { "拉线式", "固定式" };
             this.InitializeComponent();
         }

@@ -16,10 +16,9 @@ namespace Collector
         public double Width => System.Math.Abs(ToWest - ToEast);
     }
 
-    /// <summary>Grid to screen for a local frame placed at Origin, rotated by Rotation (radians, clockwise from north), north up.</summary>
+    /// <summary>Grid to screen for a local frame rotated by Rotation (radians, clockwise from north), north up.</summary>
     public class CoordinateLayer
     {
-        public PointXY Origin;
         public System.Drawing.PointF ScreenOrigin;
         public double Scale = 1, Rotation;
 

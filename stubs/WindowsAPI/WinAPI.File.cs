@@ -94,7 +94,7 @@ namespace WindowsAPI
             }
         }
 
-        /// <summary>A view of `bytes` bytes of the mapped file from offHigh:offLow (0 bytes: to the end).</summary>
+        /// <summary>A view of `bytes` bytes of the mapped file from offHigh:offLow.</summary>
         public static IntPtr MapViewOfFile(int hMap, int access, uint offHigh, uint offLow, int bytes)
         {
             lock (fileLock)
@@ -106,8 +106,6 @@ namespace WindowsAPI
                     return IntPtr.Zero;
                 }
                 long offset = ((long)offHigh << 32) | offLow;
-                if (bytes == 0)
-                    bytes = (int)(fs.Length - offset);
                 if (offset > fs.Length || bytes <= 0)
                 {
                     lastError = 8;

@@ -44,35 +44,25 @@ namespace WindowsAPI
             {
                 List<string> lines = ReadIniLines(path);
                 int sec = FindSection(lines, section);
-                if (key == null)
+                int at = FindKey(lines, sec, key);
+                string line = key + "=" + value;
+                if (at >= 0)
                 {
-                    if (sec < 0) return true;
-                    int end = sec + 1;
-                    while (end < lines.Count && !IsSection(lines[end])) end++;
-                    lines.RemoveRange(sec, end - sec);
+                    if (value == null) lines.RemoveAt(at); else lines[at] = line;
                 }
-                else
+                else if (value != null)
                 {
-                    int at = FindKey(lines, sec, key);
-                    string line = key + "=" + value;
-                    if (at >= 0)
+                    if (sec < 0)
                     {
-                        if (value == null) lines.RemoveAt(at); else lines[at] = line;
+                        lines.Add("[" + section + "]");
+                        lines.Add(line);
                     }
-                    else if (value != null)
+                    else
                     {
-                        if (sec < 0)
-                        {
-                            lines.Add("[" + section + "]");
-                            lines.Add(line);
-                        }
-                        else
-                        {
-                            int end = sec + 1;
-                            while (end < lines.Count && !IsSection(lines[end])) end++;
-                            while (end > sec + 1 && lines[end - 1].Trim().Length == 0) end--;
-                            lines.Insert(end, line);
-                        }
+                        int end = sec + 1;
+                        while (end < lines.Count && !IsSection(lines[end])) end++;
+                        while (end > sec + 1 && lines[end - 1].Trim().Length == 0) end--;
+                        lines.Insert(end, line);
                     }
                 }
                 try

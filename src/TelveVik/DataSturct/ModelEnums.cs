@@ -37,7 +37,7 @@ namespace TelveVik.DataSturct
 
         public static object LoadString(int languageId, int resId, string resName, object args, bool flag)
         {
-            return "外部工程";
+            return TelveVik.Properties.Resources.ResourceManager.GetString(resName);
         }
     }
 
