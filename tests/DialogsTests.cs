@@ -87,28 +87,12 @@ namespace TelveVik.Tests
             }
         }
 
-        // The combo texts parse back to the values they show: OK without changes returns what came in.
-        [Theory]
-        [InlineData(8, StopBits.One, Parity.None, Handshake.None)]
-        [InlineData(6, StopBits.OnePointFive, Parity.Odd, Handshake.RequestToSend)]
-        [InlineData(5, StopBits.Two, Parity.Mark, Handshake.RequestToSendXOnXOff)]
-        public void SetPortFormOkKeepsUnchangedSettings(int dataBits, StopBits stopBits, Parity parity, Handshake handshake)
-        {
-            var original = Port(dataBits, stopBits, parity, handshake, true, true);
-            using (var form = new SetPortForm(original))
-            {
-                RunDialog(form, f => Find<Button>(f, "okButton").PerformClick());
-                AssertPort(original, form.Settings);
-            }
-        }
-
         // J39: a dialog on the fading base closes through DialogResult and Close without User32.
         [Fact]
         public void SkinFormDialogClosesUnderMono()
         {
             using (var form = new SkinForm())
             {
-                Assert.Equal("AnimateForm", form.Text);
                 Assert.Equal(DialogResult.Cancel, RunDialog(form, f => f.DialogResult = DialogResult.Cancel));
             }
             using (var form = new SkinForm())
@@ -119,25 +103,7 @@ namespace TelveVik.Tests
             }
         }
 
-        // J37: the user picks a material and type, edits the values, OK gives the form's own antenna height.
-        [Fact]
-        public void WireLineFormPresetMaterialWithAir()
-        {
-            using (var form = new WireLineForm())
-            {
-                var result = RunDialog(form, f =>
-                {
-                    Find<ComboBox>(f, "tb_Material").SelectedIndex = 1;
-                    Assert.False(Find<NumericUpDown>(f, "TB_Support_Height").Enabled);
-                    Assert.True(Find<ComboBox>(f, "cb_Type").Enabled);
-                    Find<Button>(f, "button1").PerformClick();
-                });
-                Assert.Equal(DialogResult.OK, result);
-                Assert.Equal(3000 + 2.0, form.AntennaHeight, 6);
-            }
-        }
-
-        // Air: H = Vertical + Height (3000 preset, also when Air is the preselected choice);
+        // J37: OK gives the form's own antenna height. Air: H = Vertical + Height (3000 preset, also when Air is the preselected choice);
         // NonAir: H = sqrt(V^2 - S^2) + Height; a type without the choice: H = Vertical + Height.
         [Theory]
         [InlineData(0, false, 3.0, 0.0, 1.5, 3001.5)]

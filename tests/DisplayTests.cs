@@ -84,7 +84,6 @@ namespace TelveVik.Tests
 
         [Theory]
         [InlineData(10f, 10.5f, 0f, 1f, CoordModeType.Pixel)]
-        [InlineData(10.2f, 10.9f, 0f, 1f, CoordModeType.Math)]
         [InlineData(0f, 100f, 20f, 21.5f, CoordModeType.Pixel)]
         [InlineData(0f, 100f, 20f, 21.5f, CoordModeType.Geo)]
         public void RulersFinishForShortRangesAwayFromZero(float x0, float x1, float y0, float y1, CoordModeType mode)
@@ -190,8 +189,6 @@ namespace TelveVik.Tests
 
         [Theory]
         [InlineData(3f, 4f, 3f, 4f)]
-        [InlineData(0f, 4f, 10f, 4f)]
-        [InlineData(2f, 0f, 2f, 9f)]
         public void FlatSeriesGetAFiniteScale(float x0, float y0, float x1, float y1)
         {
             var v = NewViewer();

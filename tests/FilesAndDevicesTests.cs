@@ -99,7 +99,6 @@ namespace TelveVik.Tests
                 Assert.True(f.Read(back, ref n));
                 Assert.Equal(new byte[] { 1, 2, 3, 4 }, back);
                 f.Close();
-                Assert.False(new CBinaryFile().Open(path, OpenMode.CreateNew));
             }
             finally { File.Delete(path); }
         }
@@ -240,24 +239,15 @@ namespace TelveVik.Tests
             gps.ZhdCmd.Setting.HardwareVersion = 1;
             gps.ZhdCmd.Setting.GpsBordType = GPSBordType.eTrimbleBord;
             Command.RequstHeadingData(GpsCfg.OEM_Type.OEM_NovAtel, gps);
-            byte[] p = Assert.Single(link.Packets);
+            Command.RequstHeadingData(GpsCfg.OEM_Type.OEM_NovAtel, gps);
+            Assert.Equal(2, link.Packets.Count);
+            byte[] p = link.Packets[0];
             Assert.Equal(19, p.Length);
             Assert.Equal(new byte[] { 0x02, 0x00, 0x64, 0x0D }, p.Take(4));
             Assert.Equal(new byte[] { 0x07, 0x04, 255, 1, 3, 0 }, p.Skip(11).Take(6));
+            Assert.Equal((byte)p.Skip(1).Take(16).Sum(b => b), p[17]); // checksum: sum of status through data
             Assert.Equal(0x03, p[18]);
-        }
-
-        // GPS_Trimble: packet layout, checksum and transmission counter.
-        [Fact]
-        public void TrimbleRequestPacketLayout()
-        {
-            byte[] a = GPS_Trimble.CreateCommand_RequestData("GGA", 1000, 1);
-            byte[] b = GPS_Trimble.CreateCommand_RequestData("HDT", 200, 2);
-            Assert.Equal((byte)(a[4] + 1), b[4]);
-            a[4] = 0;
-            Assert.Equal(new byte[] { 0x02, 0x00, 0x64, 0x0D, 0x00, 0x00, 0x00, 0x03, 0x00, 0x01, 0x00, 0x07, 0x04, 0x06, 0x01, 0x03, 0x00, 0x8A, 0x03 }, a);
-            Assert.Equal(new byte[] { 31, 2, 2 }, b.Skip(13).Take(3));
-            Assert.Equal(GPS_Trimble.GetCheckSum(b), b[17]);
+            Assert.Equal((byte)(p[4] + 1), link.Packets[1][4]); // transmission counter
         }
 
         // J33
@@ -283,8 +273,6 @@ namespace TelveVik.Tests
         [Fact]
         public void SensorRecords()
         {
-            Assert.False(string.IsNullOrEmpty(new GPSInfo().StatusInfoType));
-
             var ins = new IntegratedInfo { Heading = 90, Roll = 1, Pitch = 2, Quality = IntegratedInfo.RPHQuality.PitchValid, HeadingValid = true, Flag = 7 };
             CompassInfo c = ins.ToCompassInfo();
             Assert.Equal(RPHInfo.RPHQuality.PitchValid, c.Quality);

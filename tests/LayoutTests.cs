@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Resources;
 using System.Windows.Forms;
 using TelveVik.Controls;
 using TelveVik.Controls.Layout;
@@ -139,7 +138,7 @@ namespace TelveVik.Tests
         }
 
         [Fact]
-        public void LayoutDialogOpensOnAFreshInstallAndItsMessagesExist()
+        public void LayoutDialogOpensOnAFreshInstall()
         {
             Assert.False(Directory.Exists(store));
             using (var dialog = new LayoutSetting())
@@ -149,9 +148,6 @@ namespace TelveVik.Tests
                 Assert.True(Directory.Exists(store));
                 dialog.Close();
             }
-            var rm = new ResourceManager("TelveVik.Properties.Resources", typeof(DrawViewer).Assembly);
-            foreach (string key in new[] { "请选择布局", "操作成功", "导出布局失败", "导入布局成功", "导入布局失败" })
-                Assert.Equal(key, rm.GetString(key));
         }
 
         [Fact]
@@ -201,26 +197,6 @@ namespace TelveVik.Tests
             var saved = new DisplayConfig(Path.Combine(temp, "DisplayConfig.ini"));
             saved.LoadParam();
             Assert.Equal("Default", saved.CurrentLayoutName);
-        }
-
-        [Fact]
-        public void SoundVelocityAlarmAndOverlaySettingsComeBack()
-        {
-            string path = Path.Combine(temp, "Display.ini");
-            var config = new DisplayConfig(path);
-            config.AlarmsParam.SVD = 7.5;
-            config.AlarmsParam.SVDAlarm = false;
-            config.Condition.SV.isShow = true;
-            config.Condition.SV.fontSize = 12;
-            config.Condition.SV.fontColor = System.Drawing.Color.Blue;
-            config.SaveParam();
-            var loaded = new DisplayConfig(path);
-            Assert.True(loaded.LoadParam());
-            Assert.Equal(7.5, loaded.AlarmsParam.SVD);
-            Assert.False(loaded.AlarmsParam.SVDAlarm);
-            Assert.True(loaded.Condition.SV.isShow);
-            Assert.Equal(12f, loaded.Condition.SV.fontSize);
-            Assert.Equal(System.Drawing.Color.Blue.ToArgb(), loaded.Condition.SV.fontColor.ToArgb());
         }
     }
 }

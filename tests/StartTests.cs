@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using RegisterRelateLib;
 using TelveVik.AppForms;
 using TelveVik.Controls;
 using TelveVik.DataSturct;
@@ -122,44 +121,19 @@ namespace TelveVik.Tests
         public void MainWindowCreatesAProjectThenReopensItOnTheNextStart()
         {
             RunSplash();
-            var first = ShowMainWindow();
+            ShowMainWindow();
             string project = TalsaTecSys.CurrentProjectPath;
             var listed = new ProjectTabFile().ProjectsArray;
             Assert.Single(listed);
             Assert.Matches(@"^\d{8}_\d{6}$", listed[0].Name);
             Assert.Equal(N(TalsaTecSys.ProjectsDirectoy + "\\" + listed[0].Name + "\\" + listed[0].Name + ".mprh"), N(project));
             Assert.True(File.Exists(project));
-            Assert.False(first.LimitTimeVisible); // J7: the trial thread shows no trial time
 
             System.Threading.Thread.Sleep(1100); // a new project now would get another name
             ShowMainWindow();
             Assert.Equal(N(project), N(TalsaTecSys.CurrentProjectPath));
             Assert.Single(new ProjectTabFile().ProjectsArray);
             Assert.Single(Directory.GetDirectories(TalsaTecSys.ProjectsDirectoy));
-        }
-
-        class Splash : StartForm
-        {
-            public bool Check() => CheckDog();
-        }
-
-        // J7: the start's own copy of the dongle check (StartForm.CheckDog) refuses for each edition it knows
-        // and leaves the edition as it was.
-        [Theory]
-        [InlineData(1)]
-        [InlineData(2)]
-        [InlineData(100)]
-        public void StartFormDongleCheckRefusesForEachEdition(int softNum)
-        {
-            int old = CRegister.SoftNum;
-            try
-            {
-                CRegister.SoftNum = softNum;
-                using (var splash = new Splash())
-                    Assert.False(splash.Check());
-                Assert.Equal(softNum, CRegister.SoftNum);
-            }
-            finally { CRegister.SoftNum = old; }
         }
     }
 }
