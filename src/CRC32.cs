@@ -6,7 +6,20 @@ namespace TelveVik.FunctionClass
     {
         static uint[] table = BuildTable();
 
-        static uint[] BuildTable() { uint[] t = new uint[256]; for (uint n = 0; n < 256; n++) { uint c = n; for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1; t[n] = c; } return t; }
+        static uint[] BuildTable()
+        {
+            uint[] t = new uint[256];
+            for (uint n = 0; n < 256; n++)
+            {
+                uint c = n;
+                for (int k = 0; k < 8; k++)
+                {
+                    c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
+                }
+                t[n] = c;
+            }
+            return t;
+        }
 
         /// <summary>
         /// 获得字符串的CRC32校验值

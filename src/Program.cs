@@ -11,8 +11,8 @@ namespace TelveVik
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new TelveVik.Controls.StartForm());   // splash; closes itself
-            if (!TalsaTecSys.CurrentDog.CheckDog())                // DogControl.CheckDog(): false without a dongle
+            Application.Run(new TelveVik.Controls.StartForm());   // 启动画面，自行关闭
+            if (!TalsaTecSys.CurrentDog.CheckDog())                // DogControl.CheckDog()：无加密狗时返回 false
             {
                 MessageBox.Show(TelveVik.Properties.Resources.DogNotFound);
                 return;

@@ -435,7 +435,9 @@ namespace TelveVik.Controls {
                                         old = pwork;
 
                                 break;
-                            default: old = screen; break;
+                            default:
+                                old = screen;
+                                break;
 
 
                         }
@@ -906,7 +908,8 @@ namespace TelveVik.Controls {
                 top = value.Y;
                 right = value.X + value.Width;
                 bottom = value.Y + value.Height;
-                UpdateDrawParameters(); InvalidateViewer();
+                UpdateDrawParameters();
+                InvalidateViewer();
             }
         }
 
@@ -916,7 +919,9 @@ namespace TelveVik.Controls {
                 case true: {
 
                         point = ScreenToCoord(value);
-                        PointF o = ScreenToCoord(PointF.Empty); point.X -= o.X; point.Y -= o.Y;
+                        PointF o = ScreenToCoord(PointF.Empty);
+                        point.X -= o.X;
+                        point.Y -= o.Y;
 
                         m_viewDisplayRegion.X -= point.X;
                         m_viewDisplayRegion.Y -= point.Y;
@@ -1047,10 +1052,20 @@ namespace TelveVik.Controls {
 
         private bool UpdateDrawParameters() {
             try {
-                if (right == left) { left -= 0.5f; right += 0.5f; } if (bottom == top) { top -= 0.5f; bottom += 0.5f; }
+                if (right == left) {
+                    left -= 0.5f;
+                    right += 0.5f;
+                }
+                if (bottom == top) {
+                    top -= 0.5f;
+                    bottom += 0.5f;
+                }
                 m_HScale = m_canvas_region.Width / (right - left);
                 m_VScale = m_canvas_region.Height / (bottom - top);
-                if (CoordMode == CoordModeType.Geo) { m_HScale = m_canvas_region.Height / (right - left); m_VScale = m_canvas_region.Width / (bottom - top); }
+                if (CoordMode == CoordModeType.Geo) {
+                    m_HScale = m_canvas_region.Height / (right - left);
+                    m_VScale = m_canvas_region.Width / (bottom - top);
+                }
                 m_viewDisplayRegion = new PointF(left, top);
                 return true;
             } catch {

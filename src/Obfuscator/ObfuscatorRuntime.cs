@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
-// Leftovers of the obfuscator's runtime: the start-up call does nothing, and the string
-// decryptor returns the project's own literals from a table keyed by the ids the code uses.
+// 混淆器运行时的残留：启动调用什么也不做，
+// 字符串解密按代码所用的编号从表中取回项目自身的字面量。
 namespace PN6KpeF7vq2Iitm1rP
 {
     public static class D1j0PsVOV1k5tDLu3d
@@ -18,7 +18,7 @@ namespace PJcfrJBWmiC8P6bggf
     {
         private static readonly Dictionary<int, string> table = new Dictionary<int, string>
         {
-            // SetPortForm resource keys
+            // SetPortForm 的资源键
             { 0, "dataBitsLabel" }, { 16, "$this" }, { 12728, "okButton" }, { 12748, "cancelButton" },
             { 12776, "dataBitsComboBox" }, { 12810, "dataBitsComboBox.Items" }, { 12856, "dataBitsComboBox.Items1" },
             { 12904, "dataBitsComboBox.Items2" }, { 12952, "dataBitsComboBox.Items3" },
@@ -30,9 +30,9 @@ namespace PJcfrJBWmiC8P6bggf
             { 13512, "handshakeComboBox.Items" }, { 13552, "handshakeComboBox.Items1" },
             { 13594, "handshakeComboBox.Items2" }, { 13636, "handshakeComboBox.Items3" },
             { 13678, "dtrCheckBox" }, { 13704, "rtsCheckBox" }, { 13730, "SetPortForm" },
-            // AnimateForm
+            // AnimateForm 窗体
             { 15570, "AnimateForm" },
-            // Receive_: line end, default baud rate, Setting.txt link codes
+            // Receive_：行尾、默认波特率、Setting.txt 中的连接代码
             { 6296, "\r\n" }, { 6366, "19200" }, { 2026, "3" }, { 6380, "2" }, { 6386, "1" }, { 6392, "0" },
         };
 

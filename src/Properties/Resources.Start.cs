@@ -1,6 +1,6 @@
 namespace TelveVik.Properties
 {
-    // Start-up resources: splash images, splash and dongle messages, BaseMainFrm's texts.
+    // 启动用的资源：启动画面图片、启动与加密狗提示、BaseMainFrm 的文字
     internal partial class Resources
     {
         internal static System.Drawing.Bitmap jcDogWarn => (System.Drawing.Bitmap)ResourceManager.GetObject("jcDogWarn", resourceCulture);

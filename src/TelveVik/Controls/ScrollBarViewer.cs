@@ -220,7 +220,16 @@ namespace TelveVik.Controls
         }
         void SetUnit()
         {
-            if (MaxX == MinX) { MinX -= 0.5f; MaxX += 0.5f; } if (MaxY == MinY) { MinY -= 0.5f; MaxY += 0.5f; }
+            if (MaxX == MinX)
+            {
+                MinX -= 0.5f;
+                MaxX += 0.5f;
+            }
+            if (MaxY == MinY)
+            {
+                MinY -= 0.5f;
+                MaxY += 0.5f;
+            }
             xratio = (float)this.Width / (MaxX - MinX);
             yratio = (this.Height - 2 * upBounday) / (MaxY - MinY);
         }

@@ -228,7 +228,8 @@ namespace TelveVik.FunctionClass
                 {
                     if (m_dwViewOfMapOffset + m_dwViewCurrentPosition >= m_dwFileSize)
                     {
-                        uiReadedByte += dTmp; break;
+                        uiReadedByte += dTmp;
+                        break;
                     }
 
                     if (!CreateMapViewOfFile(m_dwViewOfMapOffset + m_dwViewCurrentPosition))

@@ -89,7 +89,8 @@ namespace TelveVik.FunctionClass
             if (base.Write(content.ToArray(), (uint)content.Count) == false)
                 return false;
 
-            packetStartPos = (int)Position; return true;
+            packetStartPos = (int)Position;
+            return true;
         }
 
         protected virtual bool ReadSurveyFileBase(string name)
@@ -826,7 +827,8 @@ namespace TelveVik.FunctionClass
 
             byte[] packet;
 
-            FlushBuffer(); long writePos = Position;
+            FlushBuffer();
+            long writePos = Position;
             Seek(packetStartPos, SeekOrigin.Begin);
             while (Position < m_dwFileSize)
             {
@@ -855,7 +857,8 @@ namespace TelveVik.FunctionClass
 
             byte[] packet;
 
-            FlushBuffer(); long writePos = Position;
+            FlushBuffer();
+            long writePos = Position;
             Seek(packetStartPos, SeekOrigin.Begin);
             while (Position < m_dwFileSize)
             {
@@ -884,7 +887,8 @@ namespace TelveVik.FunctionClass
 
             byte[] packet;
 
-            FlushBuffer(); long writePos = Position;
+            FlushBuffer();
+            long writePos = Position;
             Seek(packetStartPos, SeekOrigin.Begin);
             while (Position < m_dwFileSize)
             {
@@ -911,7 +915,8 @@ namespace TelveVik.FunctionClass
         {
             List<GPSInfo> items = new List<GPSInfo>();
 
-            FlushBuffer(); long writePos = Position;
+            FlushBuffer();
+            long writePos = Position;
             Seek(packetStartPos, SeekOrigin.Begin);
             while (Position < m_dwFileSize)
             {
@@ -936,7 +941,8 @@ namespace TelveVik.FunctionClass
 
             byte[] packet;
 
-            FlushBuffer(); long writePos = Position;
+            FlushBuffer();
+            long writePos = Position;
             Seek(packetStartPos, SeekOrigin.Begin);
             while (Position < m_dwFileSize)
             {
