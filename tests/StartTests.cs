@@ -105,14 +105,13 @@ namespace TelveVik.Tests
             Assert.True(File.Exists(R("Resource\\DisplayConfig.ini")));
         }
 
-        FrmTelveVik2 ShowMainWindow()
+        void ShowMainWindow()
         {
             TalsaTecSys.CurrentProjectPath = "";
             var main = new FrmTelveVik2();
             Application.AddMessageFilter(main);
             try { Assert.True(RunUntilClosed(main, 20, () => TalsaTecSys.CurrentProjectPath != "")); }
             finally { Application.RemoveMessageFilter(main); }
-            return main;
         }
 
         // J2 (behind the dongle check): the first start creates a timestamped project and lists it;
