@@ -81,6 +81,7 @@ namespace TelveVik.Controls
 
 		protected override void OnGotFocus(EventArgs e)
 		{
+			base.OnGotFocus(e);
 		}
 
 		protected override void OnTextChanged(EventArgs e)
@@ -111,6 +112,8 @@ namespace TelveVik.Controls
 
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
+            base.OnKeyDown(e);
+
             if (e.KeyCode == Keys.Left)
             {
                 int nStartPos;
@@ -191,10 +194,17 @@ namespace TelveVik.Controls
 
                 e.Handled = true;
             }
+            else if (e.KeyCode == Keys.Delete)
+            {
+                // 删除键会破坏固定格式，不予处理
+                e.Handled = true;
+            }
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
+            base.OnMouseDown(e);
+
             if (this.SelectionStart >= this.MaskString.Length)
             {
                 this.SelectionStart = this.MaskString.Length - 1;
@@ -214,6 +224,8 @@ namespace TelveVik.Controls
 
 		protected override void OnMouseUp(MouseEventArgs mevent)
 		{
+            base.OnMouseUp(mevent);
+
             if (this.SelectionLength > 1)
             {
                 this.SelectionLength = 1;
@@ -233,6 +245,8 @@ namespace TelveVik.Controls
 
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
+            base.OnMouseMove(e);
+
             if (e.Button == MouseButtons.Left)
 			{
                 if (this.SelectionLength > 1)
@@ -242,13 +256,15 @@ namespace TelveVik.Controls
 
                 if (this.SelectedText == "°" || this.SelectedText == "." || this.SelectedText == "′" || this.SelectedText == "″")
                 {
-                    this.SelectionStart = 0;
+                    this.SelectionStart = this.SelectionStart + 1;
                 }
             }
 		}
 
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
+            base.OnKeyPress(e);
+
             // 最后一位为方向
             if (this.SelectionStart == this.MaskString.Length - 1)
             {
@@ -573,6 +589,12 @@ namespace TelveVik.Controls
 				{
 					int gbDu = (int)tmpValue;
 					double gbFen = (tmpValue - gbDu) * 60;
+					// 分按显示的一位小数进位
+					if (Math.Round(gbFen, 1) >= 60)
+					{
+						gbFen = 0;
+						gbDu++;
+					}
 					return gbDu.ToString("00") + "°" + gbFen.ToString("00.0") + "′" + (this.m_dbValue >= 0 ? "N" : "S");
 				}
 				else
@@ -580,6 +602,17 @@ namespace TelveVik.Controls
 					int gbDu = (int)tmpValue;
 					int gbFen = (int)((tmpValue - gbDu) * 60);
 					double gbMiao = ((tmpValue - gbDu) * 60 - gbFen) * 60;
+					// 秒按显示的两位小数进位
+					if (Math.Round(gbMiao, 2) >= 60)
+					{
+						gbMiao = 0;
+						gbFen++;
+					}
+					if (gbFen >= 60)
+					{
+						gbFen = 0;
+						gbDu++;
+					}
 					return gbDu.ToString("00") + "°" + gbFen.ToString("00") + "′" + gbMiao.ToString("00.00") + "″" + (this.m_dbValue >= 0 ? "N" : "S");
 				}
 			}
@@ -593,6 +626,12 @@ namespace TelveVik.Controls
 				{
 					int lBVDu = (int)tmpValue;
 					double lBVFen = (tmpValue - lBVDu) * 60;
+					// 分按显示的一位小数进位
+					if (Math.Round(lBVFen, 1) >= 60)
+					{
+						lBVFen = 0;
+						lBVDu++;
+					}
 					return lBVDu.ToString("000") + "°" + lBVFen.ToString("00.0") + "′" + (this.m_dbValue >= 0 ? "E" : "W");
 				}
 				else
@@ -600,6 +639,17 @@ namespace TelveVik.Controls
 					int lBVDu = (int)tmpValue;
 					int lBVFen = (int)((tmpValue - lBVDu) * 60);
 					double lBVMiao = ((tmpValue - lBVDu) * 60 - lBVFen) * 60;
+					// 秒按显示的两位小数进位
+					if (Math.Round(lBVMiao, 2) >= 60)
+					{
+						lBVMiao = 0;
+						lBVFen++;
+					}
+					if (lBVFen >= 60)
+					{
+						lBVFen = 0;
+						lBVDu++;
+					}
 					return lBVDu.ToString("000") + "°" + lBVFen.ToString("00") + "′" + lBVMiao.ToString("00.00") + "″" + (this.m_dbValue >= 0 ? "E" : "W");
 				}
 			}

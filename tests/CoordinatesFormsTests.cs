@@ -47,6 +47,8 @@ namespace TelveVik.Tests
                 foreach (UnitFormat unit in Enum.GetValues(typeof(UnitFormat)))
                 {
                     box.UnitType = unit;
+                    // 10: the designer writes every unit but the constructor's own
+                    Assert.Equal(unit != UnitFormat.typeDMS, System.ComponentModel.TypeDescriptor.GetProperties(box)["UnitType"].ShouldSerializeValue(box));
                     box.Value = value;
                     Assert.Equal(value, box.Value, 6);
                 }
@@ -59,7 +61,10 @@ namespace TelveVik.Tests
             using (var form = new Form())
             {
                 var box = Shown(form, new CoordTextBox { AngleType = AngleFormat.Latitude, UnitType = UnitFormat.typeDM, DecimalPlaces = 2 });
+                int changed = 0;
+                box.TextChanged += (s, e) => changed++;
                 box.Value = -5.25;
+                Assert.Equal(1, changed);
                 Assert.Equal("05-15.00－S", box.Text);
                 box.Select(2, 1);               // the click left the "-" selected
                 MouseUp(box);
@@ -79,7 +84,14 @@ namespace TelveVik.Tests
             using (var form = new Form())
             {
                 var box = Shown(form, new CoordTextBoxEx { InputMode = CoordUnits.typeDMS });
-                box.Value = 5.5;
+                int raised = 0;
+                box.KeyDown += (s, e) => raised++;
+                box.KeyPress += (s, e) => raised++;
+                box.MouseUp += (s, e) => raised++;
+                box.Value = 5.5 - 0.004 / 3600;   // 11: 29′59.996″ shows as 30′00.00″
+                Assert.Equal("05°30′00.00″N", box.Text);
+                box.Select(3, 1);               // 18: Delete leaves the mask whole
+                box.GetType().GetMethod("WndProc", Prot).Invoke(box, new object[] { Message.Create(box.Handle, 0x0100, (IntPtr)Keys.Delete, IntPtr.Zero) });
                 Assert.Equal("05°30′00.00″N", box.Text);
                 box.Select(box.Text.Length - 1, 1);
                 Press(box, Keys.S, 's');
@@ -87,6 +99,8 @@ namespace TelveVik.Tests
                 box.Select(0, 1);
                 Press(box, Keys.D1, '1');
                 Assert.Equal(-15.5, box.Value, 6);
+                MouseUp(box);
+                Assert.Equal(6, raised);        // 21: Delete, S and 1 down, s and 1 pressed, mouse up
 
                 box.InputMode = CoordUnits.typeDM;
                 box.IsLatitude = false;

@@ -25,7 +25,7 @@ namespace TelveVik.Controls
         /// 单位
         /// </summary>
         [Description("指示单位形式")]
-        [DefaultValue(typeof(UnitFormat), "typeD")]
+        [DefaultValue(typeof(UnitFormat), "typeDMS")]
         public UnitFormat UnitType
         {
             get { return m_nUnitType; }
@@ -104,6 +104,7 @@ namespace TelveVik.Controls
         protected override void OnGotFocus(EventArgs e)
         {
             SelectionStart = 0;
+            base.OnGotFocus(e);
         }
 
         #region Event function
@@ -140,10 +141,12 @@ namespace TelveVik.Controls
                 SelectionStart = 0;
                 SelectionLength = 1;
             }
+            base.OnTextChanged(e);
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
+            base.OnKeyDown(e);
             if (e.KeyCode == Keys.Left)
             {
                 int nPose = SelectionStart - 1;
@@ -241,7 +244,7 @@ namespace TelveVik.Controls
                         fmin.ToString("00" + strFormat) + "－";
                     break;
                 default:
-                    if (Math.Round(sec, 4) >= 60)
+                    if (Math.Round(sec, m_nDecimalPlaces) >= 60)
                     {
                         sec = 0;
                         fmin++;

@@ -12,6 +12,7 @@ namespace TelveVik.Controls
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            base.OnMouseDown(e);
             if ((this.m_AngleType == AngleFormat.Latitude) || (this.m_AngleType == AngleFormat.Longitude))
             {
                 if (base.SelectionStart < this.Text.Length)
@@ -47,6 +48,7 @@ namespace TelveVik.Controls
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            base.OnMouseMove(e);
             if (e.Button == MouseButtons.Left)
             {
                 if (base.SelectionLength > 1)
@@ -55,13 +57,14 @@ namespace TelveVik.Controls
                 }
                 if ((this.SelectedText == FirstFieldName) || (this.SelectedText == SecondFieldName) || (this.SelectedText == ThirdFieldName) || (this.SelectedText == FourthFieldName))
                 {
-                    this.SelectionStart = 0;
+                    this.SelectionStart = base.SelectionStart + 1;
                 }
             }
         }
 
         protected override void OnMouseUp(MouseEventArgs mevent)
         {
+            base.OnMouseUp(mevent);
             if (base.SelectionLength > 1)
             {
                 this.SelectionLength = 1;
