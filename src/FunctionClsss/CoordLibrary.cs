@@ -58,6 +58,9 @@ namespace TelveVik.FunctionClass
                         while (!sr.EndOfStream)
                         {
                             tempStr = sr.ReadLine();
+                            // 跳过不足七个字段的空行或残行
+                            if (tempStr.Split(',').Length < 7)
+                                continue;
                             clbTemp = this.SubStrToCLB(tempStr);
                             cBTL.Add(clbTemp);
                         }

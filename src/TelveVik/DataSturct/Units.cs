@@ -125,7 +125,7 @@ namespace TelveVik.DataSturct
                 Degree = (int)value;//提取整数部分
                 Minute = (value - Degree) * 60;//得出分部分
 
-                if (Math.Round(Minute, 8) >= 60) //分进位
+                if (Math.Round(Minute, 5) >= 60) //分进位
                 {
                     Degree += 1;
                     Minute = 0;
@@ -179,7 +179,7 @@ namespace TelveVik.DataSturct
                 Degree = (int)value;//提取整数部分
                 Minute = (value - Degree) * 60;//得出分部分
 
-                if (Math.Round(Minute, 8) >= 60) //分进位
+                if (Math.Round(Minute, 5) >= 60) //分进位
                 {
                     Degree += 1;
                     Minute = 0;

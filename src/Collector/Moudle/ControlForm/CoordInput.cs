@@ -54,6 +54,12 @@ namespace TelveVik.Controls
             Controls.Add(Button_Cancel);
             AcceptButton = Button_OK;
             CancelButton = Button_Cancel;
+            FormClosing += (sender, e) =>
+            {
+                double number;
+                // 北、东坐标或高程无法解析时不以确定关闭
+                e.Cancel = DialogResult == DialogResult.OK && !(double.TryParse(TextBox_North.Text, out number) && double.TryParse(TextBox_East.Text, out number) && double.TryParse(TextBox_Height.Text, out number) && double.TryParse(TextBox_GeoHeight.Text, out number));
+            };
         }
 
         public CoordLib Coord

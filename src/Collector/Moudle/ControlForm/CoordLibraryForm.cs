@@ -134,7 +134,7 @@ namespace TelveVik.Controls
 			this._CoordList.Add(coord);
 
 			ListViewItem item = new ListViewItem(new string[] { coord.Name, coord.Coord.dNorth.ToString(coord_dataformat), coord.Coord.dEast.ToString(coord_dataformat),coord.h.ToString(coord_dataformat),
-																Units.ToFormatCoord(coord.B,CoordUnits.typeDM,true),Units.ToFormatCoord(coord.L,CoordUnits.typeDM,false),coord.H.ToString(coord_dataformat)});
+																Units.ToFormatCoord(coord.B,TalsaTecSys.CurrentDisplayConfig.DisplayUnits.CoordUnit,true),Units.ToFormatCoord(coord.L,TalsaTecSys.CurrentDisplayConfig.DisplayUnits.CoordUnit,false),coord.H.ToString(coord_dataformat)});
 			item.Tag = this._CoordList[this._CoordList.Count - 1];
 			this.ListView_CoordGrid.Items.Add(item);
 		}
@@ -161,7 +161,7 @@ namespace TelveVik.Controls
 			coord = input.Coord;
 			this._CoordList.Insert(index, coord);
 			item = new ListViewItem(new string[] { coord.Name, coord.Coord.dNorth.ToString(coord_dataformat), coord.Coord.dEast.ToString(coord_dataformat),
-													coord.h.ToString(coord_dataformat),Units.ToFormatCoord(coord.B,CoordUnits.typeDM,true),Units.ToFormatCoord(coord.L,CoordUnits.typeDM,false),coord.H.ToString(coord_dataformat)});
+													coord.h.ToString(coord_dataformat),Units.ToFormatCoord(coord.B,TalsaTecSys.CurrentDisplayConfig.DisplayUnits.CoordUnit,true),Units.ToFormatCoord(coord.L,TalsaTecSys.CurrentDisplayConfig.DisplayUnits.CoordUnit,false),coord.H.ToString(coord_dataformat)});
 			item.Tag = this._CoordList[index];
 			this.ListView_CoordGrid.Items.Insert(index, item);
 		}
@@ -185,7 +185,7 @@ namespace TelveVik.Controls
 				this._CoordList[index] = input.Coord;
 				ListViewItem item = new ListViewItem(
 					new string[] { input.Coord.Name, input.Coord.Coord.dNorth.ToString(coord_dataformat), input.Coord.Coord.dEast.ToString(coord_dataformat), input.Coord.h.ToString(coord_dataformat),
-						Units.ToFormatCoord(input.Coord.B, CoordUnits.typeDM, true), Units.ToFormatCoord(input.Coord.L, CoordUnits.typeDM, false), input.Coord.H.ToString(coord_dataformat) });
+						Units.ToFormatCoord(input.Coord.B, TalsaTecSys.CurrentDisplayConfig.DisplayUnits.CoordUnit, true), Units.ToFormatCoord(input.Coord.L, TalsaTecSys.CurrentDisplayConfig.DisplayUnits.CoordUnit, false), input.Coord.H.ToString(coord_dataformat) });
 				item.Tag = this._CoordList[index];
 				this.ListView_CoordGrid.Items.RemoveAt(index);
 				this.ListView_CoordGrid.Items.Insert(index, item);
@@ -244,8 +244,8 @@ namespace TelveVik.Controls
 				values[1] = CoordData[i].Coord.dNorth.ToString(coord_dataformat);
 				values[2] = CoordData[i].Coord.dEast.ToString(coord_dataformat);
 				values[3] = CoordData[i].h.ToString(coord_dataformat);
-				values[4] = Units.ToFormatCoord(CoordData[i].B, CoordUnits.typeDM, true);
-				values[5] = Units.ToFormatCoord(CoordData[i].L, CoordUnits.typeDM, false);
+				values[4] = Units.ToFormatCoord(CoordData[i].B, TalsaTecSys.CurrentDisplayConfig.DisplayUnits.CoordUnit, true);
+				values[5] = Units.ToFormatCoord(CoordData[i].L, TalsaTecSys.CurrentDisplayConfig.DisplayUnits.CoordUnit, false);
 				values[6] = CoordData[i].H.ToString(coord_dataformat);
 				item = new ListViewItem(values);
 				item.Tag = this._CoordList[this._CoordList.Count - count + i];
