@@ -234,6 +234,14 @@ namespace TelveVik.Tests
                 list.RemoveViewer(top);
                 Assert.Same(bottom, list.CurrentViewer);
                 Assert.Equal(3, list.Controls.Count); // fill, splitter, bottom
+
+                list.AddViewer(top, DockStyle.Top); // bottom, fill, top
+                fill.ClickIt();
+                list.RemoveViewer(top); // not the current one: fill stays current
+                Assert.Same(fill, list.CurrentViewer);
+                list.RemoveViewer(bottom);
+                list.RemoveViewer(fill); // the last one: nothing is current
+                Assert.Null(list.CurrentViewer);
                 form.Close();
             }
         }
@@ -258,9 +266,10 @@ namespace TelveVik.Tests
         public void StripWithASinglePointReportsAFiniteRange()
         {
             var strip = new Strip { Size = new Size(400, 60) };
+            strip.DataList = new System.Collections.Generic.List<PointF[]>(); // empty list: no exception
             RectangleF got = RectangleF.Empty;
             strip.DataChangeF += r => got = r;
-            strip.DataList = new[] { new[] { new PointF(3, 4), new PointF(3, 4) } }.ToList();
+            strip.DataList = new[] { new PointF[0], new[] { new PointF(3, 4), new PointF(3, 4) } }.ToList(); // empty first series
             Assert.True(got.Width > 0 && got.Height > 0 && !float.IsInfinity(got.Width) && !float.IsInfinity(got.Height));
         }
 

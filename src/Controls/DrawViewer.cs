@@ -132,6 +132,7 @@ namespace TelveVik.Controls {
                             s.Dispose();
                     }
                 }
+                format.Dispose();
             }
 
             catch (Exception _ex) {
@@ -175,6 +176,7 @@ namespace TelveVik.Controls {
 
             string txt = dis.ToString("F3") + " m";
 
+            Bitmap old = m_image_aux;
             m_image_aux = new Bitmap(Width, Height);
             Graphics g = Graphics.FromImage(m_image_aux);
             try {
@@ -187,6 +189,8 @@ namespace TelveVik.Controls {
             }
 
             this.Image = m_image_aux;
+            if (old != null)
+                old.Dispose();
         }
 
 
@@ -320,6 +324,8 @@ namespace TelveVik.Controls {
         private void ComposeViewer() {
             Graphics g;
             Graphics canvas;
+            Bitmap oldBitmap = m_bitmap;
+            Bitmap oldAux = m_image_aux;
 
             m_bitmap = new Bitmap(Width, Height);
 
@@ -328,6 +334,7 @@ namespace TelveVik.Controls {
                 foreach (Bitmap bmp in m_image_temp) {
                     g.DrawImage(bmp, 0, 0);
                 }
+                g.Dispose();
             }
 
             canvas = Graphics.FromImage(m_bitmap);
@@ -344,11 +351,16 @@ namespace TelveVik.Controls {
                 canvas.DrawImage(m_image, m_canvas_region.Location);
             if (m_image_title != null)
                 canvas.DrawImage(m_image_title, 0, 0);
+            canvas.Dispose();
 
             this.BackgroundImage = m_bitmap;
 
             m_image_aux = new Bitmap(Width, Height);
             this.Image = m_image_aux;
+            if (oldBitmap != null)
+                oldBitmap.Dispose();
+            if (oldAux != null)
+                oldAux.Dispose();
         }
 
         private void FlushViewer() {
@@ -373,6 +385,8 @@ namespace TelveVik.Controls {
             if (m_image == null)
                 return;
 
+            foreach (Bitmap bmp in m_image_temp)
+                bmp.Dispose();
             m_image_temp.Clear();
 
             foreach (DisplayDataStruct d in m_DisplayData) {
@@ -445,6 +459,7 @@ namespace TelveVik.Controls {
 
                     }
 
+                    g.Dispose();
                     m_image_temp.Add((Bitmap)m_image.Clone());
                 }
             }
@@ -753,7 +768,8 @@ namespace TelveVik.Controls {
             g = Graphics.FromImage(m_image_hruler_up);
 
             g.CompositingMode = CompositingMode.SourceCopy;
-            g.FillRectangle(Brushes.Transparent, 0, 0,
+            using (Brush back = new SolidBrush(m_hrulerBackgroundColor))
+                g.FillRectangle(back, 0, 0,
             m_image_hruler_up.Width, m_image_hruler_up.Height);
             g.CompositingMode = CompositingMode.SourceOver;
 
@@ -795,6 +811,7 @@ namespace TelveVik.Controls {
 
                 x += step;
             }
+            g.Dispose();
         }
 
         private void DrawHScaleOnBottom() {
@@ -814,7 +831,8 @@ namespace TelveVik.Controls {
             g = Graphics.FromImage(m_image_hruler_down);
 
             g.CompositingMode = CompositingMode.SourceCopy;
-            g.FillRectangle(Brushes.Transparent, 0, 0,
+            using (Brush back = new SolidBrush(m_hrulerBackgroundColor))
+                g.FillRectangle(back, 0, 0,
             m_image_hruler_down.Width, m_image_hruler_down.Height);
             g.CompositingMode = CompositingMode.SourceOver;
 
@@ -864,6 +882,7 @@ namespace TelveVik.Controls {
 
                 x += interval;
             }
+            g.Dispose();
         }
 
         #endregion 水平标尺
@@ -1336,7 +1355,8 @@ namespace TelveVik.Controls {
             g = Graphics.FromImage(m_image_vruler_right);
 
             g.CompositingMode = CompositingMode.SourceCopy;
-            g.FillRectangle(Brushes.Transparent, 0, 0,
+            using (Brush back = new SolidBrush(m_vrulerBackgroundColor))
+                g.FillRectangle(back, 0, 0,
                 m_image_vruler_right.Width,
                 m_image_vruler_right.Height);
             g.CompositingMode = CompositingMode.SourceOver;
@@ -1406,6 +1426,7 @@ namespace TelveVik.Controls {
 
                 y += step;
             }
+            g.Dispose();
         }
 
         private void DrawVScaleOnLeft() {
@@ -1425,7 +1446,8 @@ namespace TelveVik.Controls {
             g = Graphics.FromImage(m_image_vruler_left);
 
             g.CompositingMode = CompositingMode.SourceCopy;
-            g.FillRectangle(Brushes.Transparent, 0, 0,
+            using (Brush back = new SolidBrush(m_vrulerBackgroundColor))
+                g.FillRectangle(back, 0, 0,
                 m_image_vruler_left.Width, m_image_vruler_left.Height);
             g.CompositingMode = CompositingMode.SourceOver;
 
@@ -1476,6 +1498,7 @@ namespace TelveVik.Controls {
 
                 y += interval;
             }
+            g.Dispose();
 
         }
 
@@ -1512,6 +1535,7 @@ namespace TelveVik.Controls {
             rect.X = m_image_title.Width - rect.Width;
 
             g.DrawString(m_DisplayName, SystemFonts.DefaultFont, SystemBrushes.ControlText, rect);
+            g.Dispose();
         }
 
 

@@ -60,7 +60,12 @@ namespace TelveVik.Controls
         {
             viewers.Remove(viewer);
 
-            if (viewers.Count > 0)
+            if (currentViewer == viewer)
+            {
+                CurrentViewer = null;
+            }
+
+            if (viewers.Count > 0 && CurrentViewer == null)
             {
                 CurrentViewer = viewers[0];
                 CurrentViewer.Checked = true;

@@ -85,7 +85,12 @@ namespace TelveVik.Controls
         public string DisplayText
         {
             get { return text; }
-            set { text = value; }
+            set
+            {
+                text = value;
+                DrawCanel();
+                DrawSelect();
+            }
         }
 
         public Bitmap AllViewer
@@ -180,9 +185,11 @@ namespace TelveVik.Controls
         void DrawCanel()
         {
             Graphics graph = Graphics.FromImage(textViewer);
+            graph.Clear(Color.Transparent);
             RectangleF rect = new RectangleF(0, 0, 100, 16);
             rect.X = textViewer.Width - rect.Width;
             graph.DrawString(text, SystemFonts.DefaultFont, SystemBrushes.ControlText, rect);
+            graph.Dispose();
 
         }
         /// <summary>
@@ -190,9 +197,10 @@ namespace TelveVik.Controls
         /// </summary>
         void Adjust()
         {
-            if (dataList == null) { return; }
-            MaxX = MinX = dataList[0][0].X;
-            MaxY = MinY = dataList[0][0].Y;
+            if (dataList == null || !dataList.Any(l => l.Length > 0)) { return; }
+            PointF first = dataList.First(l => l.Length > 0)[0];
+            MaxX = MinX = first.X;
+            MaxY = MinY = first.Y;
             foreach (var list in dataList)
             {
                 foreach (PointF p in list)
@@ -238,12 +246,17 @@ namespace TelveVik.Controls
         /// </summary>
         void SetBarRect()
         {
+            if (regionViewer != null) regionViewer.Dispose();
             regionViewer = new Bitmap(this.Width, this.Height);
             Graphics graph = Graphics.FromImage(regionViewer);
             try
             {
-                graph.DrawRectangle(new Pen(Color.FromArgb(155, 72, 118, 255), 3), dataRegion);
-                graph.FillRectangle(new SolidBrush(Color.FromArgb(140, 198, 226, 255)), dataRegion);
+                using (Pen pen = new Pen(Color.FromArgb(155, 72, 118, 255), 3))
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(140, 198, 226, 255)))
+                {
+                    graph.DrawRectangle(pen, dataRegion);
+                    graph.FillRectangle(brush, dataRegion);
+                }
             }
             finally
             {
@@ -258,6 +271,7 @@ namespace TelveVik.Controls
         /// </summary>
         void DrawSelect()
         {
+            Bitmap old = allViewer;
             allViewer = new Bitmap(this.Width, this.Height);
             Graphics graph = Graphics.FromImage(allViewer);
             try
@@ -280,6 +294,7 @@ namespace TelveVik.Controls
                 if (graph != null) graph.Dispose();
             }
             this.Image = allViewer;
+            if (old != null) old.Dispose();
         }
        /// <summary>
        /// 画出各组数据的折线图像
@@ -289,6 +304,7 @@ namespace TelveVik.Controls
 
 
             if (dataList == null) { return; }
+            if (dataViewer != null) dataViewer.Dispose();
             dataViewer = new Bitmap(this.Width, this.Height);
             Graphics graph = Graphics.FromImage(dataViewer);
             try
@@ -309,7 +325,10 @@ namespace TelveVik.Controls
                             float x = (p.X - MinX) * xratio;
                             float y = (p.Y - MinY) * yratio + upBounday;
                             PointF current = new PointF(x, y);
-                            graph.DrawLine(new Pen(colorScales[index % colorScales.Count]), pre, current);
+                            using (Pen pen = new Pen(colorScales[index % colorScales.Count]))
+                            {
+                                graph.DrawLine(pen, pre, current);
+                            }
                             pre = current;
                         }
                     }
@@ -488,7 +507,9 @@ namespace TelveVik.Controls
 
             if (this.Width != 0 && this.Height != 0)
             {
+                if (textViewer != null) textViewer.Dispose();
                 textViewer = new Bitmap(Width, Height);
+                if (regionViewer != null) regionViewer.Dispose();
                 regionViewer = new Bitmap(Width, Height);
                 scale = (float)regionViewer.Width / (float)viewSize;
 
