@@ -25,6 +25,8 @@ namespace TelveVik.Controls
 
         public void InvalidateViewer()
         {
+            foreach (Splitter split in this.Controls.OfType<Splitter>().ToList())
+                split.Dispose();
             this.Controls.Clear();
 
             foreach (var viewer in viewers.OrderBy(v => (DockStyle)v.Tag != DockStyle.Fill))
