@@ -25,6 +25,8 @@ namespace TelveVik.Controls
 
         public void InvalidateViewer()
         {
+            foreach (Splitter split in this.Controls.OfType<Splitter>().ToList())
+                split.Dispose();
             this.Controls.Clear();
 
             foreach (var viewer in viewers.OrderBy(v => (DockStyle)v.Tag != DockStyle.Fill))
@@ -60,7 +62,12 @@ namespace TelveVik.Controls
         {
             viewers.Remove(viewer);
 
-            if (viewers.Count > 0)
+            if (currentViewer == viewer)
+            {
+                CurrentViewer = null;
+            }
+
+            if (viewers.Count > 0 && CurrentViewer == null)
             {
                 CurrentViewer = viewers[0];
                 CurrentViewer.Checked = true;
