@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -68,6 +69,20 @@ namespace TelveVik.Tests
                 Assert.Equal(7, edit.StartNumber);
                 for (int i = 0; i < 25; i++) editor.ZoomOut(true);
                 Assert.True(edit.RulerRange.Max <= 10000 && edit.RulerRange.Min >= -10000);
+            }
+        }
+
+        [Fact]
+        public void LegendStaysInAnEditorPlacedAwayFromTheCornerAndZeroSizeIsTaken()
+        {
+            using (var edit = new HeightEdit { Location = new Point(100, 100), Size = new Size(300, 200) })
+            using (var bmp = new Bitmap(300, 200))
+            {
+                edit.DrawToBitmap(bmp, new Rectangle(0, 0, 300, 200));
+                Color c = bmp.GetPixel(20, 150);            // dark-green legend line at Height - 50
+                Assert.True(c.G > 80 && c.R < 40 && c.B < 40, c.ToString());
+                edit.Size = Size.Empty;                     // docked in a minimised form
+                edit.Redraw(true);                          // its buffers are still there
             }
         }
 

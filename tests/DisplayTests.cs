@@ -272,6 +272,7 @@ namespace TelveVik.Tests
             using (var bmp = new Bitmap(100, 50))
                 picker.DrawToBitmap(bmp, new Rectangle(0, 0, 100, 50));
             picker.Size = new Size(400, 320); // 40-px marks, 10 columns
+            Image first = picker.Image;
             int picked = -1;
             picker.SelectIndexChanged += i => picked = i;
             picker.Down(130, 50);
@@ -281,6 +282,8 @@ namespace TelveVik.Tests
                 picker.DrawToBitmap(bmp, new Rectangle(0, 0, 400, 320));
                 Assert.True(Count(bmp, new Rectangle(120, 42, 40, 36), c => c.B > 200 && c.R < 80) > 20);
             }
+            picker.Size = new Size(400, 330);
+            Assert.Throws<ArgumentException>(() => first.Width); // the old grid image is released
         }
 
         [Fact]

@@ -180,10 +180,12 @@ namespace TelveVik.Controls
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            int row = (int)Math.Ceiling((double)e.Y / (double)MarkSize);
-            int col = (int)Math.Ceiling((double)e.X / (double)MarkSize);
+            int row = e.Y / MarkSize;
+            int col = e.X / MarkSize;
 
-            SelectIndex = (row - 1) * ColCount + col - 1;
+            //点在网格右侧空白处时不选择
+            if (col < ColCount)
+                SelectIndex = row * ColCount + col;
             base.OnMouseDown(e);
         }
 
@@ -216,7 +218,11 @@ namespace TelveVik.Controls
             g.DrawLine(Pens.Black, 0, RowCount * MarkSize, ColCount * MarkSize, RowCount * MarkSize);
             g.DrawLine(Pens.Black, MarkSize * ColCount, 0, MarkSize * ColCount, RowCount * MarkSize);
 
+            Image old = Image;
             Image = bmp;
+            //释放上一次尺寸的图像
+            if (old != null)
+                old.Dispose();
             g.Dispose();
             Invalidate();
         }

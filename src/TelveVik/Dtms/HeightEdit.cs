@@ -420,7 +420,7 @@ namespace TelveVik.Controls
 								try
 								{
 									pen2.DashStyle = DashStyle.Dash;
-									g.DrawLine(pen2, this.Left, tick.Position, this.rulerRect.Left, tick.Position);
+									g.DrawLine(pen2, 0, tick.Position, this.rulerRect.Left, tick.Position);
 								}
 								finally
 								{
@@ -632,7 +632,7 @@ namespace TelveVik.Controls
 				Pen pen = new Pen(Color.DarkGreen, 5f);
 				try
 				{
-					g.DrawLine(pen, new Point(this.Left + 2, this.Bottom - 50), new Point(this.Left + 42, this.Bottom - 50));
+					g.DrawLine(pen, new Point(2, this.Height - 50), new Point(42, this.Height - 50));
 				}
 				finally
 				{
@@ -641,11 +641,11 @@ namespace TelveVik.Controls
 						((IDisposable)pen).Dispose();
 					}
 				}
-				g.DrawString(Resources.tg6M7K3HK1(), font, Brushes.Blue, (PointF)new Point(this.Left + 42, this.Bottom - 55));
+				g.DrawString(Resources.tg6M7K3HK1(), font, Brushes.Blue, (PointF)new Point(42, this.Height - 55));
 				Pen pen2 = new Pen(Color.Blue, 5f);
 				try
 				{
-					g.DrawLine(pen2, new Point(this.Left + 2, this.Bottom - 30), new Point(this.Left + 42, this.Bottom - 30));
+					g.DrawLine(pen2, new Point(2, this.Height - 30), new Point(42, this.Height - 30));
 				}
 				finally
 				{
@@ -654,11 +654,11 @@ namespace TelveVik.Controls
 						((IDisposable)pen2).Dispose();
 					}
 				}
-				g.DrawString(Resources.hQpMtHdN2B(), font, Brushes.Blue, (PointF)new Point(this.Left + 42, this.Bottom - 35));
+				g.DrawString(Resources.hQpMtHdN2B(), font, Brushes.Blue, (PointF)new Point(42, this.Height - 35));
 				Pen pen3 = new Pen(Color.Red, 5f);
 				try
 				{
-					g.DrawLine(pen3, new Point(this.Left + 2, this.Bottom - 10), new Point(this.Left + 42, this.Bottom - 10));
+					g.DrawLine(pen3, new Point(2, this.Height - 10), new Point(42, this.Height - 10));
 				}
 				finally
 				{
@@ -667,7 +667,7 @@ namespace TelveVik.Controls
 						((IDisposable)pen3).Dispose();
 					}
 				}
-				g.DrawString(Resources.uxal8KvcL() + Resources.eZQMx0UScW() + "(" + this.DepthOffset + ")", font, Brushes.Blue, (PointF)new Point(this.Left + 42, this.Bottom - 15));
+				g.DrawString(Resources.uxal8KvcL() + Resources.eZQMx0UScW() + "(" + this.DepthOffset + ")", font, Brushes.Blue, (PointF)new Point(42, this.Height - 15));
 			}
 			finally
 			{
@@ -749,8 +749,8 @@ namespace TelveVik.Controls
 			{
 				this.Buffer.Dispose();
 			}
-			this.Cache = new Bitmap(this.Width, this.Height);
-			this.Buffer = new Bitmap(this.Width, this.Height);
+			this.Cache = new Bitmap(Math.Max(1, this.Width), Math.Max(1, this.Height));
+			this.Buffer = new Bitmap(Math.Max(1, this.Width), Math.Max(1, this.Height));
 			this.Redraw(true);
 		}
 
