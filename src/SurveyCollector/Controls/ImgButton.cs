@@ -73,7 +73,9 @@ namespace TelveVik
         private void ImgBtn_Resize(object sender, EventArgs e)
         {
             if (pictureBox.Height <= 0) return;
+            Font old = label.Font;
             label.Font = new Font(label.Font.FontFamily, (13f * pictureBox.Height) / 100f);
+            old.Dispose();
         }
 
         #region 组件设计器生成的代码

@@ -100,7 +100,8 @@ namespace TelveVik.FunctionClass
             xmlIn.XmlResolver = null;
             xmlIn.WhitespaceHandling = System.Xml.WhitespaceHandling.None;
 
-            using (xmlIn)
+            //closeStream 为假时不释放读取器，以免关闭调用方的流
+            using (closeStream ? xmlIn : null)
             {
                 xmlIn.MoveToContent();
                 while (!xmlIn.Name.Equals("ControlLayouts"))

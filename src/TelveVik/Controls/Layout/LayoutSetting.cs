@@ -77,7 +77,7 @@ namespace TelveVik.Controls.Layout
                     //删除的是当前布局则恢复默认布局
                     if (m_display.CurrentLayoutName == this.lbLayoutConfig.SelectedItem.ToString())
                     {
-                        this.btnRestoreDefault_Click(sender, e);
+                        this.LayoutRestoreDefault?.Invoke();
                     }
                     this.lbLayoutConfig.Items.Remove(this.lbLayoutConfig.SelectedItem);
                 }
@@ -120,9 +120,11 @@ namespace TelveVik.Controls.Layout
             dialog.InitialDirectory = Path.Combine(Application.StartupPath, "Layout");
             if (dialog.ShowDialog() != DialogResult.OK)
             {
+                dialog.Dispose();
                 return;
             }
             newName = dialog.FileName;
+            dialog.Dispose();
 
             file = Path.Combine(Application.StartupPath, "Layout", this.lbLayoutConfig.SelectedItem.ToString() + ".layout");
             if (newName == file)
@@ -169,12 +171,14 @@ namespace TelveVik.Controls.Layout
             }
             else
             {
+                dlgOpenLayout.Dispose();
                 return;
             }
 
             //锁定粘贴的目标路径
             string newpaht = string.Empty;
             newpaht = Path.Combine(System.Windows.Forms.Application.StartupPath, "Layout", dlgOpenLayout.SafeFileName);
+            dlgOpenLayout.Dispose();
 
             if (openfile == newpaht)
             {
@@ -228,7 +232,7 @@ namespace TelveVik.Controls.Layout
                 //删除的是当前布局则恢复默认布局
                 if (m_display.CurrentLayoutName == this.lbLayoutConfig.Items[i].ToString())
                 {
-                    this.btnRestoreDefault_Click(sender, e);
+                    this.LayoutRestoreDefault?.Invoke();
                 }
 
                 this.lbLayoutConfig.Items.Remove(this.lbLayoutConfig.Items[i]);
