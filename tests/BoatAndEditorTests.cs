@@ -152,6 +152,11 @@ namespace TelveVik.Tests
                     Assert.Equal(pts[i].Y, back[i].Y, 3);
                     Assert.Equal(pts[i].Depth, back[i].Depth, 2);
                 }
+                if (kind == "xyz") // columns apart by several spaces or a tab
+                {
+                    File.WriteAllText(path, "500123.456  3320113.398\t12.340\n");
+                    Assert.Equal(3320113.398, ProjectMapFile.ReadXyzFile(path)[0].X);
+                }
             }
             finally { File.Delete(path); }
         }
@@ -254,6 +259,8 @@ namespace TelveVik.Tests
         public void OwnFileRoundTripsEveryKind()
         {
             string path = Temp(".txt");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE"); // a comma as decimal separator
             try
             {
                 var boat = Sample();
@@ -270,7 +277,7 @@ namespace TelveVik.Tests
                 File.WriteAllText(path, "NotABoat\n");
                 Assert.Null(BoatShape.ReadFile(path));
             }
-            finally { File.Delete(path); }
+            finally { File.Delete(path); System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
         }
 
         [Fact]

@@ -26,9 +26,11 @@ namespace TelveVik.Tests
         public int WriteTimeout { get; set; }
         public int ReadTimeout { get; set; }
         public string DeviceSetting { get; set; }
-        public event DataReceiveEventHandler DataReceived { add { } remove { } }
-        public int BytesToRead { get { return 0; } }
-        public int Read(byte[] buffer, int offset, int count) { return 0; }
+        public DataReceiveEventHandler Received;
+        public byte[] Data = new byte[0];
+        public event DataReceiveEventHandler DataReceived { add { Received += value; } remove { Received -= value; } }
+        public int BytesToRead { get { return Data.Length; } }
+        public int Read(byte[] buffer, int offset, int count) { Array.Copy(Data, 0, buffer, offset, count); Data = new byte[0]; return count; }
         public void DiscardInBuffer() { }
         public void Write(byte[] buffer, int offset, int count) { Packets.Add(buffer.Skip(offset).Take(count).ToArray()); }
         public void WriteLine(string text) { Lines.Add(text); }
@@ -94,11 +96,23 @@ namespace TelveVik.Tests
                 Assert.True(f.Seek(0x80000 - 4, SeekOrigin.Begin));
                 Assert.True(f.Write(new byte[] { 1, 2, 3, 4 }, 4));
                 Assert.True(f.Seek(0x80000 - 4, SeekOrigin.Begin));
-                byte[] back = new byte[4];
-                uint n = 4;
+                byte[] back = new byte[16];
+                uint n = 16;
                 Assert.True(f.Read(back, ref n));
-                Assert.Equal(new byte[] { 1, 2, 3, 4 }, back);
+                Assert.Equal(new byte[] { 1, 2, 3, 4 }, back.Take((int)n));
+                // the data goes on into the next page: a read stops at the data's end, within the views
+                Assert.True(f.Write(new byte[] { 5, 6, 7, 8 }, 4));
+                Assert.True(f.Seek(0x80000 - 4, SeekOrigin.Begin));
+                n = 16;
+                Assert.True(f.Read(back, ref n));
+                Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, back.Take((int)n));
                 f.Close();
+                // an existing file keeps its length; its end is the data's end
+                Assert.True(f.Open(path, OpenMode.OpenExisting));
+                Assert.True(f.Seek(0, SeekOrigin.End));
+                Assert.Equal(0x80000 + 4, f.Position);
+                f.Close();
+                Assert.Equal(0x80000 + 4, new FileInfo(path).Length);
             }
             finally { File.Delete(path); }
         }
@@ -135,6 +149,7 @@ namespace TelveVik.Tests
                     int m = ns.Read(buf, 0, buf.Length);
                     Assert.Equal("$JASC,GGA,1\r\n", Encoding.ASCII.GetString(buf, 0, m));
                 }
+                Accept(server).Close(); // the peer closed the link: it connects again
             }
             finally
             {
@@ -200,6 +215,23 @@ namespace TelveVik.Tests
             }
         }
 
+        // J31: in message mode, a handler's error does not stop the later receives
+        [Fact]
+        public void MessageModeGoesOnAfterAHandlerError()
+        {
+            var link = new RecordingLink();
+            var rx = new ReceiveEx<HdtProtocol, CompassInfo>(link, new HdtProtocol()) { nMessageHandle = 1 };
+            int calls = 0;
+            rx.OnData += (m, d) => { if (calls++ == 0) throw new IOException(); };
+            Assert.True(rx.Open(null, null, "1,2", GpsCfg.CommType.WorkOnTCPIP));
+            link.Data = Encoding.ASCII.GetBytes("$HEHDT,1.5,T\r\n");
+            Assert.Throws<IOException>(() => link.Received(link, link.Data.Length));
+            link.Data = Encoding.ASCII.GetBytes("$HEHDT,123.4,T\r\n");
+            link.Received(link, link.Data.Length);
+            rx.Dispatch();
+            Assert.Equal(123.4, rx.DataAnalyzer.Msg.Heading, 6);
+        }
+
         // J31: Setting.txt link codes and default baud rate from the string table.
         [Theory]
         [InlineData("0", "9600", GpsCfg.CommType.Serial, "5,9600")]
@@ -233,8 +265,9 @@ namespace TelveVik.Tests
         {
             var link = new RecordingLink();
             var gps = new ZhdGps { Comm = link };
+            Command.RequstGpsTime(GpsCfg.OEM_Type.OEM_NovAtel, gps);
             Command.RequstGpsPosition(GpsCfg.OEM_Type.OEM_NovAtel, gps);
-            Assert.Equal(new[] { "SAVECONFIG" }, link.Lines);
+            Assert.Equal(new[] { "LOG TIMEA ONTIME 1", "LOG BESTPOSA ONTIME 0.2" }, link.Lines); // a time log and a position log, no reset or save
 
             gps.ZhdCmd.Setting.HardwareVersion = 1;
             gps.ZhdCmd.Setting.GpsBordType = GPSBordType.eTrimbleBord;

@@ -81,6 +81,9 @@ namespace TelveVik.Tests
             Assert.Equal(2.5, loaded.DeviceAttitudeNet.HighE);
             Assert.False(loaded.RecordParam.IsReturnMarkData);
 
+            var sounder = new SounderDevice { Family = SounderDevice.SounderFamily.Double, Is680 = true, IsPPSOpen = true, IsGGAOpen = true };
+            AssertSameFields(sounder, sounder.Clone(), "sounder clone");
+
             TalsaTecTask created = new TalsaTecTask().CreateFromFile(path);
             AssertSameFields(saved, created, "created");
             Assert.Null(new TalsaTecTask().CreateFromFile(temp + "\\none.mprh"));

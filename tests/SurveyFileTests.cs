@@ -73,6 +73,17 @@ namespace TelveVik.Tests
                 var tr = (TrackRecord)all[5];
                 Assert.Equal(new object[] { T, 0.5, 1.5, 2.5, TrackRecord.TrackQuality.MarkEvent, 3.5, 22.5, 113.5, 9 },
                     new object[] { tr.Time, tr.WaterHeight, tr.SampleEast, tr.SampleNorth, tr.SampleQuality, tr.Height, tr.SampleB, tr.SampleL, tr.MarkNumber });
+
+                // an older SingleRecord packet (type 209) with a mark event: its mark number is the same on every read
+                byte[] p = new byte[66];
+                p[0] = p[1] = 0xFF; p[2] = 58; p[6] = 209; p[7] = 0xE8; p[8] = 7; p[9] = 1; p[10] = 1;
+                p[43] = (byte)SingleRecord.DepthQuality.MarkEvent; p[64] = 13; p[65] = 10;
+                var h = new SurveyFile();
+                Assert.True(h.Open(path, OpenMode.CreateAlways));
+                Assert.True(h.Write(p, 66));
+                Assert.Equal(0, h.ReadSingleRecords()[0].MarkNumber);
+                Assert.Equal(0, h.ReadSingleRecords()[0].MarkNumber);
+                h.Close();
             }
             finally { File.Delete(path); }
         }

@@ -89,8 +89,8 @@ namespace TelveVik.DataSturct
 
         public GpsDevice()
         {
-            FormatName = "COM1";
-            PortName = "";
+            PortName = "COM1";
+            FormatName = "";
             BaudRate = 9600;
             Settings = new PortSettings();
         }

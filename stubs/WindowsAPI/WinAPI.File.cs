@@ -189,6 +189,34 @@ namespace WindowsAPI
             }
         }
 
+        /// <summary>Moves the file pointer: method 0 from the start, 1 from the current position, 2 from the end.</summary>
+        public static bool SetFilePointerEx(int hFile, long distance, IntPtr newPointer, int moveMethod)
+        {
+            lock (fileLock)
+            {
+                FileStream fs;
+                if (!files.TryGetValue(hFile, out fs))
+                    return false;
+                long pos = fs.Seek(distance, (SeekOrigin)moveMethod);
+                if (newPointer != IntPtr.Zero)
+                    Marshal.WriteInt64(newPointer, pos);
+                return true;
+            }
+        }
+
+        /// <summary>Ends the file at its file pointer.</summary>
+        public static bool SetEndOfFile(int hFile)
+        {
+            lock (fileLock)
+            {
+                FileStream fs;
+                if (!files.TryGetValue(hFile, out fs))
+                    return false;
+                fs.SetLength(fs.Position);
+                return true;
+            }
+        }
+
         public static int GetLastError()
         {
             return lastError;

@@ -29,10 +29,10 @@ namespace TelveVik.DataSturct
 
         public IntegratedDeviceConfig()
         {
-            PortName = "";
+            FormatName = "";
             BaudRate = 9600;
             Settings = new PortSettings();
-            FormatName = "COM1";
+            PortName = "COM1";
         }
         public IntegratedDeviceType DeviceType;
         public string FormatName;

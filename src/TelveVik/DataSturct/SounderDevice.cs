@@ -32,7 +32,11 @@ namespace TelveVik.DataSturct
                 Settings = (PortSettings)Settings.Clone(),
                 DeviceType = DeviceType,
                 FormatName = FormatName,
-                MarkOrder = MarkOrder
+                MarkOrder = MarkOrder,
+                Family = Family,
+                Is680 = Is680,
+                IsPPSOpen = IsPPSOpen,
+                IsGGAOpen = IsGGAOpen
             };
             return newobj;
         }

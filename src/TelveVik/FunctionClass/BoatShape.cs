@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Drawing;
@@ -45,8 +46,8 @@ namespace TelveVik.FunctionClass
                             for (int i = 0; i < points.Length; i++)
                             {
                                 tempp = points[i];
-                                str = str + tempp.dNorth.ToString("0.000000000") + ",";
-                                str = str + tempp.dEast.ToString("0.000000000") + " ";
+                                str = str + tempp.dNorth.ToString("0.000000000", CultureInfo.InvariantCulture) + ",";
+                                str = str + tempp.dEast.ToString("0.000000000", CultureInfo.InvariantCulture) + " ";
                             }
                             sw.WriteLine(str);
 
@@ -62,8 +63,8 @@ namespace TelveVik.FunctionClass
                             for (int i = 0; i < points.Length; i++)
                             {
                                 tempp = points[i];
-                                str = str + tempp.dNorth.ToString("0.000000000") + ",";
-                                str = str + tempp.dEast.ToString("0.000000000") + " ";
+                                str = str + tempp.dNorth.ToString("0.000000000", CultureInfo.InvariantCulture) + ",";
+                                str = str + tempp.dEast.ToString("0.000000000", CultureInfo.InvariantCulture) + " ";
                             }
                             sw.WriteLine(str);
 
@@ -75,11 +76,11 @@ namespace TelveVik.FunctionClass
                             sw.WriteLine(v.Color.R.ToString() + "," + v.Color.G + "," + v.Color.B);
 
                             tempp = ((BoatCircle)v).CenterPoint;
-                            str = tempp.dNorth.ToString("0.000000000");
-                            str2 = tempp.dEast.ToString("0.000000000");
+                            str = tempp.dNorth.ToString("0.000000000", CultureInfo.InvariantCulture);
+                            str2 = tempp.dEast.ToString("0.000000000", CultureInfo.InvariantCulture);
                             sw.WriteLine(str + "," + str2);
 
-                            sw.WriteLine(((BoatCircle)v).Radius.ToString("0.000000000"));
+                            sw.WriteLine(((BoatCircle)v).Radius.ToString("0.000000000", CultureInfo.InvariantCulture));
 
                             continue;
                         }
@@ -89,11 +90,11 @@ namespace TelveVik.FunctionClass
                             sw.WriteLine(v.Color.R.ToString() + "," + v.Color.G + "," + v.Color.B);
 
                             tempp = ((BoatRound)v).CenterPoint;
-                            str = tempp.dNorth.ToString("0.000000000");
-                            str2 = tempp.dEast.ToString("0.000000000");
+                            str = tempp.dNorth.ToString("0.000000000", CultureInfo.InvariantCulture);
+                            str2 = tempp.dEast.ToString("0.000000000", CultureInfo.InvariantCulture);
                             sw.WriteLine(str + "," + str2);
 
-                            sw.WriteLine(((BoatRound)v).Radius.ToString("0.000000000"));
+                            sw.WriteLine(((BoatRound)v).Radius.ToString("0.000000000", CultureInfo.InvariantCulture));
 
                             continue;
                         }
@@ -103,8 +104,8 @@ namespace TelveVik.FunctionClass
                             sw.WriteLine(v.Color.R.ToString() + "," + v.Color.G + "," + v.Color.B);
 
                             tempp = ((BoatText)v).Point;
-                            str = tempp.dNorth.ToString("0.000000000");
-                            str2 = tempp.dEast.ToString("0.000000000");
+                            str = tempp.dNorth.ToString("0.000000000", CultureInfo.InvariantCulture);
+                            str2 = tempp.dEast.ToString("0.000000000", CultureInfo.InvariantCulture);
                             sw.WriteLine(str + "," + str2);
 
                             sw.WriteLine(((BoatText)v).Context);
@@ -181,7 +182,7 @@ namespace TelveVik.FunctionClass
                             tempBR0 = new BoatCircle();
                             tempBR0.Color = GetColor(sr.ReadLine());
                             tempBR0.CenterPoint = GetPoints(sr.ReadLine())[0];
-                            tempBR0.Radius = double.Parse(sr.ReadLine());
+                            tempBR0.Radius = double.Parse(sr.ReadLine(), CultureInfo.InvariantCulture);
 
                             rlt.Add(tempBR0);
                             continue;
@@ -191,7 +192,7 @@ namespace TelveVik.FunctionClass
                             tempBR1 = new BoatRound();
                             tempBR1.Color = GetColor(sr.ReadLine());
                             tempBR1.CenterPoint = GetPoints(sr.ReadLine())[0];
-                            tempBR1.Radius = double.Parse(sr.ReadLine());
+                            tempBR1.Radius = double.Parse(sr.ReadLine(), CultureInfo.InvariantCulture);
 
                             rlt.Add(tempBR1);
                             continue;
@@ -681,8 +682,8 @@ namespace TelveVik.FunctionClass
                 if (string.Equals(pointstr[i], string.Empty)) continue;//去除可能存在的空白点位
                 testr = pointstr[i].Split(new char[] { ',' });
                 tempp = new PointXY();
-                tempp.dNorth = double.Parse(testr[0]);
-                tempp.dEast = double.Parse(testr[1]);
+                tempp.dNorth = double.Parse(testr[0], CultureInfo.InvariantCulture);
+                tempp.dEast = double.Parse(testr[1], CultureInfo.InvariantCulture);
 
                 tList.Add(tempp);
             }

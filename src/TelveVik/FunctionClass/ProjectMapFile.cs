@@ -89,7 +89,7 @@ namespace TelveVik.FunctionClass
                         index++;
                         strLine = sr.ReadLine();
                         if (strLine == "") continue;
-                        strs = strLine.Split(' ');
+                        strs = strLine.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 
                         tempPoint = new PointNED();
                         tempPoint.Code = index;

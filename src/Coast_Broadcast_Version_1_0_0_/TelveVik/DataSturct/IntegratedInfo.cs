@@ -244,6 +244,7 @@ namespace TelveVik.DataSturct
             info.Warning = Warning;
             info.VodoStatus = VodoStatus;
             info.HeadingValid = HeadingValid;
+            info.CompassData = (CompassInfo)CompassData.Clone();
             return info;
         }
         /// <summary>

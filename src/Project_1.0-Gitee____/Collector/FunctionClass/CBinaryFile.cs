@@ -17,6 +17,7 @@ namespace TelveVik.FunctionClass
         protected int m_hfile;
         protected int m_hfilemap;
         protected long m_dwFileSize;
+        protected long m_dwDataSize;    // 文件中数据的实际长度（映射按页补齐，不算补齐的部分）
         protected long m_dwViewOfMapOffset;
         protected uint m_dwViewCurrentPosition;
         
@@ -91,6 +92,7 @@ namespace TelveVik.FunctionClass
             }
 
             InitAtrribute();
+            m_dwDataSize = m_dwFileSize;
 
             long ppp = m_dwFileSize / PAGE_SIZE;
             if (m_dwFileSize % PAGE_SIZE != 0)
@@ -130,7 +132,7 @@ namespace TelveVik.FunctionClass
                     dwPosition = m_dwViewCurrentPosition + m_dwViewOfMapOffset + offset;
                     break;
                 case SeekOrigin.End:
-                    dwPosition = m_dwFileSize + offset;
+                    dwPosition = m_dwDataSize + offset;
                     break;
                 default:
                     dwPosition = offset;
@@ -197,11 +199,11 @@ namespace TelveVik.FunctionClass
                 }
 
                 // 判断是否到达文件末尾
-                if (m_dwViewOfMapOffset + m_dwViewCurrentPosition + uiNeedReadByte > m_dwFileSize)
+                if (m_dwViewOfMapOffset + m_dwViewCurrentPosition + dTmp > m_dwDataSize)
                 {
-                    if (m_dwFileSize > m_dwViewOfMapOffset + m_dwViewCurrentPosition)
+                    if (m_dwDataSize > m_dwViewOfMapOffset + m_dwViewCurrentPosition)
                     {
-                        dTmp = (uint)(m_dwFileSize - (m_dwViewOfMapOffset + m_dwViewCurrentPosition));
+                        dTmp = (uint)(m_dwDataSize - (m_dwViewOfMapOffset + m_dwViewCurrentPosition));
                     }
                     else
                     {
@@ -329,6 +331,10 @@ namespace TelveVik.FunctionClass
 
                 uiHaveWriteByte += dTmp;
             }
+            if (Position > m_dwDataSize)
+            {
+                m_dwDataSize = Position;
+            }
             return true;
         }
 
@@ -346,6 +352,9 @@ namespace TelveVik.FunctionClass
 
             if (m_hfile != -1)
             {
+                // 去掉映射时按页补齐的部分，文件保持数据的实际长度
+                WinAPI.SetFilePointerEx(m_hfile, m_dwDataSize, IntPtr.Zero, 0);
+                WinAPI.SetEndOfFile(m_hfile);
                 WinAPI.CloseHandle(m_hfile);
             }
 

@@ -515,7 +515,7 @@ namespace TelveVik.DataSturct
             }
             catch
             {
-                FileLimitParam.IsFileSize = false;
+                FileLimitParam.IsFileSize = true;
             }
             val = iniFile.ReadString(section, "IsTimeLength");
             try
@@ -632,7 +632,7 @@ namespace TelveVik.DataSturct
             }
             catch
             {
-                ShowYawInfo = false;
+                ShowYawInfo = true;
             }
             val = iniFile.ReadString(section, "IsShowLine");
             try
@@ -641,7 +641,7 @@ namespace TelveVik.DataSturct
             }
             catch
             {
-                IsShowLine = false;
+                IsShowLine = true;
             }
             val = iniFile.ReadString(section, "ShowSurveyStatus");
             try
@@ -650,7 +650,7 @@ namespace TelveVik.DataSturct
             }
             catch
             {
-                ShowSurveyStatus = false;
+                ShowSurveyStatus = true;
             }
 
             //文字条件
@@ -701,7 +701,7 @@ namespace TelveVik.DataSturct
             }
             catch
             {
-                Condition.LOG.isShow = false;
+                Condition.LOG.isShow = true;
             }
             val = iniFile.ReadString(section, "Time");
             tmp = val.Split(new char[] { ',' });
@@ -977,7 +977,7 @@ namespace TelveVik.DataSturct
             }
             catch
             {
-                Condition.SV.isShow = false;
+                Condition.SV.isShow = true;
             }
             val = iniFile.ReadString(section, "Temp");
             tmp = val.Split(new char[] { ',' });
@@ -989,7 +989,7 @@ namespace TelveVik.DataSturct
             }
             catch
             {
-                Condition.Temp.isShow = false;
+                Condition.Temp.isShow = true;
             }
             val = iniFile.ReadString(section, "PingRate");
             tmp = val.Split(new char[] { ',' });
@@ -1001,7 +1001,7 @@ namespace TelveVik.DataSturct
             }
             catch
             {
-                Condition.PingRate.isShow = false;
+                Condition.PingRate.isShow = true;
             }
             val = iniFile.ReadString(section, "DepthDiff");
             tmp = val.Split(new char[] { ',' });
@@ -1025,7 +1025,7 @@ namespace TelveVik.DataSturct
             }
             catch
             {
-                Condition.SoundVolocity.isShow = false;
+                Condition.SoundVolocity.isShow = true;
             }
 
             //网络发送
@@ -1232,7 +1232,7 @@ namespace TelveVik.DataSturct
                 //显示
                 section = "Displayer";
                 iniFile.WriteValue(section, "IsAutoCatchLine", AutoCatchLine.ToString());
-                iniFile.WriteValue(section, "TimeZone", TimeZone.ToString("0.0"));
+                iniFile.WriteValue(section, "TimeZone", TimeZone.ToString("0.00"));
                 iniFile.WriteValue(section, "North", this.NorthType.ToString());
                 iniFile.WriteValue(section, "IsShowFixShip", ShowFixShip.ToString());
                 iniFile.WriteValue(section, "IsShowYaw", ShowYawInfo.ToString());

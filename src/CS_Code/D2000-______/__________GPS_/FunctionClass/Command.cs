@@ -51,7 +51,7 @@ namespace TelveVik.FunctionClass
             switch (type)
             {
                 case GpsCfg.OEM_Type.OEM_NovAtel:
-                    gps.Comm.WriteLine("Freset STARTUP");
+                    gps.Comm.WriteLine("LOG TIMEA ONTIME 1");
                     return;
                 case GpsCfg.OEM_Type.OEM_trimble_Diagnose:
                 case GpsCfg.OEM_Type.OEM_trimble_Radio:
@@ -103,7 +103,7 @@ namespace TelveVik.FunctionClass
             switch (type)
             {
                 case GpsCfg.OEM_Type.OEM_NovAtel:
-                    gps.Comm.WriteLine("SAVECONFIG");
+                    gps.Comm.WriteLine("LOG BESTPOSA ONTIME 0.2");
                     return;
                 case GpsCfg.OEM_Type.OEM_trimble_Diagnose:
                 case GpsCfg.OEM_Type.OEM_trimble_Radio:

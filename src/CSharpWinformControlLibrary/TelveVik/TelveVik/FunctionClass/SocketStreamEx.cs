@@ -188,8 +188,17 @@ namespace TelveVik.FunctionClass
                     ret = count;
                 }
                 else {ret = 0;}
-                //读取缓存后就清楚缓存
-                this.buffer = null;
+                //读取缓存后就清除已读的数据，未读的数据留在缓存中
+                if (this.buffer != null && this.buffer.Length > count)
+                {
+                    byte[] rest = new byte[this.buffer.Length - count];
+                    Array.Copy(this.buffer, count, rest, 0, rest.Length);
+                    this.buffer = rest;
+                }
+                else
+                {
+                    this.buffer = null;
+                }
             }
             catch { ret = 0; }
             return ret;
@@ -303,6 +312,11 @@ namespace TelveVik.FunctionClass
                         {
                             byte[] temp = new byte[bufferMaxSize];
                             int revCount = socket.Receive(temp);
+                            //TCP对方已正常关闭连接，按断开处理，重新连接
+                            if (revCount == 0 && connectType != NetWorkType.UDP)
+                            {
+                                throw new SocketException((int)SocketError.Disconnecting);
+                            }
                             //读激活事件
                             if (dataReceived != null)
                             {
@@ -321,7 +335,12 @@ namespace TelveVik.FunctionClass
                             {
                                 if (socket != null)
                                 {
-                                    socket.Shutdown(SocketShutdown.Both);
+                                    try
+                                    {
+                                        socket.Shutdown(SocketShutdown.Both);
+                                    }
+                                    catch
+                                    { }
                                     socket.Close();
                                 }
                             }
@@ -337,7 +356,13 @@ namespace TelveVik.FunctionClass
                 {
                     try
                     {
-                        socket.Shutdown(SocketShutdown.Both);
+                        try
+                        {
+                            socket.Shutdown(SocketShutdown.Both);
+                        }
+                        catch
+                        {
+                        }
                         socket.Close();
                     }
                     catch
@@ -365,9 +390,9 @@ namespace TelveVik.FunctionClass
                 if (localip.ToUpper().StartsWith("TCP"))
                 {
                     IPHostEntry hostAddr = Dns.GetHostEntry(localip);
-                    if (hostAddr.AddressList.Length > 0)    //域名解析IP成功
+                    if (Array.Exists(hostAddr.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork))    //域名解析出IPv4地址成功
                     {
-                        ipAddr = hostAddr.AddressList[0];
+                        ipAddr = Array.Find(hostAddr.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork);
                     }
                     else
                     {
@@ -433,7 +458,13 @@ namespace TelveVik.FunctionClass
             {
                 if (socket != null)
                 {
-                    socket.Shutdown(SocketShutdown.Both);
+                    try
+                    {
+                        socket.Shutdown(SocketShutdown.Both);
+                    }
+                    catch
+                    {
+                    }
                     socket.Close();
                 }
                 socket = null;

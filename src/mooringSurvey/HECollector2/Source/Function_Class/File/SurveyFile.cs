@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Threading;
 using TelveVik.DataSturct;
@@ -71,16 +72,16 @@ namespace TelveVik.FunctionClass
             content.AddRange(Encoding.Default.GetBytes("SOFTWARE_VERSION=" + TalsaTecSys.SoftwareVersion + "\r\n"));
             content.AddRange(Encoding.Default.GetBytes("[parameters]\r\n"));
 
-            string param = TransducerOffset.X.ToString("F4") + "," + TransducerOffset.Y.ToString("F4") + "," + TransducerOffset.Z.ToString("F4");
+            string param = TransducerOffset.X.ToString("F4", CultureInfo.InvariantCulture) + "," + TransducerOffset.Y.ToString("F4", CultureInfo.InvariantCulture) + "," + TransducerOffset.Z.ToString("F4", CultureInfo.InvariantCulture);
             content.AddRange(Encoding.Default.GetBytes("CALPARAM=" + param + "\r\n"));
 
-            param = GNSSOffset.X.ToString("F4") + "," + GNSSOffset.Y.ToString("F4") + "," + GNSSOffset.Z.ToString("F4");
+            param = GNSSOffset.X.ToString("F4", CultureInfo.InvariantCulture) + "," + GNSSOffset.Y.ToString("F4", CultureInfo.InvariantCulture) + "," + GNSSOffset.Z.ToString("F4", CultureInfo.InvariantCulture);
             content.AddRange(Encoding.Default.GetBytes("GPSPARAM=" + param + "\r\n"));
 
-            param = MRUOffset.X.ToString("F4") + "," + MRUOffset.Y.ToString("F4") + "," + MRUOffset.Z.ToString("F4");
+            param = MRUOffset.X.ToString("F4", CultureInfo.InvariantCulture) + "," + MRUOffset.Y.ToString("F4", CultureInfo.InvariantCulture) + "," + MRUOffset.Z.ToString("F4", CultureInfo.InvariantCulture);
             content.AddRange(Encoding.Default.GetBytes("MRUPARAM=" + param + "\r\n"));
 
-            param = Calibration.Roll.ToString("F4") + "," + Calibration.Pitch.ToString("F4") + "," + Calibration.Yaw.ToString("F4");
+            param = Calibration.Roll.ToString("F4", CultureInfo.InvariantCulture) + "," + Calibration.Pitch.ToString("F4", CultureInfo.InvariantCulture) + "," + Calibration.Yaw.ToString("F4", CultureInfo.InvariantCulture);
             content.AddRange(Encoding.Default.GetBytes("INSCALIB=" + param + "\r\n"));
 
             if (base.Write(BitConverter.GetBytes(content.Count), 4) == false)
@@ -148,9 +149,9 @@ namespace TelveVik.FunctionClass
                 try
                 {
                     string[] sparam = ini.ReadString(section, "CALPARAM").Split(',');
-                    TransducerOffset.X = double.Parse(sparam[0]);
-                    TransducerOffset.Y = double.Parse(sparam[1]);
-                    TransducerOffset.Z = double.Parse(sparam[2]);
+                    TransducerOffset.X = double.Parse(sparam[0], CultureInfo.InvariantCulture);
+                    TransducerOffset.Y = double.Parse(sparam[1], CultureInfo.InvariantCulture);
+                    TransducerOffset.Z = double.Parse(sparam[2], CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -162,9 +163,9 @@ namespace TelveVik.FunctionClass
                 try
                 {
                     string[] sparam = ini.ReadString(section, "GPSPARAM").Split(',');
-                    GNSSOffset.X = double.Parse(sparam[0]);
-                    GNSSOffset.Y = double.Parse(sparam[1]);
-                    GNSSOffset.Z = double.Parse(sparam[2]);
+                    GNSSOffset.X = double.Parse(sparam[0], CultureInfo.InvariantCulture);
+                    GNSSOffset.Y = double.Parse(sparam[1], CultureInfo.InvariantCulture);
+                    GNSSOffset.Z = double.Parse(sparam[2], CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -176,9 +177,9 @@ namespace TelveVik.FunctionClass
                 try
                 {
                     string[] sparam = ini.ReadString(section, "MRUPARAM").Split(',');
-                    MRUOffset.X = double.Parse(sparam[0]);
-                    MRUOffset.Y = double.Parse(sparam[1]);
-                    MRUOffset.Z = double.Parse(sparam[2]);
+                    MRUOffset.X = double.Parse(sparam[0], CultureInfo.InvariantCulture);
+                    MRUOffset.Y = double.Parse(sparam[1], CultureInfo.InvariantCulture);
+                    MRUOffset.Z = double.Parse(sparam[2], CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -190,9 +191,9 @@ namespace TelveVik.FunctionClass
                 try
                 {
                     string[] sparam = ini.ReadString(section, "INSCALIB").Split(',');
-                    Calibration.Roll = double.Parse(sparam[0]);
-                    Calibration.Pitch = double.Parse(sparam[1]);
-                    Calibration.Yaw = double.Parse(sparam[2]);
+                    Calibration.Roll = double.Parse(sparam[0], CultureInfo.InvariantCulture);
+                    Calibration.Pitch = double.Parse(sparam[1], CultureInfo.InvariantCulture);
+                    Calibration.Yaw = double.Parse(sparam[2], CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -309,8 +310,7 @@ namespace TelveVik.FunctionClass
             buff.AddRange(BitConverter.GetBytes((float)value.LOG));
             buff.Add((byte)value.Quality);
             byte[] packet = MakePacket(buff.ToArray());
-            WriteBuffer(packet);
-            return true;
+            return WriteBuffer(packet);
         }
 
         public bool Write(HeadingInfo value)
@@ -322,8 +322,7 @@ namespace TelveVik.FunctionClass
             buff.AddRange(BitConverter.GetBytes((float)value.Heading));
             buff.Add((byte)value.Quality);
             byte[] packet = MakePacket(buff.ToArray());
-            WriteBuffer(packet);
-            return true;
+            return WriteBuffer(packet);
         }
 
         public bool Write(RPHInfo value)
@@ -337,8 +336,7 @@ namespace TelveVik.FunctionClass
             buff.AddRange(BitConverter.GetBytes((float)value.Heave));
             buff.Add((byte)value.Quality);
             byte[] packet = MakePacket(buff.ToArray());
-            WriteBuffer(packet);
-            return true;
+            return WriteBuffer(packet);
         }
 
         public bool Write(SounderInfo value)
@@ -355,8 +353,7 @@ namespace TelveVik.FunctionClass
             }
             buff.AddRange(value.Quality);
             byte[] packet = MakePacket(buff.ToArray());
-            WriteBuffer(packet);
-            return true;
+            return WriteBuffer(packet);
         }
 
         public bool Write(SingleRecord value)
@@ -446,17 +443,19 @@ namespace TelveVik.FunctionClass
             }
         }
 
-        public void WriteBuffer(byte[] data)
+        public bool WriteBuffer(byte[] data)
         {
+            bool ret = true;
             lock (writeLock)
             {
                 outputBuffer.AddRange(data);
                 if (outputBuffer.Count > 8192)
                 {
-                    base.Write(outputBuffer.ToArray(), (uint)outputBuffer.Count);
+                    ret = base.Write(outputBuffer.ToArray(), (uint)outputBuffer.Count);
                     outputBuffer.Clear();
                 }
             }
+            return ret;
         }
 
         public bool FlushBuffer()
@@ -827,28 +826,32 @@ namespace TelveVik.FunctionClass
 
             byte[] packet;
 
-            FlushBuffer();
-            long writePos = Position;
-            Seek(packetStartPos, SeekOrigin.Begin);
-            while (Position < m_dwFileSize)
+            lock (writeLock)
             {
-                packet = ReadPacket();
-                if (packet == null)
-                    break;
-
-                object info = ReadPacketInfo(packet, new byte[]{210,209});
-                if (info != null)
+                FlushBuffer();
+                long writePos = Position;
+                Seek(packetStartPos, SeekOrigin.Begin);
+                currentMarkNumber = 0;
+                while (Position < m_dwFileSize)
                 {
-                    if (info.GetType() == typeof(SingleRecord))
+                    packet = ReadPacket();
+                    if (packet == null)
+                        break;
+
+                    object info = ReadPacketInfo(packet, new byte[]{210,209});
+                    if (info != null)
                     {
-                        SingleRecord item = (SingleRecord)info;
-                        piece.Add(item);
+                        if (info.GetType() == typeof(SingleRecord))
+                        {
+                            SingleRecord item = (SingleRecord)info;
+                            piece.Add(item);
+                        }
                     }
                 }
-            }
 
-            Seek(writePos, SeekOrigin.Begin);
-            return piece.ToArray();
+                Seek(writePos, SeekOrigin.Begin);
+                return piece.ToArray();
+            }
         }
 
         public RPHInfo[] ReadPRHInfo()
@@ -857,28 +860,31 @@ namespace TelveVik.FunctionClass
 
             byte[] packet;
 
-            FlushBuffer();
-            long writePos = Position;
-            Seek(packetStartPos, SeekOrigin.Begin);
-            while (Position < m_dwFileSize)
+            lock (writeLock)
             {
-                packet = ReadPacket();
-                if (packet == null)
-                    break;
-
-                object info = ReadPacketInfo(packet, new byte[] { 3 });
-                if (info != null)
+                FlushBuffer();
+                long writePos = Position;
+                Seek(packetStartPos, SeekOrigin.Begin);
+                while (Position < m_dwFileSize)
                 {
-                    if (info.GetType() == typeof(RPHInfo))
+                    packet = ReadPacket();
+                    if (packet == null)
+                        break;
+
+                    object info = ReadPacketInfo(packet, new byte[] { 3 });
+                    if (info != null)
                     {
-                        RPHInfo item = (RPHInfo)info;
-                        piece.Add(item);
+                        if (info.GetType() == typeof(RPHInfo))
+                        {
+                            RPHInfo item = (RPHInfo)info;
+                            piece.Add(item);
+                        }
                     }
                 }
-            }
 
-            Seek(writePos, SeekOrigin.Begin);
-            return piece.ToArray();
+                Seek(writePos, SeekOrigin.Begin);
+                return piece.ToArray();
+            }
         }
 
         public HeadingInfo[] ReadHeadingInfo()
@@ -887,52 +893,58 @@ namespace TelveVik.FunctionClass
 
             byte[] packet;
 
-            FlushBuffer();
-            long writePos = Position;
-            Seek(packetStartPos, SeekOrigin.Begin);
-            while (Position < m_dwFileSize)
+            lock (writeLock)
             {
-                packet = ReadPacket();
-                if (packet == null)
-                    break;
-
-                object info = ReadPacketInfo(packet, new byte[] { 2 });
-                if (info != null)
+                FlushBuffer();
+                long writePos = Position;
+                Seek(packetStartPos, SeekOrigin.Begin);
+                while (Position < m_dwFileSize)
                 {
-                    if (info.GetType() == typeof(HeadingInfo))
+                    packet = ReadPacket();
+                    if (packet == null)
+                        break;
+
+                    object info = ReadPacketInfo(packet, new byte[] { 2 });
+                    if (info != null)
                     {
-                        HeadingInfo item = (HeadingInfo)info;
-                        piece.Add(item);
+                        if (info.GetType() == typeof(HeadingInfo))
+                        {
+                            HeadingInfo item = (HeadingInfo)info;
+                            piece.Add(item);
+                        }
                     }
                 }
-            }
 
-            Seek(writePos, SeekOrigin.Begin);
-            return piece.ToArray();
+                Seek(writePos, SeekOrigin.Begin);
+                return piece.ToArray();
+            }
         }
 
         public List<GPSInfo> ReadAllGPSInfos()
         {
             List<GPSInfo> items = new List<GPSInfo>();
 
-            FlushBuffer();
-            long writePos = Position;
-            Seek(packetStartPos, SeekOrigin.Begin);
-            while (Position < m_dwFileSize)
+            lock (writeLock)
             {
-                byte[] packet = ReadPacket();
-                if (packet == null)
-                    break;
-
-                GPSInfo gPSInfo = ReadPacketInfotoGPS(packet,null);
-                if (gPSInfo != null)
+                FlushBuffer();
+                long writePos = Position;
+                Seek(packetStartPos, SeekOrigin.Begin);
+                while (Position < m_dwFileSize)
                 {
-                    items.Add(gPSInfo);
-                }
-            }
+                    byte[] packet = ReadPacket();
+                    if (packet == null)
+                        break;
 
-            Seek(writePos, SeekOrigin.Begin);
-            return items;
+                    GPSInfo gPSInfo = ReadPacketInfotoGPS(packet,null);
+                    if (gPSInfo != null)
+                    {
+                        items.Add(gPSInfo);
+                    }
+                }
+
+                Seek(writePos, SeekOrigin.Begin);
+                return items;
+            }
         }
 
         public object[] ReadAllPackets()
@@ -941,24 +953,28 @@ namespace TelveVik.FunctionClass
 
             byte[] packet;
 
-            FlushBuffer();
-            long writePos = Position;
-            Seek(packetStartPos, SeekOrigin.Begin);
-            while (Position < m_dwFileSize)
+            lock (writeLock)
             {
-                packet = ReadPacket();
-                if (packet == null)
-                    break;
-
-                object info = ReadPacketInfo(packet, null);
-                if (info != null)
+                FlushBuffer();
+                long writePos = Position;
+                Seek(packetStartPos, SeekOrigin.Begin);
+                currentMarkNumber = 0;
+                while (Position < m_dwFileSize)
                 {
-                    pieces.Add(info);
-                }
-            }
+                    packet = ReadPacket();
+                    if (packet == null)
+                        break;
 
-            Seek(writePos, SeekOrigin.Begin);
-            return pieces.ToArray();
+                    object info = ReadPacketInfo(packet, null);
+                    if (info != null)
+                    {
+                        pieces.Add(info);
+                    }
+                }
+
+                Seek(writePos, SeekOrigin.Begin);
+                return pieces.ToArray();
+            }
         }
 
         #region embed structure
