@@ -331,21 +331,7 @@ namespace TelveVik.FunctionClass
                         catch
                         {
                             //关闭连接
-                            try
-                            {
-                                if (socket != null)
-                                {
-                                    try
-                                    {
-                                        socket.Shutdown(SocketShutdown.Both);
-                                    }
-                                    catch
-                                    { }
-                                    socket.Close();
-                                }
-                            }
-                            catch
-                            { }
+                            CloseSocket();
                             Thread.Sleep(1000);
                             break;
                         }
@@ -354,20 +340,7 @@ namespace TelveVik.FunctionClass
                 }
                 else
                 {
-                    try
-                    {
-                        try
-                        {
-                            socket.Shutdown(SocketShutdown.Both);
-                        }
-                        catch
-                        {
-                        }
-                        socket.Close();
-                    }
-                    catch
-                    {
-                    }
+                    CloseSocket();
                     Thread.Sleep(1000);   //不要经常尝试，间隔久一点，不要浪费资源
                 }
                 if (bExitReceviceThread)
