@@ -68,7 +68,5 @@ namespace TelveVik.DataSturct
         public double TimeInterval;
         public int MarkTimeInterval;
         public int MarkDistanceInterval;
-        public void Count(int n) { FileMaxSize = n; }
-        public void Index(int n) { PositionDelay = n; }
     }
 }

@@ -173,7 +173,7 @@ namespace TelveVik.FunctionClass
                 if (string.IsNullOrEmpty(e)) break;
                 list.Add(e);
             }
-            MapParam.SetTempMapFile(list.ToArray());
+            MapParam.FilesName = list.ToArray();
             try
             {
                 IsIntegratedDeviece = global::System.Convert.ToBoolean(value11);

@@ -40,9 +40,6 @@ namespace TelveVik.DataSturct
             return false;
         }
 
-        public void SetTempMapFile(string[] files) { FilesName = files; }
-        public void HideOption(string[] files) { FilesName = files; }
-
         public MapConfig()
         {
             FilesName = new string[0];

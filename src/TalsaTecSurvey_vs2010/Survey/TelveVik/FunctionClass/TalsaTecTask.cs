@@ -248,7 +248,7 @@ namespace TelveVik.FunctionClass
             #region //地图配置
             MapParam = new MapConfig();
             {
-                MapParam.HideOption(new string[] { });
+                MapParam.FilesName = new string[] { };
             }
             #endregion
             #region //记录配置
@@ -257,8 +257,8 @@ namespace TelveVik.FunctionClass
                 RecordParam.TimeInterval = 1;
                 RecordParam.Interval = MarkInterval.Time;
                 RecordParam.Limit = RecordLimit.Single;
-                RecordParam.Count(10);
-                RecordParam.Index(0);
+                RecordParam.FileMaxSize = 10;
+                RecordParam.PositionDelay = 0;
                 RecordParam.DistanceInterval = 5.0;
                 RecordParam.IsReturnMarkData = true;
             }
