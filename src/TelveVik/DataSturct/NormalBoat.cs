@@ -9,7 +9,7 @@ namespace TelveVik.DataSturct
         public double AntennaHeight;
         public double Draft;
         /// <summary>
-        /// Ã©Â»ËœÃ¨Â®Â¤Ã¥Ââ€šÃ¦â€¢Â°
+        /// 默认参数
         /// </summary>
         public NormalBoat()
         {

@@ -13,31 +13,31 @@ namespace TelveVik.DataSturct
         public PortSettings Settings;
 
         /// <summary>
-        /// è¾å©è®¾å¤ç±»å
+        /// 辅助设备类型
         /// </summary>
         public enum AssistFamily
         {
             GNSS,
             /// <summary>
-            /// ç½å
+            /// 罗经
             /// </summary>
             Compass,
             /// <summary>
-            /// é
+            /// 陀螺
             /// </summary>
             Gyro,
             /// <summary>
-            /// å£°é
+            /// 声速
             /// </summary>
             VelocityDevice,
             /// <summary>
-            /// éä½è®¡
+            /// 水位计
             /// </summary>
             WateLevelGauge
         }
 
         /// <summary>
-        /// è¾å©è®¾å¤æä¸¾ç±»å
+        /// 辅助设备枚举类型
         /// </summary>
         public AssistFamily Family
         {
