@@ -5,10 +5,10 @@ namespace TelveVik.Controls
 {
     public partial class CoordTextBox:TextBox
     {
-        private const string FirstFieldName = "-";
-        private const string SecondFieldName = "－";
-        private const string ThirdFieldName = "\"";
-        private const string FourthFieldName = ".";
+        private const string DegreeMark = "-";
+        private const string MinuteMark = "－";
+        private const string SecondMark = "\"";
+        private const string DecimalPoint = ".";
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
@@ -18,7 +18,7 @@ namespace TelveVik.Controls
                 if (base.SelectionStart < this.Text.Length)
                 {
                     this.SelectionLength = 1;
-                    if ((this.SelectedText == FirstFieldName) || (this.SelectedText == ThirdFieldName) || (this.SelectedText == FourthFieldName) || (this.SelectedText == SecondFieldName))
+                    if ((this.SelectedText == DegreeMark) || (this.SelectedText == SecondMark) || (this.SelectedText == DecimalPoint) || (this.SelectedText == MinuteMark))
                     {
                         this.SelectionStart = base.SelectionStart + 1;
                         this.SelectionLength = 1;
@@ -33,7 +33,7 @@ namespace TelveVik.Controls
             else if (base.SelectionStart < this.Text.Length - 1)
             {
                 this.SelectionLength = 1;
-                if ((this.SelectedText == FirstFieldName) || (this.SelectedText == ThirdFieldName) || (this.SelectedText == FourthFieldName) || (this.SelectedText == SecondFieldName))
+                if ((this.SelectedText == DegreeMark) || (this.SelectedText == SecondMark) || (this.SelectedText == DecimalPoint) || (this.SelectedText == MinuteMark))
                 {
                     this.SelectionStart = base.SelectionStart + 1;
                     this.SelectionLength = 1;
@@ -55,7 +55,7 @@ namespace TelveVik.Controls
                 {
                     this.SelectionLength = 1;
                 }
-                if ((this.SelectedText == FirstFieldName) || (this.SelectedText == SecondFieldName) || (this.SelectedText == ThirdFieldName) || (this.SelectedText == FourthFieldName))
+                if ((this.SelectedText == DegreeMark) || (this.SelectedText == MinuteMark) || (this.SelectedText == SecondMark) || (this.SelectedText == DecimalPoint))
                 {
                     this.SelectionStart = base.SelectionStart + 1;
                 }
@@ -73,7 +73,7 @@ namespace TelveVik.Controls
             {
                 this.SelectionLength = 1;
             }
-            if ((this.SelectedText == FirstFieldName) || (this.SelectedText == SecondFieldName) || (this.SelectedText == ThirdFieldName) || (this.SelectedText == FourthFieldName))
+            if ((this.SelectedText == DegreeMark) || (this.SelectedText == MinuteMark) || (this.SelectedText == SecondMark) || (this.SelectedText == DecimalPoint))
             {
                 this.SelectionStart = base.SelectionStart + 1;
                 this.SelectionLength = 1;

@@ -5,7 +5,7 @@ namespace TelveVik.Controls
     public partial class CoordTextBox : TextBox
     {
         #region 转换函数
-        private double GetAngel()
+        private double GetAngle()
         {
             try
             {

@@ -30,7 +30,7 @@ namespace TelveVik.Controls
         {
             get { return m_nUnitType; }
             set {
-            m_Value = GetAngel();
+            m_Value = GetAngle();
             m_nUnitType = value;
             Text = UpdateFormat();
             }
@@ -46,7 +46,7 @@ namespace TelveVik.Controls
             get { return m_AngleType; }
             set
             {
-                m_Value = GetAngel();
+                m_Value = GetAngle();
                 m_AngleType = value;
                 this.Text = UpdateFormat();
             }
@@ -63,7 +63,7 @@ namespace TelveVik.Controls
             set
             {
                 if (value < 1) return;
-                m_Value = GetAngel();
+                m_Value = GetAngle();
                 m_nDecimalPlaces = value;
                 Text = UpdateFormat();
             }
@@ -77,7 +77,7 @@ namespace TelveVik.Controls
         {
             get
             {
-                m_Value = GetAngel();
+                m_Value = GetAngle();
                 return m_Value;
             }
             set
