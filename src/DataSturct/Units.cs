@@ -88,11 +88,11 @@ namespace TelveVik.DataSturct
         /// <param name="unit"></param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string ToFormatCoord(double value, CoordUnits unit, bool flag)
+        public static string ToFormatCoord(double value, CoordUnits unit, bool isLatitude)
         {
-            bool EastWest = false;
+            bool negative = false;
             if (value < 0)
-                EastWest = true;
+                negative = true;
 
             value = Math.Abs(value);
             value = Math.Round(value, 10);
@@ -113,10 +113,10 @@ namespace TelveVik.DataSturct
                     Degree += 1;
                     Minute = 0;
                 }
-                if (flag)
-                    return Degree.ToString().PadLeft(2, '0') + "°" + Minute + "'" + Second.ToString("f5") + "\"" + (EastWest ? "S" : "N");
+                if (isLatitude)
+                    return Degree.ToString().PadLeft(2, '0') + "°" + Minute + "'" + Second.ToString("f5") + "\"" + (negative ? "S" : "N");
                 else
-                    return Degree.ToString().PadLeft(3, '0') + "°" + Minute + "'" + Second.ToString("f5") + "\"" + (EastWest ? "W" : "E");
+                    return Degree.ToString().PadLeft(3, '0') + "°" + Minute + "'" + Second.ToString("f5") + "\"" + (negative ? "W" : "E");
             }
             else if (unit == CoordUnits.typeDM)
             {
@@ -130,16 +130,16 @@ namespace TelveVik.DataSturct
                     Degree += 1;
                     Minute = 0;
                 }
-                if (flag)
-                    return Degree.ToString().PadLeft(2, '0') + "°" + Minute.ToString("f5") + (EastWest ? "S" : "N");
+                if (isLatitude)
+                    return Degree.ToString().PadLeft(2, '0') + "°" + Minute.ToString("f5") + (negative ? "S" : "N");
                 else
-                    return Degree.ToString().PadLeft(3, '0') + "°" + Minute.ToString("f5") + (EastWest ? "W" : "E");
+                    return Degree.ToString().PadLeft(3, '0') + "°" + Minute.ToString("f5") + (negative ? "W" : "E");
             }
 
-            if (flag)
-                return value.ToString("00.000000").PadLeft(13, '0') + "°" + (EastWest ? "S" : "N");
+            if (isLatitude)
+                return value.ToString("00.000000").PadLeft(13, '0') + "°" + (negative ? "S" : "N");
             else
-                return value.ToString("00.000000").PadLeft(14, '0') + "°" + (EastWest ? "W" : "E");
+                return value.ToString("00.000000").PadLeft(14, '0') + "°" + (negative ? "W" : "E");
         }
 
         /// <summary>
