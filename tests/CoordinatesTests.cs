@@ -124,7 +124,7 @@ namespace TelveVik.Tests
             string path = TempFile("lib.dxf");
             var lib = new CoordLibrary(path);
             var pts = new[] { Point("A", 2500000.1234, 480000.5678, 3.5), Point("B", 2600000, 520000, 0) };
-            Assert.True(lib.WiteDXF(pts, path));
+            Assert.True(lib.WriteDXF(pts, path));
             Assert.True(lib.ReadDXF(out CoordLib[] back, path));
             Assert.Equal(2, back.Length);
             for (int i = 0; i < 2; i++)

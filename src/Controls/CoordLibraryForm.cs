@@ -295,7 +295,7 @@ namespace TelveVik.Controls
 				}
 				else if(this.SaveFileDialog_CoordFile.FilterIndex == 2)			//DXF坐标库
 				{
-					tag = this._CoordClass.WiteDXF(coordList.ToArray(), filename);
+					tag = this._CoordClass.WriteDXF(coordList.ToArray(), filename);
 				}
 				
 				if (tag)

@@ -46,7 +46,7 @@ namespace TelveVik.FunctionClass
 
             try
             {
-                List<CoordLib> cBTL = new List<CoordLib>();
+                List<CoordLib> coordList = new List<CoordLib>();
                 CoordLib clbTemp = new CoordLib();
 
                 if (File.Exists(path))
@@ -62,14 +62,14 @@ namespace TelveVik.FunctionClass
                             if (tempStr.Split(',').Length < 7)
                                 continue;
                             clbTemp = this.SubStrToCLB(tempStr);
-                            cBTL.Add(clbTemp);
+                            coordList.Add(clbTemp);
                         }
 
                     }
 
                 }
 
-                clb = cBTL.ToArray();
+                clb = coordList.ToArray();
                 return true;
             }
             catch
@@ -98,8 +98,7 @@ namespace TelveVik.FunctionClass
             using (var sw = new StreamWriter(path, false))
             {
                 #region 写入坐标库
-                int i = Clb.Length;
-                for (i = 0; i < Clb.Length; i++)
+                for (int i = 0; i < Clb.Length; i++)
                 {
                     StringBuilder chrTemp = new StringBuilder();
                     //写入名称
@@ -148,14 +147,14 @@ namespace TelveVik.FunctionClass
 
             //读取dxf文件
             DXFDataReader dXFDataReader = new DXFDataReader(filePath);
-            if (!dXFDataReader.DXFOpen()) { return false; ; }
+            if (!dXFDataReader.DXFOpen()) { return false; }
 
             int Count = dXFDataReader.pro_PointList.Length;
 
             //清空坐标库
             CoordLib clbNew = new CoordLib();
 
-            List<CoordLib> CBTList = new List<CoordLib>(); ;
+            List<CoordLib> coordList = new List<CoordLib>();
 
             for (int i = 0; i < Count; i++)
             {
@@ -165,9 +164,9 @@ namespace TelveVik.FunctionClass
                 clbNew.h = dXFDataReader.pro_PointList[i].Point.Z;
                 clbNew.Name = "DXFClb" + i.ToString();
                 TalsaTecSys.CurrentCoord.xyhtoBLH(clbNew.Coord.dNorth, clbNew.Coord.dEast, clbNew.h, ref clbNew.B, ref clbNew.L, ref clbNew.H);
-                CBTList.Add(clbNew);
+                coordList.Add(clbNew);
             }
-            clb = CBTList.ToArray();
+            clb = coordList.ToArray();
 
             return true;
         }
@@ -177,7 +176,7 @@ namespace TelveVik.FunctionClass
         /// <param name="Clb"></param>
         /// <param name="filePath">文件路径</param>
         /// <returns></returns>
-        public bool WiteDXF(CoordLib[] Clb, String filePath)
+        public bool WriteDXF(CoordLib[] Clb, String filePath)
         {
             DXFWritter dXFWritter = new DXFWritter();
             //写入数据
