@@ -587,33 +587,33 @@ namespace TelveVik.Controls
 				}
 				else if (this.m_nType == CoordUnits.typeDM)
 				{
-					int gbDu = (int)tmpValue;
-					double gbFen = (tmpValue - gbDu) * 60;
+					int nDu = (int)tmpValue;
+					double nFen = (tmpValue - nDu) * 60;
 					// 分按显示的一位小数进位
-					if (Math.Round(gbFen, 1) >= 60)
+					if (Math.Round(nFen, 1) >= 60)
 					{
-						gbFen = 0;
-						gbDu++;
+						nFen = 0;
+						nDu++;
 					}
-					return gbDu.ToString("00") + "°" + gbFen.ToString("00.0") + "′" + (this.m_dbValue >= 0 ? "N" : "S");
+					return nDu.ToString("00") + "°" + nFen.ToString("00.0") + "′" + (this.m_dbValue >= 0 ? "N" : "S");
 				}
 				else
 				{
-					int gbDu = (int)tmpValue;
-					int gbFen = (int)((tmpValue - gbDu) * 60);
-					double gbMiao = ((tmpValue - gbDu) * 60 - gbFen) * 60;
+					int nDu = (int)tmpValue;
+					int nFen = (int)((tmpValue - nDu) * 60);
+					double nMiao = ((tmpValue - nDu) * 60 - nFen) * 60;
 					// 秒按显示的两位小数进位
-					if (Math.Round(gbMiao, 2) >= 60)
+					if (Math.Round(nMiao, 2) >= 60)
 					{
-						gbMiao = 0;
-						gbFen++;
+						nMiao = 0;
+						nFen++;
 					}
-					if (gbFen >= 60)
+					if (nFen >= 60)
 					{
-						gbFen = 0;
-						gbDu++;
+						nFen = 0;
+						nDu++;
 					}
-					return gbDu.ToString("00") + "°" + gbFen.ToString("00") + "′" + gbMiao.ToString("00.00") + "″" + (this.m_dbValue >= 0 ? "N" : "S");
+					return nDu.ToString("00") + "°" + nFen.ToString("00") + "′" + nMiao.ToString("00.00") + "″" + (this.m_dbValue >= 0 ? "N" : "S");
 				}
 			}
 			else
@@ -624,33 +624,33 @@ namespace TelveVik.Controls
 				}
 				else if (this.m_nType == CoordUnits.typeDM)
 				{
-					int lBVDu = (int)tmpValue;
-					double lBVFen = (tmpValue - lBVDu) * 60;
+					int nDu = (int)tmpValue;
+					double nFen = (tmpValue - nDu) * 60;
 					// 分按显示的一位小数进位
-					if (Math.Round(lBVFen, 1) >= 60)
+					if (Math.Round(nFen, 1) >= 60)
 					{
-						lBVFen = 0;
-						lBVDu++;
+						nFen = 0;
+						nDu++;
 					}
-					return lBVDu.ToString("000") + "°" + lBVFen.ToString("00.0") + "′" + (this.m_dbValue >= 0 ? "E" : "W");
+					return nDu.ToString("000") + "°" + nFen.ToString("00.0") + "′" + (this.m_dbValue >= 0 ? "E" : "W");
 				}
 				else
 				{
-					int lBVDu = (int)tmpValue;
-					int lBVFen = (int)((tmpValue - lBVDu) * 60);
-					double lBVMiao = ((tmpValue - lBVDu) * 60 - lBVFen) * 60;
+					int nDu = (int)tmpValue;
+					int nFen = (int)((tmpValue - nDu) * 60);
+					double nMiao = ((tmpValue - nDu) * 60 - nFen) * 60;
 					// 秒按显示的两位小数进位
-					if (Math.Round(lBVMiao, 2) >= 60)
+					if (Math.Round(nMiao, 2) >= 60)
 					{
-						lBVMiao = 0;
-						lBVFen++;
+						nMiao = 0;
+						nFen++;
 					}
-					if (lBVFen >= 60)
+					if (nFen >= 60)
 					{
-						lBVFen = 0;
-						lBVDu++;
+						nFen = 0;
+						nDu++;
 					}
-					return lBVDu.ToString("000") + "°" + lBVFen.ToString("00") + "′" + lBVMiao.ToString("00.00") + "″" + (this.m_dbValue >= 0 ? "E" : "W");
+					return nDu.ToString("000") + "°" + nFen.ToString("00") + "′" + nMiao.ToString("00.00") + "″" + (this.m_dbValue >= 0 ? "E" : "W");
 				}
 			}
 		}
