@@ -7,7 +7,6 @@ using System.IO.Ports;
 using System.Linq;
 using System.Net;
 using System.Runtime.CompilerServices;
-using ZhdCommunication = TelveVik.FunctionClass.QuadatiaCommunication;
 
 namespace TelveVik.FunctionClass
 {
@@ -650,7 +649,7 @@ namespace TelveVik.FunctionClass
 						try
 						{
 							text = ini.ReadString(section, "PlaceholderKey5");
-							DeviceParasGNSS.CommType = (ZhdCommunication)Enum.Parse(typeof(ZhdCommunication), text);
+							DeviceParasGNSS.CommType = (QuadatiaCommunication)Enum.Parse(typeof(QuadatiaCommunication), text);
 						}
 						catch
 						{
@@ -759,7 +758,7 @@ namespace TelveVik.FunctionClass
 						try
 						{
 							text = ini.ReadString(section, "PlaceholderKey5");
-							DeviceHeadingNet.CommType = (ZhdCommunication)Enum.Parse(typeof(ZhdCommunication), text);
+							DeviceHeadingNet.CommType = (QuadatiaCommunication)Enum.Parse(typeof(QuadatiaCommunication), text);
 						}
 						catch
 						{
@@ -870,7 +869,7 @@ namespace TelveVik.FunctionClass
 						try
 						{
 							text = ini.ReadString(section, "PlaceholderKey5");
-							DeviceAttitudeNet.CommType = (ZhdCommunication)Enum.Parse(typeof(ZhdCommunication), text);
+							DeviceAttitudeNet.CommType = (QuadatiaCommunication)Enum.Parse(typeof(QuadatiaCommunication), text);
 						}
 						catch
 						{

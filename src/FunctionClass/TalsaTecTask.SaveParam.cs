@@ -4,52 +4,52 @@ namespace TelveVik.FunctionClass {
         public virtual bool SaveParam(string filePath) {
             INIClass ini = default;
             string section = default, temp = default;
-            System.DateTime p = default;
+            System.DateTime now = default;
             int j = default;
             try {
                 WriteAllText(filePath, "");
                 ini = new INIClass(filePath);
                 temp = "";
 
-                section = (string)GetString(5450);
+                section = GetString(5450);
                 WriteIniValue(ini, section, GetString(5494), GetString(5628));
                 WriteIniValue(ini, section, GetString(5520), TelveVik.DataSturct.TalsaTecSys.SoftwareType.ToString());
                 WriteIniValue(ini, section, GetString(5544), TelveVik.DataSturct.TalsaTecSys.SoftwareVersion);
-                p = GetNow();
-                temp = (string)ConcatStrings(new string[] {
-                    p.Year.ToString((string)GetString(5638)),
-                    p.Month.ToString((string)GetString(5638)),
-                    p.Day.ToString((string)GetString(5638)),
-                    (string)GetString(5646),
-                    p.Hour.ToString((string)GetString(5638)),
-                    p.Minute.ToString((string)GetString(5638)),
-                    p.Second.ToString((string)GetString(5638))
+                now = GetNow();
+                temp = ConcatStrings(new string[] {
+                    now.Year.ToString(GetString(5638)),
+                    now.Month.ToString(GetString(5638)),
+                    now.Day.ToString(GetString(5638)),
+                    GetString(5646),
+                    now.Hour.ToString(GetString(5638)),
+                    now.Minute.ToString(GetString(5638)),
+                    now.Second.ToString(GetString(5638))
                 });
                 WriteIniValue(ini, section, GetString(5578), temp);
 
-                section = (string)GetString(3724);
+                section = GetString(3724);
                 WriteIniValue(ini, section, GetString(3750), ProjectInfo.ProjectNumber);
                 WriteIniValue(ini, section, GetString(3780), ProjectInfo.ProjectName);
                 WriteIniValue(ini, section, GetString(3806), ProjectInfo.ProjectTask);
                 WriteIniValue(ini, section, GetString(3832), ProjectInfo.ClientName);
 
-                section = (string)GetString(3856);
+                section = GetString(3856);
                 WriteIniValue(ini, section, GetString(3882), ConcatValues(GetString(5652), ProjectCoord.DamName, GetString(5652)));
-                temp = (string)ConcatStrings(new string[] {
-                    ProjectCoord.TruckX.ToString((string)GetString(3502)), (string)GetString(1940), ProjectCoord.TruckY.ToString((string)GetString(3502)),
-                    (string)GetString(1940), ProjectCoord.TruckH.ToString((string)GetString(3502))
+                temp = ConcatStrings(new string[] {
+                    ProjectCoord.TruckX.ToString(GetString(3502)), GetString(1940), ProjectCoord.TruckY.ToString(GetString(3502)),
+                    GetString(1940), ProjectCoord.TruckH.ToString(GetString(3502))
                 });
                 WriteIniValue(ini, section, GetString(3900), temp);
 
-                section = (string)GetString(3924);
+                section = GetString(3924);
                 WriteIniValue(ini, section, GetString(3948), BoatShape.ContourName);
-                temp = (string)ConcatValues(BoatShape.Width.ToString((string)GetString(3502)), GetString(1940), BoatShape.Length.ToString((string)GetString(3502)));
+                temp = ConcatValues(BoatShape.Width.ToString(GetString(3502)), GetString(1940), BoatShape.Length.ToString(GetString(3502)));
                 WriteIniValue(ini, section, GetString(3974), temp);
-                WriteIniValue(ini, section, GetString(3994), BoatShape.AntennaHeight.ToString((string)GetString(3502)));
-                WriteIniValue(ini, section, GetString(4024), BoatShape.Draft.ToString((string)GetString(3502)));
+                WriteIniValue(ini, section, GetString(3994), BoatShape.AntennaHeight.ToString(GetString(3502)));
+                WriteIniValue(ini, section, GetString(4024), BoatShape.Draft.ToString(GetString(3502)));
 
-                section = (string)GetString(4046);
-                WriteIniValue(ini, section, GetString(4068), ((int)DeviceGPS.DeviceType).ToString());
+                section = GetString(4046);
+                WriteIniValue(ini, section, GetString(4068), DeviceGPS.DeviceType.ToString());
                 WriteIniValue(ini, section, GetString(4092), DeviceGPS.FormatName);
                 WriteIniValue(ini, section, GetString(4116), DeviceGPS.PortName);
                 WriteIniValue(ini, section, GetString(4136), DeviceGPS.BaudRate.ToString());
@@ -60,7 +60,7 @@ namespace TelveVik.FunctionClass {
                 WriteIniValue(ini, section, GetString(4234), DeviceGPS.Settings.DtrEnable.ToString());
                 WriteIniValue(ini, section, GetString(4256), DeviceGPS.Settings.RtsEnable.ToString());
 
-                section = (string)GetString(4278);
+                section = GetString(4278);
                 WriteIniValue(ini, section, GetString(4068), ((int)DeviceSounder.DeviceType).ToString());
                 WriteIniValue(ini, section, GetString(4092), DeviceSounder.FormatName);
                 WriteIniValue(ini, section, GetString(4308), DeviceSounder.MarkOrder);
@@ -73,8 +73,8 @@ namespace TelveVik.FunctionClass {
                 WriteIniValue(ini, section, GetString(4234), DeviceSounder.Settings.DtrEnable.ToString());
                 WriteIniValue(ini, section, GetString(4256), DeviceSounder.Settings.RtsEnable.ToString());
 
-                section = (string)GetString(4330);
-                WriteIniValue(ini, section, GetString(4068), ((int)(byte)DevicePRH.DeviceType).ToString());
+                section = GetString(4330);
+                WriteIniValue(ini, section, GetString(4068), ((int)DevicePRH.DeviceType).ToString());
                 WriteIniValue(ini, section, GetString(4352), DevicePRH.HighE.ToString());
                 WriteIniValue(ini, section, GetString(4092), DevicePRH.FormatName);
                 WriteIniValue(ini, section, GetString(4116), DevicePRH.PortName);
@@ -86,8 +86,8 @@ namespace TelveVik.FunctionClass {
                 WriteIniValue(ini, section, GetString(4234), DevicePRH.Settings.DtrEnable.ToString());
                 WriteIniValue(ini, section, GetString(4256), DevicePRH.Settings.RtsEnable.ToString());
 
-                section = (string)GetString(4366);
-                WriteIniValue(ini, section, GetString(4068), ((int)(byte)DevicePRH2.DeviceType).ToString());
+                section = GetString(4366);
+                WriteIniValue(ini, section, GetString(4068), ((int)DevicePRH2.DeviceType).ToString());
                 WriteIniValue(ini, section, GetString(4092), DevicePRH2.FormatName);
                 WriteIniValue(ini, section, GetString(4116), DevicePRH2.PortName);
                 WriteIniValue(ini, section, GetString(4136), DevicePRH2.BaudRate.ToString());
@@ -98,7 +98,7 @@ namespace TelveVik.FunctionClass {
                 WriteIniValue(ini, section, GetString(4234), DevicePRH2.Settings.DtrEnable.ToString());
                 WriteIniValue(ini, section, GetString(4256), DevicePRH2.Settings.RtsEnable.ToString());
 
-                section = (string)GetString(4390);
+                section = GetString(4390);
                 WriteIniValue(ini, section, GetString(4426), IsIntegratedDeviece.ToString());
                 WriteIniValue(ini, section, GetString(4068), ((int)DeviceIntegrated.DeviceType).ToString());
                 WriteIniValue(ini, section, GetString(4092), DeviceIntegrated.FormatName);
@@ -111,40 +111,40 @@ namespace TelveVik.FunctionClass {
                 WriteIniValue(ini, section, GetString(4234), DeviceIntegrated.Settings.DtrEnable.ToString());
                 WriteIniValue(ini, section, GetString(4256), DeviceIntegrated.Settings.RtsEnable.ToString());
 
-                section = (string)GetString(4478);
-                for (j = 0; j < ((System.Array)GetMapItems(MapParam)).Length; j++) {
-                    WriteIniValue(ini, section, ConcatKey(GetString(4500), (j + 1).ToString()), ((object[])GetMapItems(MapParam))[j]);
+                section = GetString(4478);
+                for (j = 0; j < MapParam.FilesName.Length; j++) {
+                    WriteIniValue(ini, section, ConcatKey(GetString(4500), (j + 1).ToString()), MapParam.FilesName[j]);
                 }
 
-                section = (string)GetString(4512);
+                section = GetString(4512);
                 WriteIniValue(ini, section, GetString(4548), RecordParam.Limit.ToString());
                 WriteIniValue(ini, section, GetString(4562), RecordParam.Interval.ToString());
-                WriteIniValue(ini, section, GetString(4582), RecordParam.DistanceInterval.ToString((string)GetString(1954)));
-                WriteIniValue(ini, section, GetString(4618), RecordParam.TimeInterval.ToString((string)GetString(1954)));
-                WriteIniValue(ini, section, GetString(4646), GetRecordMode(RecordParam).ToString());
-                WriteIniValue(ini, section, GetString(4672), GetRecordFormat(RecordParam).ToString());
+                WriteIniValue(ini, section, GetString(4582), RecordParam.DistanceInterval.ToString(GetString(1954)));
+                WriteIniValue(ini, section, GetString(4618), RecordParam.TimeInterval.ToString(GetString(1954)));
+                WriteIniValue(ini, section, GetString(4646), RecordParam.FileMaxSize.ToString());
+                WriteIniValue(ini, section, GetString(4672), RecordParam.PositionDelay.ToString());
                 WriteIniValue(ini, section, GetString(4702), RecordParam.IsReturnMarkData.ToString());
 
-                section = (string)GetString(4730);
-                temp = (string)ConcatValues(DevicePositionParam.GpsPosX.ToString((string)GetString(3502)), GetString(1940), DevicePositionParam.GpsPosY.ToString((string)GetString(3502)));
+                section = GetString(4730);
+                temp = ConcatValues(DevicePositionParam.GpsPosX.ToString(GetString(3502)), GetString(1940), DevicePositionParam.GpsPosY.ToString(GetString(3502)));
                 WriteIniValue(ini, section, GetString(4762), temp);
-                temp = (string)ConcatStrings(new string[] {
-                    DevicePositionParam.PRHPosX.ToString((string)GetString(3502)), (string)GetString(1940), DevicePositionParam.PRHPosY.ToString((string)GetString(3502)),
-                    (string)GetString(1940), DevicePositionParam.PRHPosH.ToString((string)GetString(3502))
+                temp = ConcatStrings(new string[] {
+                    DevicePositionParam.PRHPosX.ToString(GetString(3502)), GetString(1940), DevicePositionParam.PRHPosY.ToString(GetString(3502)),
+                    GetString(1940), DevicePositionParam.PRHPosH.ToString(GetString(3502))
                 });
                 WriteIniValue(ini, section, GetString(4778), temp);
-                temp = (string)ConcatStrings(new string[] {
-                    DevicePositionParam.TransducerPosX.ToString((string)GetString(3502)), (string)GetString(1940), DevicePositionParam.TransducerPosY.ToString((string)GetString(3502)),
-                    (string)GetString(1940), DevicePositionParam.TransducerPosH.ToString((string)GetString(3502))
+                temp = ConcatStrings(new string[] {
+                    DevicePositionParam.TransducerPosX.ToString(GetString(3502)), GetString(1940), DevicePositionParam.TransducerPosY.ToString(GetString(3502)),
+                    GetString(1940), DevicePositionParam.TransducerPosH.ToString(GetString(3502))
                 });
                 WriteIniValue(ini, section, GetString(4794), temp);
-                temp = (string)ConcatStrings(new string[] {
-                    DevicePositionParam.HeadingOffset.ToString((string)GetString(3502)), (string)GetString(1940), DevicePositionParam.PitchOffset.ToString((string)GetString(3502)),
-                    (string)GetString(1940), DevicePositionParam.RollOffset.ToString((string)GetString(3502))
+                temp = ConcatStrings(new string[] {
+                    DevicePositionParam.HeadingOffset.ToString(GetString(3502)), GetString(1940), DevicePositionParam.PitchOffset.ToString(GetString(3502)),
+                    GetString(1940), DevicePositionParam.RollOffset.ToString(GetString(3502))
                 });
                 WriteIniValue(ini, section, GetString(4824), temp);
 
-                section = (string)GetString(4840);
+                section = GetString(4840);
                 WriteIniValue(ini, section, GetString(4872), SurveyLineNameConfig.UseHead.ToString());
                 WriteIniValue(ini, section, GetString(4890), SurveyLineNameConfig.UseCode.ToString());
                 WriteIniValue(ini, section, GetString(4908), SurveyLineNameConfig.UseTime.ToString());
@@ -152,21 +152,21 @@ namespace TelveVik.FunctionClass {
                 WriteIniValue(ini, section, GetString(4938), SurveyLineNameConfig.Code.ToString());
                 WriteIniValue(ini, section, GetString(4950), SurveyLineNameConfig.Increase.ToString());
 
-                section = (string)GetString(4970);
+                section = GetString(4970);
                 WriteIniValue(ini, section, GetString(4992), DevicePPS.PPSPort);
                 WriteIniValue(ini, section, GetString(5010), DevicePPS.PPSBaudRate.ToString());
                 WriteIniValue(ini, section, GetString(5036), DevicePPS.ZDAPort);
                 WriteIniValue(ini, section, GetString(5054), DevicePPS.ZDABaudRate.ToString());
 
-                section = (string)GetString(5466);
+                section = GetString(5466);
                 WriteIniValue(ini, section, GetString(5386), CamcraParam.DVRPortNumber.ToString());
                 WriteIniValue(ini, section, GetString(5364), CamcraParam.DVRIPAddress);
                 WriteIniValue(ini, section, GetString(5410), CamcraParam.DVRUserName);
                 WriteIniValue(ini, section, GetString(5430), CamcraParam.DVRPassword);
 
-                section = (string)GetString(5080);
+                section = GetString(5080);
                 WriteIniValue(ini, section, GetString(5114), DeviceParasGNSS.CommType.ToString());
-                WriteIniValue(ini, section, GetString(4068), ((int)DeviceParasGNSS.DeviceType).ToString());
+                WriteIniValue(ini, section, GetString(4068), DeviceParasGNSS.DeviceType.ToString());
                 WriteIniValue(ini, section, GetString(4092), DeviceParasGNSS.FormatName);
                 WriteIniValue(ini, section, GetString(4116), DeviceParasGNSS.PortName);
                 WriteIniValue(ini, section, GetString(4136), DeviceParasGNSS.BaudRate.ToString());
@@ -181,9 +181,9 @@ namespace TelveVik.FunctionClass {
                 WriteIniValue(ini, section, GetString(5192), DeviceParasGNSS.remoteIPAddress.ToString());
                 WriteIniValue(ini, section, GetString(5226), DeviceParasGNSS.remotePort.ToString());
 
-                section = (string)GetString(5296);
+                section = GetString(5296);
                 WriteIniValue(ini, section, GetString(5114), DeviceHeadingNet.CommType.ToString());
-                WriteIniValue(ini, section, GetString(4068), ((int)(byte)DeviceHeadingNet.HeadingDeviceType).ToString());
+                WriteIniValue(ini, section, GetString(4068), ((int)DeviceHeadingNet.HeadingDeviceType).ToString());
                 WriteIniValue(ini, section, GetString(4092), DeviceHeadingNet.HeadingFormatName);
                 WriteIniValue(ini, section, GetString(4116), DeviceHeadingNet.PortName);
                 WriteIniValue(ini, section, GetString(4136), DeviceHeadingNet.BaudRate.ToString());
@@ -199,7 +199,7 @@ namespace TelveVik.FunctionClass {
                 WriteIniValue(ini, section, GetString(5226), DeviceHeadingNet.remotePort.ToString());
                 WriteIniValue(ini, section, GetString(4352), DeviceHeadingNet.HighE.ToString());
 
-                section = (string)GetString(5254);
+                section = GetString(5254);
                 WriteIniValue(ini, section, GetString(5114), DeviceAttitudeNet.CommType.ToString());
                 WriteIniValue(ini, section, GetString(4068), ((int)(byte)DeviceAttitudeNet.AttitudeDeviceType).ToString());
                 WriteIniValue(ini, section, GetString(4092), DeviceAttitudeNet.AttitudeFormatName);

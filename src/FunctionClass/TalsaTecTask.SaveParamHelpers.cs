@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using TelveVik.DataSturct;
 
 namespace TelveVik.FunctionClass
 {
@@ -56,21 +55,6 @@ namespace TelveVik.FunctionClass
         private static string ConcatKey(string prefix, string index)
         {
             return prefix + index;
-        }
-
-        private static string[] GetMapItems(MapConfig m)
-        {
-            return m.FilesName;
-        }
-
-        private static int GetRecordMode(RecordConditions r)
-        {
-            return r.FileMaxSize;
-        }
-
-        private static int GetRecordFormat(RecordConditions r)
-        {
-            return r.PositionDelay;
         }
 
         private static DateTime GetNow()
