@@ -20,7 +20,7 @@ namespace TelveVik.FunctionClass
             INIClass iNIClass = new INIClass(filePath);
             string section = "CamcraParam";
             CamcraParam.DVRIPAddress = iNIClass.IniReadValue(section, "DVRIPAddress");
-            string val2 = iNIClass.IniReadValue(section, "DVRPortNumber");
+            string dVRPortNumber = iNIClass.IniReadValue(section, "DVRPortNumber");
             string dVRUserName = iNIClass.IniReadValue(section, "DVRUserName");
             string dVRPassword = iNIClass.IniReadValue(section, "DVRPassword");
             string section2 = "ProjectInfo";
@@ -30,82 +30,82 @@ namespace TelveVik.FunctionClass
             ProjectInfo.ProjectTask = iNIClass.IniReadValue(section2, "ProjectTask");
             string section3 = "ProjectCoord";
             ProjectCoord.DamName = iNIClass.IniReadValue(section3, "DamName");
-            string value4 = iNIClass.IniReadValue(section3, "TruckPos");
+            string truckPos = iNIClass.IniReadValue(section3, "TruckPos");
             string section4 = "BoatShape";
             this.BoatShape.ContourName = iNIClass.IniReadValue(section4, "ContourName");
-            string val3 = iNIClass.IniReadValue(section4, "Size");
-            string value2 = iNIClass.IniReadValue(section4, "Draft");
-            string value3 = iNIClass.IniReadValue(section4, "AntennaHeight");
+            string boatSize = iNIClass.IniReadValue(section4, "Size");
+            string draft = iNIClass.IniReadValue(section4, "Draft");
+            string antennaHeight = iNIClass.IniReadValue(section4, "AntennaHeight");
             string section5 = "Device_PositionParam";
-            string value5 = iNIClass.IniReadValue(section5, "HeadingOffset");
-            string value8 = iNIClass.IniReadValue(section5, "GpsPos");
-            string value9 = iNIClass.IniReadValue(section5, "TransducerPos");
-            string value10 = iNIClass.IniReadValue(section5, "PRHPos");
+            string offsets = iNIClass.IniReadValue(section5, "HeadingOffset");
+            string gpsPos = iNIClass.IniReadValue(section5, "GpsPos");
+            string transducerPos = iNIClass.IniReadValue(section5, "TransducerPos");
+            string prhPos = iNIClass.IniReadValue(section5, "PRHPos");
             string section6 = "DeviceSettings";
-            string value11 = iNIClass.IniReadValue(section6, "IsIntegratedDevice");
-            string value12 = iNIClass.IniReadValue(section6, "IntegratedDeviceType");
-            string val5 = iNIClass.IniReadValue(section6, "IntegratedDeviceFormat");
-            string value13 = iNIClass.IniReadValue(section6, "IntegratedDevicePortName");
-            string value14 = iNIClass.IniReadValue(section6, "IntegratedDeviceBaudRate");
-            string value15 = iNIClass.IniReadValue(section6, "IntegratedDeviceParity");
-            string value16 = iNIClass.IniReadValue(section6, "IntegratedDeviceHandshake");
-            string value17 = iNIClass.IniReadValue(section6, "IntegratedDeviceDataBits");
-            string value18 = iNIClass.IniReadValue(section6, "IntegratedDeviceStopBits");
-            string value19 = iNIClass.IniReadValue(section6, "IntegratedDeviceRTSEnable");
-            string value20 = iNIClass.IniReadValue(section6, "IntegratedDeviceDTRnable");
-            string value21 = iNIClass.IniReadValue(section6, "GPSDeviceType");
-            string val6 = iNIClass.IniReadValue(section6, "GPSFormat");
-            string value22 = iNIClass.IniReadValue(section6, "GPSPortName");
-            string value23 = iNIClass.IniReadValue(section6, "GPSBaudRate");
-            string value24 = iNIClass.IniReadValue(section6, "GPSParity");
-            string value25 = iNIClass.IniReadValue(section6, "GPSHandshake");
-            string value26 = iNIClass.IniReadValue(section6, "GPSDataBits");
-            string value27 = iNIClass.IniReadValue(section6, "GPSStopBits");
-            string value28 = iNIClass.IniReadValue(section6, "GPSRTSEnable");
-            string value29 = iNIClass.IniReadValue(section6, "GPSDTRnable");
-            string value30 = iNIClass.IniReadValue(section6, "PRHDeviceType");
-            string val7 = iNIClass.IniReadValue(section6, "PRHFormat");
-            string value31 = iNIClass.IniReadValue(section6, "PRHPortName");
-            string value32 = iNIClass.IniReadValue(section6, "PRHBaudRate");
-            string value33 = iNIClass.IniReadValue(section6, "PRHParity");
-            string value34 = iNIClass.IniReadValue(section6, "PRHHandshake");
-            string value35 = iNIClass.IniReadValue(section6, "PRHDataBits");
-            string value36 = iNIClass.IniReadValue(section6, "PRHStopBits");
-            string value37 = iNIClass.IniReadValue(section6, "PRHRTSEnable");
-            string value38 = iNIClass.IniReadValue(section6, "PRHDTRnable");
+            string isIntegratedDevice = iNIClass.IniReadValue(section6, "IsIntegratedDevice");
+            string integratedDeviceType = iNIClass.IniReadValue(section6, "IntegratedDeviceType");
+            string integratedDeviceFormat = iNIClass.IniReadValue(section6, "IntegratedDeviceFormat");
+            string integratedDevicePortName = iNIClass.IniReadValue(section6, "IntegratedDevicePortName");
+            string integratedDeviceBaudRate = iNIClass.IniReadValue(section6, "IntegratedDeviceBaudRate");
+            string integratedDeviceParity = iNIClass.IniReadValue(section6, "IntegratedDeviceParity");
+            string integratedDeviceHandshake = iNIClass.IniReadValue(section6, "IntegratedDeviceHandshake");
+            string integratedDeviceDataBits = iNIClass.IniReadValue(section6, "IntegratedDeviceDataBits");
+            string integratedDeviceStopBits = iNIClass.IniReadValue(section6, "IntegratedDeviceStopBits");
+            string integratedDeviceRtsEnable = iNIClass.IniReadValue(section6, "IntegratedDeviceRTSEnable");
+            string integratedDeviceDtrEnable = iNIClass.IniReadValue(section6, "IntegratedDeviceDTRnable");
+            string gpsDeviceType = iNIClass.IniReadValue(section6, "GPSDeviceType");
+            string gpsFormat = iNIClass.IniReadValue(section6, "GPSFormat");
+            string gpsPortName = iNIClass.IniReadValue(section6, "GPSPortName");
+            string gpsBaudRate = iNIClass.IniReadValue(section6, "GPSBaudRate");
+            string gpsParity = iNIClass.IniReadValue(section6, "GPSParity");
+            string gpsHandshake = iNIClass.IniReadValue(section6, "GPSHandshake");
+            string gpsDataBits = iNIClass.IniReadValue(section6, "GPSDataBits");
+            string gpsStopBits = iNIClass.IniReadValue(section6, "GPSStopBits");
+            string gpsRtsEnable = iNIClass.IniReadValue(section6, "GPSRTSEnable");
+            string gpsDtrEnable = iNIClass.IniReadValue(section6, "GPSDTRnable");
+            string prhDeviceType = iNIClass.IniReadValue(section6, "PRHDeviceType");
+            string prhFormat = iNIClass.IniReadValue(section6, "PRHFormat");
+            string prhPortName = iNIClass.IniReadValue(section6, "PRHPortName");
+            string prhBaudRate = iNIClass.IniReadValue(section6, "PRHBaudRate");
+            string prhParity = iNIClass.IniReadValue(section6, "PRHParity");
+            string prhHandshake = iNIClass.IniReadValue(section6, "PRHHandshake");
+            string prhDataBits = iNIClass.IniReadValue(section6, "PRHDataBits");
+            string prhStopBits = iNIClass.IniReadValue(section6, "PRHStopBits");
+            string prhRtsEnable = iNIClass.IniReadValue(section6, "PRHRTSEnable");
+            string prhDtrEnable = iNIClass.IniReadValue(section6, "PRHDTRnable");
             string prhHighE = iNIClass.IniReadValue(section6, "PRHHighE");
-            string value39 = iNIClass.IniReadValue(section6, "PRH2DeviceType");
-            string val8 = iNIClass.IniReadValue(section6, "PRH2Format");
-            string value40 = iNIClass.IniReadValue(section6, "PRH2PortName");
-            string value41 = iNIClass.IniReadValue(section6, "PRH2BaudRate");
-            string value42 = iNIClass.IniReadValue(section6, "PRH2Parity");
-            string value43 = iNIClass.IniReadValue(section6, "PRH2Handshake");
-            string value44 = iNIClass.IniReadValue(section6, "PRH2DataBits");
-            string value45 = iNIClass.IniReadValue(section6, "PRH2StopBits");
-            string value46 = iNIClass.IniReadValue(section6, "PRH2RTSEnable");
-            string value47 = iNIClass.IniReadValue(section6, "PRH2DTRnable");
-            string value49 = iNIClass.IniReadValue(section6, "SounderDeviceType");
-            string val9 = iNIClass.IniReadValue(section6, "SounderFormat");
-            string value50 = iNIClass.IniReadValue(section6, "SounderPortName");
-            string value51 = iNIClass.IniReadValue(section6, "SounderBaudRate");
-            string value52 = iNIClass.IniReadValue(section6, "SounderParity");
-            string value53 = iNIClass.IniReadValue(section6, "SounderHandshake");
-            string value54 = iNIClass.IniReadValue(section6, "SounderDataBits");
-            string value55 = iNIClass.IniReadValue(section6, "SounderStopBits");
-            string value56 = iNIClass.IniReadValue(section6, "SounderRTSEnable");
-            string value57 = iNIClass.IniReadValue(section6, "SounderDTRnable");
-            string value58 = iNIClass.IniReadValue(section6, "SounderMarkOrder");
+            string prh2DeviceType = iNIClass.IniReadValue(section6, "PRH2DeviceType");
+            string prh2Format = iNIClass.IniReadValue(section6, "PRH2Format");
+            string prh2PortName = iNIClass.IniReadValue(section6, "PRH2PortName");
+            string prh2BaudRate = iNIClass.IniReadValue(section6, "PRH2BaudRate");
+            string prh2Parity = iNIClass.IniReadValue(section6, "PRH2Parity");
+            string prh2Handshake = iNIClass.IniReadValue(section6, "PRH2Handshake");
+            string prh2DataBits = iNIClass.IniReadValue(section6, "PRH2DataBits");
+            string prh2StopBits = iNIClass.IniReadValue(section6, "PRH2StopBits");
+            string prh2RtsEnable = iNIClass.IniReadValue(section6, "PRH2RTSEnable");
+            string prh2DtrEnable = iNIClass.IniReadValue(section6, "PRH2DTRnable");
+            string sounderDeviceType = iNIClass.IniReadValue(section6, "SounderDeviceType");
+            string sounderFormat = iNIClass.IniReadValue(section6, "SounderFormat");
+            string sounderPortName = iNIClass.IniReadValue(section6, "SounderPortName");
+            string sounderBaudRate = iNIClass.IniReadValue(section6, "SounderBaudRate");
+            string sounderParity = iNIClass.IniReadValue(section6, "SounderParity");
+            string sounderHandshake = iNIClass.IniReadValue(section6, "SounderHandshake");
+            string sounderDataBits = iNIClass.IniReadValue(section6, "SounderDataBits");
+            string sounderStopBits = iNIClass.IniReadValue(section6, "SounderStopBits");
+            string sounderRtsEnable = iNIClass.IniReadValue(section6, "SounderRTSEnable");
+            string sounderDtrEnable = iNIClass.IniReadValue(section6, "SounderDTRnable");
+            string sounderMarkOrder = iNIClass.IniReadValue(section6, "SounderMarkOrder");
             string section7 = "AttitudeNetSettings";
-            string value59 = iNIClass.IniReadValue(section7, "AttitudeDeviceType");
-            string val10 = iNIClass.IniReadValue(section7, "AttitudeFormat");
-            string value60 = iNIClass.IniReadValue(section7, "AttitudePortName");
-            string value61 = iNIClass.IniReadValue(section7, "AttitudeBaudRate");
-            string value62 = iNIClass.IniReadValue(section7, "AttitudeParity");
-            string value63 = iNIClass.IniReadValue(section7, "AttitudeHandshake");
-            string value64 = iNIClass.IniReadValue(section7, "AttitudeDataBits");
-            string value65 = iNIClass.IniReadValue(section7, "AttitudeStopBits");
-            string value66 = iNIClass.IniReadValue(section7, "AttitudeRTSEnable");
-            string value67 = iNIClass.IniReadValue(section7, "AttitudeDTRnable");
+            string attitudeDeviceType = iNIClass.IniReadValue(section7, "AttitudeDeviceType");
+            string attitudeFormat = iNIClass.IniReadValue(section7, "AttitudeFormat");
+            string attitudePortName = iNIClass.IniReadValue(section7, "AttitudePortName");
+            string attitudeBaudRate = iNIClass.IniReadValue(section7, "AttitudeBaudRate");
+            string attitudeParity = iNIClass.IniReadValue(section7, "AttitudeParity");
+            string attitudeHandshake = iNIClass.IniReadValue(section7, "AttitudeHandshake");
+            string attitudeDataBits = iNIClass.IniReadValue(section7, "AttitudeDataBits");
+            string attitudeStopBits = iNIClass.IniReadValue(section7, "AttitudeStopBits");
+            string attitudeRtsEnable = iNIClass.IniReadValue(section7, "AttitudeRTSEnable");
+            string attitudeDtrEnable = iNIClass.IniReadValue(section7, "AttitudeDTRnable");
             string attitudeHighE = iNIClass.IniReadValue(section7, "AttitudeHighE");
             string attitudeCommType = iNIClass.IniReadValue(section7, "AttitudeCommType");
             string attitudeLocalIP = iNIClass.IniReadValue(section7, "AttitudelocalIP");
@@ -113,58 +113,58 @@ namespace TelveVik.FunctionClass
             string attitudeRemoteIP = iNIClass.IniReadValue(section7, "AttituderemoteIP");
             string attitudeRemotePort = iNIClass.IniReadValue(section7, "AttituderemotePort");
             string section8 = "HeadingNetSettings";
-            string value68 = iNIClass.IniReadValue(section8, "HeadingDeviceType");
-            string val11 = iNIClass.IniReadValue(section8, "HeadingFormat");
-            string value69 = iNIClass.IniReadValue(section8, "HeadingPortName");
-            string value70 = iNIClass.IniReadValue(section8, "HeadingBaudRate");
-            string value71 = iNIClass.IniReadValue(section8, "HeadingParity");
-            string value72 = iNIClass.IniReadValue(section8, "HeadingHandshake");
-            string value73 = iNIClass.IniReadValue(section8, "HeadingDataBits");
-            string value74 = iNIClass.IniReadValue(section8, "HeadingStopBits");
-            string value75 = iNIClass.IniReadValue(section8, "HeadingRTSEnable");
-            string value76 = iNIClass.IniReadValue(section8, "HeadingDTRnable");
-            string value77 = iNIClass.IniReadValue(section8, "HeadingHighE");
+            string headingDeviceType = iNIClass.IniReadValue(section8, "HeadingDeviceType");
+            string headingFormat = iNIClass.IniReadValue(section8, "HeadingFormat");
+            string headingPortName = iNIClass.IniReadValue(section8, "HeadingPortName");
+            string headingBaudRate = iNIClass.IniReadValue(section8, "HeadingBaudRate");
+            string headingParity = iNIClass.IniReadValue(section8, "HeadingParity");
+            string headingHandshake = iNIClass.IniReadValue(section8, "HeadingHandshake");
+            string headingDataBits = iNIClass.IniReadValue(section8, "HeadingDataBits");
+            string headingStopBits = iNIClass.IniReadValue(section8, "HeadingStopBits");
+            string headingRtsEnable = iNIClass.IniReadValue(section8, "HeadingRTSEnable");
+            string headingDtrEnable = iNIClass.IniReadValue(section8, "HeadingDTRnable");
+            string headingHighE = iNIClass.IniReadValue(section8, "HeadingHighE");
             string headingCommType = iNIClass.IniReadValue(section8, "HeadingCommType");
             string headingLocalIP = iNIClass.IniReadValue(section8, "HeadinglocalIP");
             string headingLocalPort = iNIClass.IniReadValue(section8, "HeadinglocalPort");
             string headingRemoteIP = iNIClass.IniReadValue(section8, "HeadingremoteIP");
             string headingRemotePort = iNIClass.IniReadValue(section8, "HeadingremotePort");
             string section9 = "PPS";
-            string value78 = iNIClass.IniReadValue(section9, "PPSPort");
-            string value79 = iNIClass.IniReadValue(section9, "PPSBaudRate");
-            string value80 = iNIClass.IniReadValue(section9, "ZDAPort");
-            string value81 = iNIClass.IniReadValue(section9, "ZDABaudRate");
+            string ppsPort = iNIClass.IniReadValue(section9, "PPSPort");
+            string ppsBaudRate = iNIClass.IniReadValue(section9, "PPSBaudRate");
+            string zdaPort = iNIClass.IniReadValue(section9, "ZDAPort");
+            string zdaBaudRate = iNIClass.IniReadValue(section9, "ZDABaudRate");
             string section10 = "GNSSSettings";
-            string value82 = iNIClass.IniReadValue(section10, "GNSSDeviceType");
-            string val12 = iNIClass.IniReadValue(section10, "GNSSFormat");
-            string value83 = iNIClass.IniReadValue(section10, "GNSSPortName");
-            string value84 = iNIClass.IniReadValue(section10, "GNSSBaudRate");
-            string value85 = iNIClass.IniReadValue(section10, "GNSSParity");
-            string value86 = iNIClass.IniReadValue(section10, "GNSSHandshake");
-            string value87 = iNIClass.IniReadValue(section10, "GNSSDataBits");
-            string value88 = iNIClass.IniReadValue(section10, "GNSSStopBits");
-            string value89 = iNIClass.IniReadValue(section10, "GNSSRTSEnable");
-            string value90 = iNIClass.IniReadValue(section10, "GNSSDTRnable");
-            string value99 = iNIClass.IniReadValue(section10, "GNSSCommType");
-            string value100 = iNIClass.IniReadValue(section10, "GNSSlocalIP");
-            string value101 = iNIClass.IniReadValue(section10, "GNSSlocalPort");
-            string value102 = iNIClass.IniReadValue(section10, "GNSSremoteIP");
-            string value103 = iNIClass.IniReadValue(section10, "GNSSremotePort");
+            string gnssDeviceType = iNIClass.IniReadValue(section10, "GNSSDeviceType");
+            string gnssFormat = iNIClass.IniReadValue(section10, "GNSSFormat");
+            string gnssPortName = iNIClass.IniReadValue(section10, "GNSSPortName");
+            string gnssBaudRate = iNIClass.IniReadValue(section10, "GNSSBaudRate");
+            string gnssParity = iNIClass.IniReadValue(section10, "GNSSParity");
+            string gnssHandshake = iNIClass.IniReadValue(section10, "GNSSHandshake");
+            string gnssDataBits = iNIClass.IniReadValue(section10, "GNSSDataBits");
+            string gnssStopBits = iNIClass.IniReadValue(section10, "GNSSStopBits");
+            string gnssRtsEnable = iNIClass.IniReadValue(section10, "GNSSRTSEnable");
+            string gnssDtrEnable = iNIClass.IniReadValue(section10, "GNSSDTRnable");
+            string gnssCommType = iNIClass.IniReadValue(section10, "GNSSCommType");
+            string gnssLocalIP = iNIClass.IniReadValue(section10, "GNSSlocalIP");
+            string gnssLocalPort = iNIClass.IniReadValue(section10, "GNSSlocalPort");
+            string gnssRemoteIP = iNIClass.IniReadValue(section10, "GNSSremoteIP");
+            string gnssRemotePort = iNIClass.IniReadValue(section10, "GNSSremotePort");
             string section11 = "RecordParam";
             string limitValue = iNIClass.IniReadValue(section11, "RecordLimit");
-            string value104 = iNIClass.IniReadValue(section11, "TimeInterval");
-            string value105 = iNIClass.IniReadValue(section11, "MarkInterval");
-            string value106 = iNIClass.IniReadValue(section11, "DistanceInterval");
+            string timeInterval = iNIClass.IniReadValue(section11, "TimeInterval");
+            string markInterval = iNIClass.IniReadValue(section11, "MarkInterval");
+            string distanceInterval = iNIClass.IniReadValue(section11, "DistanceInterval");
             string markTimeValue = iNIClass.IniReadValue(section11, "MarkTimeInterval");
             string markDistanceValue = iNIClass.IniReadValue(section11, "MarkDistanceInterval");
-            string value107 = iNIClass.IniReadValue(section11, "IsReturnMarkData");
+            string isReturnMarkData = iNIClass.IniReadValue(section11, "IsReturnMarkData");
             string section12 = "SurveyLineNameConfig";
             string head = iNIClass.IniReadValue(section12, "Head");
-            string value108 = iNIClass.IniReadValue(section12, "UseCode");
-            string value109 = iNIClass.IniReadValue(section12, "UseHead");
-            string value110 = iNIClass.IniReadValue(section12, "UseTime");
-            string value111 = iNIClass.IniReadValue(section12, "Code");
-            string value112 = iNIClass.IniReadValue(section12, "Increase");
+            string useCode = iNIClass.IniReadValue(section12, "UseCode");
+            string useHead = iNIClass.IniReadValue(section12, "UseHead");
+            string useTime = iNIClass.IniReadValue(section12, "UseTime");
+            string code = iNIClass.IniReadValue(section12, "Code");
+            string increase = iNIClass.IniReadValue(section12, "Increase");
             string sectionMap = "MapFile";
             List<string> list = new List<string>();
             for (int i = 1; i < 1000; i++)
@@ -176,109 +176,109 @@ namespace TelveVik.FunctionClass
             MapParam.SetTempMapFile(list.ToArray());
             try
             {
-                IsIntegratedDeviece = global::System.Convert.ToBoolean(value11);
+                IsIntegratedDeviece = global::System.Convert.ToBoolean(isIntegratedDevice);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceIntegrated.DeviceType = (IntegratedDeviceType)global::System.Convert.ToInt32(value12);
+                DeviceIntegrated.DeviceType = (IntegratedDeviceType)global::System.Convert.ToInt32(integratedDeviceType);
             }
             catch (Exception)
             {
             }
-            DeviceIntegrated.FormatName = val5;
-            DeviceIntegrated.PortName = value13;
+            DeviceIntegrated.FormatName = integratedDeviceFormat;
+            DeviceIntegrated.PortName = integratedDevicePortName;
             try
             {
-                DeviceIntegrated.BaudRate = global::System.Convert.ToInt32(value14);
-            }
-            catch (Exception)
-            {
-            }
-            try
-            {
-                DeviceIntegrated.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), value15);
+                DeviceIntegrated.BaudRate = global::System.Convert.ToInt32(integratedDeviceBaudRate);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceIntegrated.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), value16);
+                DeviceIntegrated.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), integratedDeviceParity);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceIntegrated.Settings.DataBits = global::System.Convert.ToInt32(value17);
+                DeviceIntegrated.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), integratedDeviceHandshake);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceIntegrated.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), value18);
+                DeviceIntegrated.Settings.DataBits = global::System.Convert.ToInt32(integratedDeviceDataBits);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceIntegrated.Settings.RtsEnable = global::System.Convert.ToBoolean(value19);
+                DeviceIntegrated.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), integratedDeviceStopBits);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceIntegrated.Settings.DtrEnable = global::System.Convert.ToBoolean(value20);
+                DeviceIntegrated.Settings.RtsEnable = global::System.Convert.ToBoolean(integratedDeviceRtsEnable);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceGPS.DeviceType = global::System.Convert.ToInt32(value21);
-            }
-            catch (Exception)
-            {
-            }
-            DeviceGPS.FormatName = val6;
-            DeviceGPS.PortName = value22;
-            try
-            {
-                DeviceGPS.BaudRate = global::System.Convert.ToInt32(value23);
+                DeviceIntegrated.Settings.DtrEnable = global::System.Convert.ToBoolean(integratedDeviceDtrEnable);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceGPS.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), value24);
+                DeviceGPS.DeviceType = global::System.Convert.ToInt32(gpsDeviceType);
+            }
+            catch (Exception)
+            {
+            }
+            DeviceGPS.FormatName = gpsFormat;
+            DeviceGPS.PortName = gpsPortName;
+            try
+            {
+                DeviceGPS.BaudRate = global::System.Convert.ToInt32(gpsBaudRate);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceGPS.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), value25);
+                DeviceGPS.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), gpsParity);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceGPS.Settings.DataBits = global::System.Convert.ToInt32(value26);
+                DeviceGPS.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), gpsHandshake);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceGPS.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), value27);
+                DeviceGPS.Settings.DataBits = global::System.Convert.ToInt32(gpsDataBits);
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
+                DeviceGPS.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), gpsStopBits);
             }
             catch (Exception)
             {
@@ -289,72 +289,72 @@ namespace TelveVik.FunctionClass
             }
             try
             {
-                DeviceGPS.Settings.RtsEnable = global::System.Convert.ToBoolean(value28);
+                DeviceGPS.Settings.RtsEnable = global::System.Convert.ToBoolean(gpsRtsEnable);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceGPS.Settings.DtrEnable = global::System.Convert.ToBoolean(value29);
+                DeviceGPS.Settings.DtrEnable = global::System.Convert.ToBoolean(gpsDtrEnable);
             }
             catch (Exception)
             {
             }
             try
             {
-                DevicePRH.DeviceType = (PRHMessageType)global::System.Convert.ToByte(value30);
+                DevicePRH.DeviceType = (PRHMessageType)global::System.Convert.ToByte(prhDeviceType);
             }
             catch (Exception)
             {
             }
-            DevicePRH.FormatName = val7;
-            DevicePRH.PortName = value31;
+            DevicePRH.FormatName = prhFormat;
+            DevicePRH.PortName = prhPortName;
             try
             {
-                DevicePRH.BaudRate = global::System.Convert.ToInt32(value32);
-            }
-            catch (Exception)
-            {
-            }
-            try
-            {
-                DevicePRH.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), value33);
+                DevicePRH.BaudRate = global::System.Convert.ToInt32(prhBaudRate);
             }
             catch (Exception)
             {
             }
             try
             {
-                DevicePRH.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), value34);
+                DevicePRH.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), prhParity);
             }
             catch (Exception)
             {
             }
             try
             {
-                DevicePRH.Settings.DataBits = global::System.Convert.ToInt32(value35);
+                DevicePRH.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), prhHandshake);
             }
             catch (Exception)
             {
             }
             try
             {
-                DevicePRH.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), value36);
+                DevicePRH.Settings.DataBits = global::System.Convert.ToInt32(prhDataBits);
             }
             catch (Exception)
             {
             }
             try
             {
-                DevicePRH.Settings.RtsEnable = global::System.Convert.ToBoolean(value37);
+                DevicePRH.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), prhStopBits);
             }
             catch (Exception)
             {
             }
             try
             {
-                DevicePRH.Settings.DtrEnable = global::System.Convert.ToBoolean(value38);
+                DevicePRH.Settings.RtsEnable = global::System.Convert.ToBoolean(prhRtsEnable);
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
+                DevicePRH.Settings.DtrEnable = global::System.Convert.ToBoolean(prhDtrEnable);
             }
             catch (Exception)
             {
@@ -368,161 +368,161 @@ namespace TelveVik.FunctionClass
             }
             try
             {
-                DevicePRH2.DeviceType = (PRHMessageType)global::System.Convert.ToByte(value39);
+                DevicePRH2.DeviceType = (PRHMessageType)global::System.Convert.ToByte(prh2DeviceType);
             }
             catch (Exception)
             {
             }
-            DevicePRH2.FormatName = val8;
-            DevicePRH2.PortName = value40;
+            DevicePRH2.FormatName = prh2Format;
+            DevicePRH2.PortName = prh2PortName;
             try
             {
-                DevicePRH2.BaudRate = global::System.Convert.ToInt32(value41);
-            }
-            catch (Exception)
-            {
-            }
-            try
-            {
-                DevicePRH2.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), value42);
+                DevicePRH2.BaudRate = global::System.Convert.ToInt32(prh2BaudRate);
             }
             catch (Exception)
             {
             }
             try
             {
-                DevicePRH2.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), value43);
+                DevicePRH2.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), prh2Parity);
             }
             catch (Exception)
             {
             }
             try
             {
-                DevicePRH2.Settings.DataBits = global::System.Convert.ToInt32(value44);
+                DevicePRH2.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), prh2Handshake);
             }
             catch (Exception)
             {
             }
             try
             {
-                DevicePRH2.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), value45);
+                DevicePRH2.Settings.DataBits = global::System.Convert.ToInt32(prh2DataBits);
             }
             catch (Exception)
             {
             }
             try
             {
-                DevicePRH2.Settings.RtsEnable = global::System.Convert.ToBoolean(value46);
+                DevicePRH2.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), prh2StopBits);
             }
             catch (Exception)
             {
             }
             try
             {
-                DevicePRH2.Settings.DtrEnable = global::System.Convert.ToBoolean(value47);
+                DevicePRH2.Settings.RtsEnable = global::System.Convert.ToBoolean(prh2RtsEnable);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceSounder.DeviceType = (SounderMessageType)global::System.Convert.ToInt32(value49);
-            }
-            catch (Exception)
-            {
-            }
-            DeviceSounder.FormatName = val9;
-            DeviceSounder.PortName = value50;
-            try
-            {
-                DeviceSounder.BaudRate = global::System.Convert.ToInt32(value51);
+                DevicePRH2.Settings.DtrEnable = global::System.Convert.ToBoolean(prh2DtrEnable);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceSounder.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), value52);
+                DeviceSounder.DeviceType = (SounderMessageType)global::System.Convert.ToInt32(sounderDeviceType);
+            }
+            catch (Exception)
+            {
+            }
+            DeviceSounder.FormatName = sounderFormat;
+            DeviceSounder.PortName = sounderPortName;
+            try
+            {
+                DeviceSounder.BaudRate = global::System.Convert.ToInt32(sounderBaudRate);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceSounder.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), value53);
+                DeviceSounder.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), sounderParity);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceSounder.Settings.DataBits = global::System.Convert.ToInt32(value54);
+                DeviceSounder.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), sounderHandshake);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceSounder.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), value55);
+                DeviceSounder.Settings.DataBits = global::System.Convert.ToInt32(sounderDataBits);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceSounder.Settings.RtsEnable = global::System.Convert.ToBoolean(value56);
+                DeviceSounder.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), sounderStopBits);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceSounder.Settings.DtrEnable = global::System.Convert.ToBoolean(value57);
-            }
-            catch (Exception)
-            {
-            }
-            DeviceSounder.MarkOrder = value58;
-            try
-            {
-                DeviceAttitudeNet.AttitudeDeviceType = (AttitudeMessageType)Enum.Parse(typeof(AttitudeMessageType), value59);
-            }
-            catch (Exception)
-            {
-            }
-            DeviceAttitudeNet.AttitudeFormatName = val10;
-            DeviceAttitudeNet.PortName = value60;
-            try
-            {
-                DeviceAttitudeNet.BaudRate = global::System.Convert.ToInt32(value61);
+                DeviceSounder.Settings.RtsEnable = global::System.Convert.ToBoolean(sounderRtsEnable);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceAttitudeNet.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), value62);
+                DeviceSounder.Settings.DtrEnable = global::System.Convert.ToBoolean(sounderDtrEnable);
+            }
+            catch (Exception)
+            {
+            }
+            DeviceSounder.MarkOrder = sounderMarkOrder;
+            try
+            {
+                DeviceAttitudeNet.AttitudeDeviceType = (AttitudeMessageType)Enum.Parse(typeof(AttitudeMessageType), attitudeDeviceType);
+            }
+            catch (Exception)
+            {
+            }
+            DeviceAttitudeNet.AttitudeFormatName = attitudeFormat;
+            DeviceAttitudeNet.PortName = attitudePortName;
+            try
+            {
+                DeviceAttitudeNet.BaudRate = global::System.Convert.ToInt32(attitudeBaudRate);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceAttitudeNet.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), value63);
+                DeviceAttitudeNet.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), attitudeParity);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceAttitudeNet.Settings.DataBits = global::System.Convert.ToInt32(value64);
+                DeviceAttitudeNet.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), attitudeHandshake);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceAttitudeNet.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), value65);
+                DeviceAttitudeNet.Settings.DataBits = global::System.Convert.ToInt32(attitudeDataBits);
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
+                DeviceAttitudeNet.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), attitudeStopBits);
             }
             catch (Exception)
             {
@@ -533,14 +533,14 @@ namespace TelveVik.FunctionClass
             }
             try
             {
-                DeviceAttitudeNet.Settings.RtsEnable = global::System.Convert.ToBoolean(value66);
+                DeviceAttitudeNet.Settings.RtsEnable = global::System.Convert.ToBoolean(attitudeRtsEnable);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceAttitudeNet.Settings.DtrEnable = global::System.Convert.ToBoolean(value67);
+                DeviceAttitudeNet.Settings.DtrEnable = global::System.Convert.ToBoolean(attitudeDtrEnable);
             }
             catch (Exception)
             {
@@ -625,44 +625,44 @@ namespace TelveVik.FunctionClass
             }
             try
             {
-                DeviceHeadingNet.HeadingDeviceType = (HeadingMessageType)global::System.Convert.ToByte(value68);
+                DeviceHeadingNet.HeadingDeviceType = (HeadingMessageType)global::System.Convert.ToByte(headingDeviceType);
             }
             catch (Exception)
             {
             }
-            DeviceHeadingNet.HeadingFormatName = val11;
-            DeviceHeadingNet.PortName = value69;
+            DeviceHeadingNet.HeadingFormatName = headingFormat;
+            DeviceHeadingNet.PortName = headingPortName;
             try
             {
-                DeviceHeadingNet.BaudRate = global::System.Convert.ToInt32(value70);
-            }
-            catch (Exception)
-            {
-            }
-            try
-            {
-                DeviceHeadingNet.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), value71);
+                DeviceHeadingNet.BaudRate = global::System.Convert.ToInt32(headingBaudRate);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceHeadingNet.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), value72);
+                DeviceHeadingNet.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), headingParity);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceHeadingNet.Settings.DataBits = global::System.Convert.ToInt32(value73);
+                DeviceHeadingNet.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), headingHandshake);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceHeadingNet.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), value74);
+                DeviceHeadingNet.Settings.DataBits = global::System.Convert.ToInt32(headingDataBits);
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
+                DeviceHeadingNet.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), headingStopBits);
             }
             catch (Exception)
             {
@@ -673,82 +673,82 @@ namespace TelveVik.FunctionClass
             }
             try
             {
-                DeviceHeadingNet.Settings.RtsEnable = global::System.Convert.ToBoolean(value75);
+                DeviceHeadingNet.Settings.RtsEnable = global::System.Convert.ToBoolean(headingRtsEnable);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceHeadingNet.Settings.DtrEnable = global::System.Convert.ToBoolean(value76);
+                DeviceHeadingNet.Settings.DtrEnable = global::System.Convert.ToBoolean(headingDtrEnable);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceHeadingNet.HighE = QUADATIAUtility.ConvertFromString(value77);
+                DeviceHeadingNet.HighE = QUADATIAUtility.ConvertFromString(headingHighE);
             }
             catch (Exception)
             {
                 DeviceHeadingNet.HighE = 0.0;
             }
-            DevicePPS.PPSPort = value78;
+            DevicePPS.PPSPort = ppsPort;
             try
             {
-                DevicePPS.PPSBaudRate = global::System.Convert.ToInt32(value79);
+                DevicePPS.PPSBaudRate = global::System.Convert.ToInt32(ppsBaudRate);
             }
             catch (Exception)
             {
             }
-            DevicePPS.ZDAPort = value80;
+            DevicePPS.ZDAPort = zdaPort;
             try
             {
-                DevicePPS.ZDABaudRate = global::System.Convert.ToInt32(value81);
-            }
-            catch (Exception)
-            {
-            }
-            try
-            {
-                DeviceParasGNSS.DeviceType = global::System.Convert.ToInt32(value82);
-            }
-            catch (Exception)
-            {
-            }
-            DeviceParasGNSS.FormatName = val12;
-            DeviceParasGNSS.PortName = value83;
-            try
-            {
-                DeviceParasGNSS.BaudRate = global::System.Convert.ToInt32(value84);
+                DevicePPS.ZDABaudRate = global::System.Convert.ToInt32(zdaBaudRate);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceParasGNSS.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), value85);
+                DeviceParasGNSS.DeviceType = global::System.Convert.ToInt32(gnssDeviceType);
+            }
+            catch (Exception)
+            {
+            }
+            DeviceParasGNSS.FormatName = gnssFormat;
+            DeviceParasGNSS.PortName = gnssPortName;
+            try
+            {
+                DeviceParasGNSS.BaudRate = global::System.Convert.ToInt32(gnssBaudRate);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceParasGNSS.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), value86);
+                DeviceParasGNSS.Settings.Parity = (Parity)Enum.Parse(typeof(Parity), gnssParity);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceParasGNSS.Settings.DataBits = global::System.Convert.ToInt32(value87);
+                DeviceParasGNSS.Settings.Handshake = (Handshake)Enum.Parse(typeof(Handshake), gnssHandshake);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceParasGNSS.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), value88);
+                DeviceParasGNSS.Settings.DataBits = global::System.Convert.ToInt32(gnssDataBits);
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
+                DeviceParasGNSS.Settings.StopBits = (StopBits)Enum.Parse(typeof(StopBits), gnssStopBits);
             }
             catch (Exception)
             {
@@ -759,70 +759,70 @@ namespace TelveVik.FunctionClass
             }
             try
             {
-                DeviceParasGNSS.Settings.RtsEnable = global::System.Convert.ToBoolean(value89);
+                DeviceParasGNSS.Settings.RtsEnable = global::System.Convert.ToBoolean(gnssRtsEnable);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceParasGNSS.Settings.DtrEnable = global::System.Convert.ToBoolean(value90);
+                DeviceParasGNSS.Settings.DtrEnable = global::System.Convert.ToBoolean(gnssDtrEnable);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceParasGNSS.CommType = (QuadatiaCommunication)Enum.Parse(typeof(QuadatiaCommunication), value99);
+                DeviceParasGNSS.CommType = (QuadatiaCommunication)Enum.Parse(typeof(QuadatiaCommunication), gnssCommType);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceParasGNSS.localIPAddress = IPAddress.Parse(value100);
+                DeviceParasGNSS.localIPAddress = IPAddress.Parse(gnssLocalIP);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceParasGNSS.localPort = global::System.Convert.ToInt32(value101);
+                DeviceParasGNSS.localPort = global::System.Convert.ToInt32(gnssLocalPort);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceParasGNSS.remoteIPAddress = IPAddress.Parse(value102);
+                DeviceParasGNSS.remoteIPAddress = IPAddress.Parse(gnssRemoteIP);
             }
             catch (Exception)
             {
             }
             try
             {
-                DeviceParasGNSS.remotePort = global::System.Convert.ToInt32(value103);
+                DeviceParasGNSS.remotePort = global::System.Convert.ToInt32(gnssRemotePort);
             }
             catch (Exception)
             {
             }
             try
             {
-                RecordParam.Interval = (MarkInterval)Enum.Parse(typeof(MarkInterval), value105);
+                RecordParam.Interval = (MarkInterval)Enum.Parse(typeof(MarkInterval), markInterval);
             }
             catch (Exception)
             {
             }
             try
             {
-                RecordParam.TimeInterval = QUADATIAUtility.ConvertFromString(value104);
+                RecordParam.TimeInterval = QUADATIAUtility.ConvertFromString(timeInterval);
             }
             catch (Exception)
             {
             }
             try
             {
-                RecordParam.DistanceInterval = QUADATIAUtility.ConvertFromString(value106);
+                RecordParam.DistanceInterval = QUADATIAUtility.ConvertFromString(distanceInterval);
             }
             catch (Exception)
             {
@@ -851,7 +851,7 @@ namespace TelveVik.FunctionClass
             }
             try
             {
-                RecordParam.IsReturnMarkData = global::System.Convert.ToBoolean(value107);
+                RecordParam.IsReturnMarkData = global::System.Convert.ToBoolean(isReturnMarkData);
             }
             catch (Exception)
             {
@@ -863,42 +863,42 @@ namespace TelveVik.FunctionClass
             }
             try
             {
-                SurveyLineNameConfig.UseCode = global::System.Convert.ToBoolean(value108);
+                SurveyLineNameConfig.UseCode = global::System.Convert.ToBoolean(useCode);
             }
             catch (Exception)
             {
             }
             try
             {
-                SurveyLineNameConfig.UseHead = global::System.Convert.ToBoolean(value109);
+                SurveyLineNameConfig.UseHead = global::System.Convert.ToBoolean(useHead);
             }
             catch (Exception)
             {
             }
             try
             {
-                SurveyLineNameConfig.UseTime = global::System.Convert.ToBoolean(value110);
+                SurveyLineNameConfig.UseTime = global::System.Convert.ToBoolean(useTime);
             }
             catch (Exception)
             {
             }
             try
             {
-                SurveyLineNameConfig.Code = global::System.Convert.ToInt32(value111);
+                SurveyLineNameConfig.Code = global::System.Convert.ToInt32(code);
             }
             catch (Exception)
             {
             }
             try
             {
-                SurveyLineNameConfig.Increase = global::System.Convert.ToInt32(value112);
+                SurveyLineNameConfig.Increase = global::System.Convert.ToInt32(increase);
             }
             catch (Exception)
             {
             }
             try
             {
-                CamcraParam.DVRPortNumber = (short)global::System.Convert.ToInt32(val2);
+                CamcraParam.DVRPortNumber = (short)global::System.Convert.ToInt32(dVRPortNumber);
             }
             catch (Exception)
             {
@@ -908,17 +908,17 @@ namespace TelveVik.FunctionClass
             CamcraParam.DVRPassword = dVRPassword;
             try
             {
-                string[] array = value4.Split(',');
-                ProjectCoord.TruckX = QUADATIAUtility.ConvertFromString(array[0]);
-                ProjectCoord.TruckY = QUADATIAUtility.ConvertFromString(array[1]);
-                ProjectCoord.TruckH = QUADATIAUtility.ConvertFromString(array[2]);
+                string[] truckValues = truckPos.Split(',');
+                ProjectCoord.TruckX = QUADATIAUtility.ConvertFromString(truckValues[0]);
+                ProjectCoord.TruckY = QUADATIAUtility.ConvertFromString(truckValues[1]);
+                ProjectCoord.TruckH = QUADATIAUtility.ConvertFromString(truckValues[2]);
             }
             catch (Exception)
             {
             }
             try
             {
-                string[] size = val3.Split(',');
+                string[] size = boatSize.Split(',');
                 this.BoatShape.Width = QUADATIAUtility.ConvertFromString(size[0]);
                 this.BoatShape.Length = QUADATIAUtility.ConvertFromString(size[1]);
             }
@@ -927,53 +927,53 @@ namespace TelveVik.FunctionClass
             }
             try
             {
-                this.BoatShape.Draft = QUADATIAUtility.ConvertFromString(value2);
+                this.BoatShape.Draft = QUADATIAUtility.ConvertFromString(draft);
             }
             catch (Exception)
             {
             }
             try
             {
-                this.BoatShape.AntennaHeight = QUADATIAUtility.ConvertFromString(value3);
+                this.BoatShape.AntennaHeight = QUADATIAUtility.ConvertFromString(antennaHeight);
             }
             catch (Exception)
             {
             }
             try
             {
-                string[] array2 = value5.Split(',');
-                DevicePositionParam.HeadingOffset = (float)QUADATIAUtility.ConvertFromString(array2[0]);
-                DevicePositionParam.PitchOffset = (float)QUADATIAUtility.ConvertFromString(array2[1]);
-                DevicePositionParam.RollOffset = (float)QUADATIAUtility.ConvertFromString(array2[2]);
+                string[] offsetValues = offsets.Split(',');
+                DevicePositionParam.HeadingOffset = (float)QUADATIAUtility.ConvertFromString(offsetValues[0]);
+                DevicePositionParam.PitchOffset = (float)QUADATIAUtility.ConvertFromString(offsetValues[1]);
+                DevicePositionParam.RollOffset = (float)QUADATIAUtility.ConvertFromString(offsetValues[2]);
             }
             catch (Exception)
             {
             }
             try
             {
-                string[] array3 = value8.Split(',');
-                DevicePositionParam.GpsPosX = (float)QUADATIAUtility.ConvertFromString(array3[0]);
-                DevicePositionParam.GpsPosY = (float)QUADATIAUtility.ConvertFromString(array3[1]);
+                string[] gpsValues = gpsPos.Split(',');
+                DevicePositionParam.GpsPosX = (float)QUADATIAUtility.ConvertFromString(gpsValues[0]);
+                DevicePositionParam.GpsPosY = (float)QUADATIAUtility.ConvertFromString(gpsValues[1]);
             }
             catch (Exception)
             {
             }
             try
             {
-                string[] array4 = value9.Split(',');
-                DevicePositionParam.TransducerPosX = (float)QUADATIAUtility.ConvertFromString(array4[0]);
-                DevicePositionParam.TransducerPosY = (float)QUADATIAUtility.ConvertFromString(array4[1]);
-                DevicePositionParam.TransducerPosH = (float)QUADATIAUtility.ConvertFromString(array4[2]);
+                string[] transducerValues = transducerPos.Split(',');
+                DevicePositionParam.TransducerPosX = (float)QUADATIAUtility.ConvertFromString(transducerValues[0]);
+                DevicePositionParam.TransducerPosY = (float)QUADATIAUtility.ConvertFromString(transducerValues[1]);
+                DevicePositionParam.TransducerPosH = (float)QUADATIAUtility.ConvertFromString(transducerValues[2]);
             }
             catch (Exception)
             {
             }
             try
             {
-                string[] array5 = value10.Split(',');
-                DevicePositionParam.PRHPosX = (float)QUADATIAUtility.ConvertFromString(array5[0]);
-                DevicePositionParam.PRHPosY = (float)QUADATIAUtility.ConvertFromString(array5[1]);
-                DevicePositionParam.PRHPosH = (float)QUADATIAUtility.ConvertFromString(array5[2]);
+                string[] prhValues = prhPos.Split(',');
+                DevicePositionParam.PRHPosX = (float)QUADATIAUtility.ConvertFromString(prhValues[0]);
+                DevicePositionParam.PRHPosY = (float)QUADATIAUtility.ConvertFromString(prhValues[1]);
+                DevicePositionParam.PRHPosH = (float)QUADATIAUtility.ConvertFromString(prhValues[2]);
             }
             catch (Exception)
             {
