@@ -17,9 +17,9 @@ namespace TelveVik.FunctionClass
         private int bufferMaxSize = 8192;           //缓存最大值
         private int writeTimeout = 5000;            //异步写超时时设置
         private int readTimeout = 5000;             //异步读超时时设置
-        private bool isRececiveThreadExit;          //报告接收线程退出标志
+        private bool isReceiveThreadRunning;        //接收线程是否在运行
         private Socket socket;                      //网络端口对象
-        private EndPoint localIPEndPoint;           //本地端口
+        private EndPoint endPoint;                  //TCP 连接或 UDP 绑定的端点
         
         //设置端口是否关闭
         private bool bExitReceviceThread = false;
@@ -27,8 +27,8 @@ namespace TelveVik.FunctionClass
         //新数据到达事件
         private DataReceiveEventHandler dataReceived;
         
-        private string localip = string.Empty;
-        private string localPort = string.Empty;    //端口号
+        private string host = string.Empty;
+        private string port = string.Empty;    //端口号
 
         private string configPath;
 
@@ -52,12 +52,12 @@ namespace TelveVik.FunctionClass
 
         public string DeviceSetting
         {
-            get { return localip + "," + localPort; }
+            get { return host + "," + port; }
             set
             {
                 string[] temp = value.Split(',');
-                localip = temp[0];
-                localPort = temp[1];
+                host = temp[0];
+                port = temp[1];
             }
         }
 
@@ -114,7 +114,7 @@ namespace TelveVik.FunctionClass
         /// <returns></returns>
         public bool Open()
         {
-            if (!isRececiveThreadExit)
+            if (!isReceiveThreadRunning)
             {
                 //启动数据接收线程
                 Thread revThread = new Thread(OnReceiveData);
@@ -300,7 +300,7 @@ namespace TelveVik.FunctionClass
         /// </summary>
         private void OnReceiveData()
         {
-            isRececiveThreadExit = true;
+            isReceiveThreadRunning = true;
             while (true)
             {
                 if (OpenSocket())
@@ -348,7 +348,7 @@ namespace TelveVik.FunctionClass
                     break;
                 }
             }
-            isRececiveThreadExit = false;
+            isReceiveThreadRunning = false;
         }
 
         /// <summary>
@@ -360,9 +360,9 @@ namespace TelveVik.FunctionClass
             IPAddress ipAddr = null;
             try
             {
-                if (localip.ToUpper().StartsWith("TCP"))
+                if (host.ToUpper().StartsWith("TCP"))
                 {
-                    IPHostEntry hostAddr = Dns.GetHostEntry(localip);
+                    IPHostEntry hostAddr = Dns.GetHostEntry(host);
                     if (Array.Exists(hostAddr.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork))    //域名解析出IPv4地址成功
                     {
                         ipAddr = Array.Find(hostAddr.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork);
@@ -374,7 +374,7 @@ namespace TelveVik.FunctionClass
                 }
                 else
                 {
-                    ipAddr = IPAddress.Parse(localip);
+                    ipAddr = IPAddress.Parse(host);
                 }
             }
             catch 
@@ -383,7 +383,7 @@ namespace TelveVik.FunctionClass
             }
             try
             {
-                localIPEndPoint = new IPEndPoint(ipAddr, int.Parse(localPort));
+                endPoint = new IPEndPoint(ipAddr, int.Parse(port));
                 if (connectType == NetWorkType.UDP)
                 {
                     //创建udp连接socket
@@ -396,7 +396,7 @@ namespace TelveVik.FunctionClass
                     //设置发送缓存
                     socket.SendBufferSize = bufferMaxSize;
                     //绑定本地IP
-                    socket.Bind(localIPEndPoint);
+                    socket.Bind(endPoint);
                 }
                 else
                 {
@@ -411,7 +411,7 @@ namespace TelveVik.FunctionClass
                     socket.SendBufferSize = bufferMaxSize;
 
                     //发起与服务端的连接
-                    socket.Connect(localIPEndPoint);
+                    socket.Connect(endPoint);
                 }
                 return true;
             }
