@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
-using System.Threading;
 using TelveVik.DataSturct;
 using System.IO;
 using System.Windows.Forms;
@@ -53,8 +52,7 @@ namespace TelveVik.FunctionClass
         {
             DateTime now = DateTime.Now;
 
-            byte[] fileId = FileID;
-            if (base.Write(fileId, (uint)fileId.Length) == false)
+            if (base.Write(FileID, (uint)FileID.Length) == false)
                 return false;
 
             if (base.Write(BitConverter.GetBytes(now.ToBinary()), 8) == false)
@@ -119,7 +117,7 @@ namespace TelveVik.FunctionClass
 
                 uint headSize = BitConverter.ToUInt32(readBuffer, 0);
 
-                if ((long)headSize > (long)m_dwFileSize - (long)Position)
+                if (headSize > m_dwFileSize - Position)
                     return false;
 
                 readBuffer = new byte[headSize];
@@ -376,23 +374,14 @@ namespace TelveVik.FunctionClass
             byte[] packet = MakePacket(buff.ToArray());
 
             bool ret = true;
-            object lockObj = writeLock;
-
-            bool isLock = false;
-            try
+            lock (writeLock)
             {
-                Monitor.Enter(lockObj, ref isLock);
                 outputBuffer.AddRange(packet);
-                if ((value.SampleQuality & SingleRecord.DepthQuality.MarkEvent) != 0 || outputBuffer.Count > 8192)
+                if ((value.SampleQuality & SingleRecord.DepthQuality.MarkEvent) != 0 || outputBuffer.Count > DATABUFF_SIZE)
                 {
                     ret = base.Write(outputBuffer.ToArray(), (uint)outputBuffer.Count);
                     outputBuffer.Clear();
                 }
-            }
-            finally
-            {
-                if (isLock)
-                    Monitor.Exit(lockObj);
             }
             return ret;
         }
@@ -414,23 +403,14 @@ namespace TelveVik.FunctionClass
             byte[] packet = MakePacket(buff.ToArray());
 
             bool ret = true;
-            object lockObj = writeLock;
-
-            bool isLock = false;
-            try
+            lock (writeLock)
             {
-                Monitor.Enter(lockObj, ref isLock);
                 outputBuffer.AddRange(packet);
-                if ((value.SampleQuality & TrackRecord.TrackQuality.MarkEvent) != 0 || outputBuffer.Count > 8192)
+                if ((value.SampleQuality & TrackRecord.TrackQuality.MarkEvent) != 0 || outputBuffer.Count > DATABUFF_SIZE)
                 {
                     ret = base.Write(outputBuffer.ToArray(), (uint)outputBuffer.Count);
                     outputBuffer.Clear();
                 }
-            }
-            finally
-            {
-                if (isLock)
-                    Monitor.Exit(lockObj);
             }
             return ret;
         }
@@ -449,7 +429,7 @@ namespace TelveVik.FunctionClass
             lock (writeLock)
             {
                 outputBuffer.AddRange(data);
-                if (outputBuffer.Count > 8192)
+                if (outputBuffer.Count > DATABUFF_SIZE)
                 {
                     ret = base.Write(outputBuffer.ToArray(), (uint)outputBuffer.Count);
                     outputBuffer.Clear();
@@ -785,7 +765,7 @@ namespace TelveVik.FunctionClass
             if (packetSize < 0)
                 return null;
 
-            if ((long)packetSize > (long)m_dwFileSize - (long)Position)
+            if (packetSize > m_dwFileSize - Position)
                 return null;
 
             readBuffer = new byte[packetSize];
@@ -795,11 +775,11 @@ namespace TelveVik.FunctionClass
             if (Read(readBuffer, ref readByte) == false)
                 return null;
 
-            if ((long)readByte < packetSize)
+            if (readByte < packetSize)
                 return null;
 
             //正确数据头后应该跟有\r\n
-            byte[] endCode = readBuffer;
+            byte[] content = readBuffer;
             readBuffer = new byte[2];
             readByte = 2;
             if (Read(readBuffer, ref readByte) == false)
@@ -812,7 +792,7 @@ namespace TelveVik.FunctionClass
             {
                 return null;
             }
-            return endCode;
+            return content;
         }
 
         public void SeekToFirstPacket()
