@@ -85,7 +85,7 @@ namespace TelveVik.FunctionClass
                 return false;
             }
 
-			m_hfile = WinAPI.CreateFile(path, (uint)0xC0000000, 0x00000001 | 0x00000002, 0, (int)dwCreate, 0x00000080, 0);
+			m_hfile = WinAPI.CreateFile(path, 0xC0000000, 0x00000001 | 0x00000002, 0, (int)dwCreate, 0x00000080, 0);
             if (m_hfile == -1)
             {
                 return false;
@@ -94,16 +94,16 @@ namespace TelveVik.FunctionClass
             InitAtrribute();
             m_dwDataSize = m_dwFileSize;
 
-            long ppp = m_dwFileSize / PAGE_SIZE;
+            long pageCount = m_dwFileSize / PAGE_SIZE;
             if (m_dwFileSize % PAGE_SIZE != 0)
             {
-                ppp++;
+                pageCount++;
             }
-            if (ppp <= 0)
+            if (pageCount <= 0)
             {
-                ppp = 1;
+                pageCount = 1;
             }
-            m_dwFileSize = PAGE_SIZE * ppp;
+            m_dwFileSize = PAGE_SIZE * pageCount;
 
             //创建文件映射
 			m_hfilemap = WinAPI.CreateFileMapping(m_hfile, 0, 0x00000004, HIDWORD(m_dwFileSize), LODWORD(m_dwFileSize), null);

@@ -100,11 +100,11 @@ namespace TelveVik.FunctionClass
         #region 获取报文校验和
         public static byte GetCheckSum(byte[] message)
         {
-            int sum;
+            int lastIndex;
             uint checkSum = 0;
-            sum = message.Length - 3;
+            lastIndex = message.Length - 3;
 
-            for (var idx = 1; idx <= sum; idx++)
+            for (var idx = 1; idx <= lastIndex; idx++)
             {
                 checkSum += message[idx];
                 checkSum %= 0x100;

@@ -24,14 +24,14 @@ namespace TelveVik.FunctionClass
         public string ReadString(string section, string key)
         {
             StringBuilder temp = new StringBuilder(500);
-            int i = WinAPI.GetPrivateProfileString(section, key, "",temp, 500,this.inipath);
+            WinAPI.GetPrivateProfileString(section, key, "",temp, 500,this.inipath);
             return temp.ToString();
         }
         public string IniReadValue(string s, string k) { return ReadString(s, k); }
         public string ReadString(string section, string key, string def)
         {
             StringBuilder temp = new StringBuilder(500);
-            int i = WinAPI.GetPrivateProfileString(section, key, def, temp, 500, this.inipath);
+            WinAPI.GetPrivateProfileString(section, key, def, temp, 500, this.inipath);
             return temp.ToString();
         }
     }
