@@ -14,7 +14,7 @@ using System.Windows.Forms;
 
 namespace TelveVik.Controls {
 	public class StartForm : Form {
-		private bool exe;
+		private bool loaded;
 
 		private IContainer components;
 
@@ -39,7 +39,7 @@ namespace TelveVik.Controls {
 				base.Region = new Region(graphicsPath);
 			} finally {
 				if (graphicsPath != null) {
-					((IDisposable)graphicsPath).Dispose();
+					graphicsPath.Dispose();
 				}
 			}
 			if (TalsaTecSys.SoftwareTypeDsg == TalsaTecSysDsg.RALLEFEN) {
@@ -52,14 +52,14 @@ namespace TelveVik.Controls {
 			}
 		}
 
-		private void gohome(object sender, EventArgs e) {
-			if (exe) {
+		private void CloseWhenLoaded(object sender, EventArgs e) {
+			if (loaded) {
 				timer1.Enabled = false;
 				Close();
 			}
 		}
 
-		private void initmsg(string info) {
+		private void ShowInfo(string info) {
 			if (!base.IsHandleCreated) {
 				return;
 			}
@@ -69,7 +69,7 @@ namespace TelveVik.Controls {
 		}
 
 		private void FrmStart_Load(object sender, EventArgs e) {
-			string text = (string)(Application.StartupPath + "\\jcDogWarn.png");
+			string text = Application.StartupPath + "\\jcDogWarn.png";
 			if (File.Exists(text) && new FileInfo(text).Length > 104857600L) {
 				File.Delete(text);
 			}
@@ -141,7 +141,7 @@ namespace TelveVik.Controls {
 
 		protected override void Dispose(bool disposing) {
 			if (disposing && components != null) {
-				((IDisposable)components).Dispose();
+				components.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -154,7 +154,7 @@ namespace TelveVik.Controls {
 				}
 			} catch {
 			}
-			initmsg(Resources.StartLoadConfig);
+			ShowInfo(Resources.StartLoadConfig);
 
 			TalsaTecSys.SoftwareVersion = System.Windows.Forms.Application.ProductVersion;
 			TalsaTecSys.ProjectsDirectoy = Application.StartupPath + "\\Resource\\Projects";
@@ -188,8 +188,8 @@ namespace TelveVik.Controls {
 			} catch {
 			}
 			Thread.Sleep(1000);
-			initmsg(Resources.StartLoadDone);
-			exe = true;
+			ShowInfo(Resources.StartLoadDone);
+			loaded = true;
 		}
 
 		private void InitializeComponent() {
@@ -199,7 +199,7 @@ namespace TelveVik.Controls {
 			SuspendLayout();
 			timer1.Enabled = true;
 			timer1.Interval = 3000;
-			timer1.Tick += new EventHandler(gohome);
+			timer1.Tick += new EventHandler(CloseWhenLoaded);
 			lblInfo.BackColor = Color.Transparent;
 			lblInfo.Location = new Point(92, 242);
 			lblInfo.Name = "lblInfo";
