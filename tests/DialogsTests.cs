@@ -115,7 +115,7 @@ namespace TelveVik.Tests
             {
                 RunDialog(form, f =>
                 {
-                    var material = Find<ComboBox>(f, "tb_Material");
+                    var material = Find<ComboBox>(f, "cb_Material");
                     material.SelectedIndex = material.Items.Count - 1;
                     Find<NumericUpDown>(f, "TB_Support_Space").Value = (decimal)space;
                     Find<NumericUpDown>(f, "TB_Support_Height").Value = (decimal)height;
@@ -124,7 +124,7 @@ namespace TelveVik.Tests
                         Find<RadioButton>(f, "RB_NonAir").Checked = true;
                     if (vertical > 0)
                         Find<NumericUpDown>(f, "TB_Support_Vertical").Value = (decimal)vertical;
-                    Find<Button>(f, "button1").PerformClick();
+                    Find<Button>(f, "okButton").PerformClick();
                 });
                 Assert.Equal(expected, form.AntennaHeight, 6);
             }

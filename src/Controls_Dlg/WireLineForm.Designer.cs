@@ -13,12 +13,12 @@ namespace TelveVik.Controls
         private Label label1;
         private Label label3;
         private Label label4;
-        private ComboBox tb_Material;
+        private ComboBox cb_Material;
         private ComboBox cb_Type;
         private RadioButton RB_Air;
         private RadioButton RB_NonAir;
         private PictureBox picture;
-        private Button button1;
+        private Button okButton;
         private NumericUpDown TB_Support_Space;
         private NumericUpDown TB_Support_Height;
         private NumericUpDown TB_Support_Vertical;
@@ -41,12 +41,12 @@ namespace TelveVik.Controls
             this.label1 = new Label();
             this.label3 = new Label();
             this.label4 = new Label();
-            this.tb_Material = new ComboBox();
+            this.cb_Material = new ComboBox();
             this.cb_Type = new ComboBox();
             this.RB_Air = new RadioButton();
             this.RB_NonAir = new RadioButton();
             this.picture = new PictureBox();
-            this.button1 = new Button();
+            this.okButton = new Button();
             this.TB_Support_Space = new NumericUpDown();
             this.TB_Support_Height = new NumericUpDown();
             this.TB_Support_Vertical = new NumericUpDown();
@@ -71,11 +71,11 @@ namespace TelveVik.Controls
             componentResourceManager.ApplyResources(this.label4, "label4");
             this.label4.Name = "label4";
 
-            componentResourceManager.ApplyResources(this.tb_Material, "tb_Material");
-            this.tb_Material.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.tb_Material.FormattingEnabled = true;
-            this.tb_Material.Name = "tb_Material";
-            this.tb_Material.SelectedIndexChanged += new EventHandler(this.tb_Material_SelectedIndexChanged);
+            componentResourceManager.ApplyResources(this.cb_Material, "cb_Material");
+            this.cb_Material.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cb_Material.FormattingEnabled = true;
+            this.cb_Material.Name = "cb_Material";
+            this.cb_Material.SelectedIndexChanged += new EventHandler(this.cb_Material_SelectedIndexChanged);
 
             componentResourceManager.ApplyResources(this.cb_Type, "cb_Type");
             this.cb_Type.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -100,10 +100,10 @@ namespace TelveVik.Controls
             this.picture.Name = "picture";
             this.picture.TabStop = false;
 
-            componentResourceManager.ApplyResources(this.button1, "button1");
-            this.button1.Name = "button1";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new EventHandler(this.button1_Click);
+            componentResourceManager.ApplyResources(this.okButton, "okButton");
+            this.okButton.Name = "okButton";
+            this.okButton.UseVisualStyleBackColor = true;
+            this.okButton.Click += new EventHandler(this.okButton_Click);
 
             componentResourceManager.ApplyResources(this.TB_Support_Space, "TB_Support_Space");
             this.TB_Support_Space.DecimalPlaces = 4;
@@ -128,12 +128,12 @@ namespace TelveVik.Controls
             this.Controls.Add(this.TB_Support_Vertical);
             this.Controls.Add(this.TB_Support_Height);
             this.Controls.Add(this.TB_Support_Space);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.okButton);
             this.Controls.Add(this.picture);
             this.Controls.Add(this.RB_NonAir);
             this.Controls.Add(this.RB_Air);
             this.Controls.Add(this.cb_Type);
-            this.Controls.Add(this.tb_Material);
+            this.Controls.Add(this.cb_Material);
             this.Controls.Add(this.label4);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.label1);

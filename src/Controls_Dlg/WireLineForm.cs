@@ -34,12 +34,12 @@ namespace TelveVik.Controls
 
         private void LoadMaterials(int index)
         {
-            this.tb_Material.Items.Clear();
+            this.cb_Material.Items.Clear();
             foreach (string text in this.materials)
             {
-                this.tb_Material.Items.Add(text);
+                this.cb_Material.Items.Add(text);
             }
-            this.tb_Material.SelectedIndex = index;
+            this.cb_Material.SelectedIndex = index;
         }
 
         private void UpdateSpacing(int index)
@@ -78,11 +78,11 @@ namespace TelveVik.Controls
             this.cb_Type.SelectedIndex = index;
         }
 
-        private void tb_Material_SelectedIndexChanged(object sender, EventArgs e)
+        private void cb_Material_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.UpdateSpacing(this.tb_Material.SelectedIndex);
-            this.UpdateHeight(this.tb_Material.SelectedIndex);
-            if (this.tb_Material.SelectedIndex != this.materials.Length - 1)
+            this.UpdateSpacing(this.cb_Material.SelectedIndex);
+            this.UpdateHeight(this.cb_Material.SelectedIndex);
+            if (this.cb_Material.SelectedIndex != this.materials.Length - 1)
             {
                 this.cb_Type.Enabled = true;
             }
@@ -120,19 +120,17 @@ namespace TelveVik.Controls
             this.useSpacing = true;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void okButton_Click(object sender, EventArgs e)
         {
             try
             {
-                double value;
-                double value2;
                 if (this.showOptions)
                 {
                     if (this.useSpacing)
                     {
-                        value = double.Parse(this.TB_Support_Space.Text);
-                        value2 = double.Parse(this.TB_Support_Vertical.Text);
-                        this.antennaHeight = Math.Sqrt(Math.Pow(value2, 2.0) - Math.Pow(value, 2.0)) + double.Parse(this.TB_Support_Height.Text);
+                        double spacing = double.Parse(this.TB_Support_Space.Text);
+                        double vertical = double.Parse(this.TB_Support_Vertical.Text);
+                        this.antennaHeight = Math.Sqrt(Math.Pow(vertical, 2.0) - Math.Pow(spacing, 2.0)) + double.Parse(this.TB_Support_Height.Text);
                     }
                     else
                     {
