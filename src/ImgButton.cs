@@ -85,8 +85,8 @@ namespace TelveVik
         [System.ComponentModel.Category("TalsaTec")]
         public string HLabel
         {
-            get { return (string)label.Text; }
-            set { label.Text = (string)value; }
+            get { return label.Text; }
+            set { label.Text = value; }
         }
 
         /// <summary>
@@ -96,8 +96,8 @@ namespace TelveVik
         [System.ComponentModel.Bindable(true)]
         public Image HImage
         {
-            get { return (Image)pictureBox.Image; }
-            set { pictureBox.Image = (Image)value; }
+            get { return pictureBox.Image; }
+            set { pictureBox.Image = value; }
         }
         /// <summary> 
         /// 清理所有正在使用的资源。

@@ -61,7 +61,7 @@ namespace TelveVik.Controls
         protected void AutoOpenProject()
         {
             ProjectTabFile projectFile = new ProjectTabFile();
-            ProjectTabInfo[] info = (ProjectTabInfo[])projectFile.ProjectsArray;
+            ProjectTabInfo[] info = projectFile.ProjectsArray;
             Boolean bLoadPara = false;
             string strParaFileName = null;
             ProjectTabInfo infoType = null;
