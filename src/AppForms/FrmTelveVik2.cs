@@ -8,13 +8,12 @@ using RegisterRelateLib;
 using DockPanel = WeifenLuo.WinFormsUI.Docking.DockPanel;
 using DockState = WeifenLuo.WinFormsUI.Docking.DockState;
 using DockContent = WeifenLuo.WinFormsUI.Docking.DockContent;
-using BaseForm = TelveVik.Controls.BaseMainFrm;
 using System.Runtime.CompilerServices;
 using System.Net.Sockets;
 
 namespace TelveVik.AppForms
 {
-	public class FrmTelveVik2 : BaseForm, IMessageFilter
+	public class FrmTelveVik2 : TelveVik.Controls.BaseMainFrm, IMessageFilter
 	{
 		public bool PreFilterMessage(ref Message m) { return false; }
 	}
