@@ -81,13 +81,13 @@ namespace SingleSurvey.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeRuntime()
         {
-            PN6KpeF7vq2Iitm1rP.D1j0PsVOV1k5tDLu3d.OeUD6Lnzga2XH();
+            Obfuscator.ObfuscatorRuntime.Initialize();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string LookupString(int id)
         {
-            return (string)PJcfrJBWmiC8P6bggf.s0Hw97O2B4uaPJMZ5o.zhYpVaT1qf(id);
+            return Obfuscator.StringTable.Lookup(id);
         }
     }
 }

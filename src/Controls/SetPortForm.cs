@@ -311,7 +311,7 @@ namespace TelveVik.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static string ResourceKey(int id)
 		{
-			return (string)PJcfrJBWmiC8P6bggf.s0Hw97O2B4uaPJMZ5o.zhYpVaT1qf(id);
+			return Obfuscator.StringTable.Lookup(id);
 		}
 	}
 }

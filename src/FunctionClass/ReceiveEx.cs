@@ -1,4 +1,4 @@
-using System;using System.Collections.Generic;using System.Windows.Forms;using System.Runtime.CompilerServices;using System.Threading;using PJcfrJBWmiC8P6bggf;using System.IO;using System.Reflection;using ZHD.CommunicationLibrary;using ZHD.Win32;using QUADATIA.CommunicationLibrary;
+using System;using System.Collections.Generic;using System.Windows.Forms;using System.Runtime.CompilerServices;using System.Threading;using Obfuscator;using System.IO;using System.Reflection;using ZHD.CommunicationLibrary;using ZHD.Win32;using QUADATIA.CommunicationLibrary;
 namespace TelveVik.FunctionClass { 
 public class ReceiveEx<ProtocolType, MsgDataType> : IDisposable where ProtocolType: Protocol<MsgDataType>
 where MsgDataType : IDataType, new()
@@ -27,7 +27,7 @@ private string _deviceAddress = string.Empty;
 public ReceiveEx(ICommunication comm, ProtocolType mp)
 {
 m_comm = comm;
-m_comm.NewLine = s0Hw97O2B4uaPJMZ5o.zhYpVaT1qf(6296); 
+m_comm.NewLine = StringTable.Lookup(6296); 
 m_comm.WriteTimeout = 1000;
 m_comm.ReadTimeout = 3000;
 _mainProtocol = mp; }
@@ -64,13 +64,13 @@ protected void RaiseEventOnData(byte[] commData)
 {if (OnData==null){return;}_invalidHandlers.Clear();Delegate[] ListDel= OnData.GetInvocationList();for(int i=0;i<ListDel.Length;i++){DataDispatched SingleDel = (DataDispatched) ListDel[i];try{SingleDel(_mainProtocol.Msg,commData);}catch(InvalidOperationException ){_invalidHandlers.Add(SingleDel);}}foreach (DataDispatched i2 in _invalidHandlers){OnData -=i2;}}
 [MethodImpl(MethodImplOptions.NoInlining)]
 public bool GetConfig()
-{string filepath = Assembly.GetExecutingAssembly().GetName().CodeBase;filepath = filepath.Substring(0,filepath.LastIndexOf('\\')+1);if(!File.Exists(filepath + "Setting.txt")){return false;}using(StreamReader sr=new StreamReader(filepath + "Setting.txt")){string str = sr.ReadLine();string set2 = s0Hw97O2B4uaPJMZ5o.zhYpVaT1qf(6366);if(str == s0Hw97O2B4uaPJMZ5o.zhYpVaT1qf(2026)){CommunicationBy = GpsCfg.CommType.ComUsb;_deviceAddress = sr.ReadLine();}else if(str == s0Hw97O2B4uaPJMZ5o.zhYpVaT1qf(6380)){CommunicationBy = GpsCfg.CommType.STMBluetooth;_deviceAddress = sr.ReadLine();}else if(str == s0Hw97O2B4uaPJMZ5o.zhYpVaT1qf(6386)){CommunicationBy = GpsCfg.CommType.Bluetooth;set2 = sr.ReadLine();}else if(str == s0Hw97O2B4uaPJMZ5o.zhYpVaT1qf(6392)){CommunicationBy = GpsCfg.CommType.Serial;set2 = sr.ReadLine();}else{return false;}string set1 = sr.ReadLine();m_comm.DeviceSetting = set1 + "," + set2 ;}return true;}
+{string filepath = Assembly.GetExecutingAssembly().GetName().CodeBase;filepath = filepath.Substring(0,filepath.LastIndexOf('\\')+1);if(!File.Exists(filepath + "Setting.txt")){return false;}using(StreamReader sr=new StreamReader(filepath + "Setting.txt")){string str = sr.ReadLine();string set2 = StringTable.Lookup(6366);if(str == StringTable.Lookup(2026)){CommunicationBy = GpsCfg.CommType.ComUsb;_deviceAddress = sr.ReadLine();}else if(str == StringTable.Lookup(6380)){CommunicationBy = GpsCfg.CommType.STMBluetooth;_deviceAddress = sr.ReadLine();}else if(str == StringTable.Lookup(6386)){CommunicationBy = GpsCfg.CommType.Bluetooth;set2 = sr.ReadLine();}else if(str == StringTable.Lookup(6392)){CommunicationBy = GpsCfg.CommType.Serial;set2 = sr.ReadLine();}else{return false;}string set1 = sr.ReadLine();m_comm.DeviceSetting = set1 + "," + set2 ;}return true;}
 [MethodImpl(MethodImplOptions.NoInlining)]
 public virtual bool Open(Form parent, EventHandler preOpen)
 {Close();return Open(parent, preOpen, DeviceSetting, CommunicationBy);}
 [MethodImpl(MethodImplOptions.NoInlining)]
 public virtual bool Open(Form parent, EventHandler preOpen, string setting, GpsCfg.CommType ct)
-{m_comm.NewLine = s0Hw97O2B4uaPJMZ5o.zhYpVaT1qf(6296); 
+{m_comm.NewLine = StringTable.Lookup(6296); 
 m_comm.ReadTimeout = 3000;DataAnalyzer.CTS = CTS;m_comm.WriteTimeout = 1000;blOverDay = false;try{IsOpened=false;DeviceSetting = setting;CommunicationBy = ct;m_comm.DataReceived -= new DataReceiveEventHandler(OnDataReceived);m_comm.DataReceived -= new DataReceiveEventHandler(OnDataReceived);m_comm.DataReceived -= new DataReceiveEventHandler(OnMessageModeDataReceived);m_comm.DataReceived -= new DataReceiveEventHandler(OnMessageModeDataReceived);
 if(ConnectLastGPS){
 if (!GetConfig()){Close();return false;}switch(CommunicationBy){case GpsCfg.CommType.Serial:case GpsCfg.CommType.Bluetooth:if (Environment.OSVersion.Platform == PlatformID.WinCE && ZCore.Instance.QSeriesType == ZCore.QType.QMobile && !ZCore.GetGPSPowerState()){ZCore.OpenGPS();}if (!m_comm.IsOpen){m_comm.Open();}IsOpened=m_comm.IsOpen;break;case GpsCfg.CommType.CF:IsOpened=BTSerialNoUI.Open_CF(m_comm );break;case GpsCfg.CommType.ComUsb:

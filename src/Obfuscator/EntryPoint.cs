@@ -40,7 +40,7 @@ namespace SingleSurvey.Runtime
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeRuntime()
         {
-            PN6KpeF7vq2Iitm1rP.D1j0PsVOV1k5tDLu3d.OeUD6Lnzga2XH();
+            Obfuscator.ObfuscatorRuntime.Initialize();
         }
 
         internal delegate void ObjectCallback(object o);

@@ -2,19 +2,16 @@ using System.Collections.Generic;
 
 // 混淆器运行时的残留：启动调用什么也不做，
 // 字符串解密按代码所用的编号从表中取回项目自身的字面量。
-namespace PN6KpeF7vq2Iitm1rP
+namespace Obfuscator
 {
-    public static class D1j0PsVOV1k5tDLu3d
+    public static class ObfuscatorRuntime
     {
-        public static void OeUD6Lnzga2XH()
+        public static void Initialize()
         {
         }
     }
-}
 
-namespace PJcfrJBWmiC8P6bggf
-{
-    public static class s0Hw97O2B4uaPJMZ5o
+    public static class StringTable
     {
         private static readonly Dictionary<int, string> table = new Dictionary<int, string>
         {
@@ -32,11 +29,11 @@ namespace PJcfrJBWmiC8P6bggf
             { 13678, "dtrCheckBox" }, { 13704, "rtsCheckBox" }, { 13730, "SetPortForm" },
             // AnimateForm 窗体
             { 15570, "AnimateForm" },
-            // Receive_：行尾、默认波特率、Setting.txt 中的连接代码
+            // ReceiveEx：行尾、默认波特率、Setting.txt 中的连接代码
             { 6296, "\r\n" }, { 6366, "19200" }, { 2026, "3" }, { 6380, "2" }, { 6386, "1" }, { 6392, "0" },
         };
 
-        public static string zhYpVaT1qf(int id)
+        public static string Lookup(int id)
         {
             return table[id];
         }

@@ -1,6 +1,6 @@
 // Stand-in for the vendor's ZHD.CommunicationLibrary: protocol base, link settings and state, the
 // handheld's GPS-module link helpers, a serial-port link and the GPS command holder used by
-// Receive_.cs, Command.cs and SensorInfo.cs. The link interface itself is QUADATIA's ICommunication.
+// ReceiveEx.cs, Command.cs and SensorInfo.cs. The link interface itself is QUADATIA's ICommunication.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
