@@ -80,13 +80,13 @@ namespace TelveVik.Controls
                     }
                     else
                     {
-                        MessageBox.Show(TelveVik.Properties.Resources.wxCMXwD8oO());
+                        MessageBox.Show(TelveVik.Properties.Resources.OpenLastProjectFailed);
                         bLoadPara = true;
                     }
                 }
                 else
                 {
-                    MessageBox.Show(TelveVik.Properties.Resources.wxCMXwD8oO());
+                    MessageBox.Show(TelveVik.Properties.Resources.OpenLastProjectFailed);
                     bLoadPara = true;
                 }
             }
@@ -99,7 +99,7 @@ namespace TelveVik.Controls
                 infoType.Directory = (TelveVik.DataSturct.TalsaTecSys.ProjectsDirectoy + "\\" + infoType.Name);
                 if (!TelveVik.DataSturct.TalsaTecSys.ProjectTask.CreateNewProject(infoType.Directory, infoType.Name))
                 {
-                    MessageBox.Show(TelveVik.Properties.Resources.Ck22kRiLp());
+                    MessageBox.Show(TelveVik.Properties.Resources.CreateProjectFailed);
                     this.Close();
                     return;
                 }
@@ -176,7 +176,7 @@ namespace TelveVik.Controls
                 Rectangle rect = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
                 if (rect.Width < 1024 || rect.Height < 768)
                 {
-                    MessageBox.Show(Properties.Resources.qXSMZROcX9(), Properties.Resources.NLfMotuYgl(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(Properties.Resources.ScreenResolutionTooLow, Properties.Resources.WarningCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     this.Close();
                     return;
                 }

@@ -204,15 +204,13 @@ namespace TelveVik.DataSturct
             switch (unit)
             {
                 case SpeedUnits.Kn:
-                    double i = value * 1.9438444924406046;
-                    str = i.ToString("f1") + TelveVik.Properties.Resources.EGdMJpmhvt();
+                    str = (value * 1.9438444924406046).ToString("f1") + TelveVik.Properties.Resources.SpeedUnitKnots;
                     break;
                 case SpeedUnits.kmh:
-                    double j = value * 3.6;
-                    str = j.ToString("f1") + TelveVik.Properties.Resources.NyYMlAqt61();
+                    str = (value * 3.6).ToString("f1") + TelveVik.Properties.Resources.SpeedUnitKmh;
                     break;
                 default:
-                    str = value.ToString("f1") + TelveVik.Properties.Resources.XgQMuc6d9E();
+                    str = value.ToString("f1") + TelveVik.Properties.Resources.SpeedUnitMetresPerSecond;
                     break;
             }
             return str;

@@ -14,8 +14,8 @@ namespace TelveVik.Properties
         internal static string NoDogWarning => ResourceManager.GetString("NoDogWarning", resourceCulture);
         internal static string NoChartMapUsePermission => ResourceManager.GetString("NoChartMapUsePermission", resourceCulture);
         internal static string DateOverload => ResourceManager.GetString("DateOverload", resourceCulture);
-        internal static string EGdMJpmhvt() => ResourceManager.GetString("EGdMJpmhvt", resourceCulture);
-        internal static string NyYMlAqt61() => ResourceManager.GetString("NyYMlAqt61", resourceCulture);
-        internal static string XgQMuc6d9E() => ResourceManager.GetString("XgQMuc6d9E", resourceCulture);
+        internal static string SpeedUnitKnots => ResourceManager.GetString("SpeedUnitKnots", resourceCulture);
+        internal static string SpeedUnitKmh => ResourceManager.GetString("SpeedUnitKmh", resourceCulture);
+        internal static string SpeedUnitMetresPerSecond => ResourceManager.GetString("SpeedUnitMetresPerSecond", resourceCulture);
     }
 }

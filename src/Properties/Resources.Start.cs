@@ -14,11 +14,11 @@ namespace TelveVik.Properties
         internal static string DogNotFound => ResourceManager.GetString("DogNotFound", resourceCulture);
         internal static string DogTimeout => ResourceManager.GetString("DogTimeout", resourceCulture);
 
-        internal static string wxCMXwD8oO() => ResourceManager.GetString("wxCMXwD8oO", resourceCulture);
-        internal static string Ck22kRiLp() => ResourceManager.GetString("Ck22kRiLp", resourceCulture);
+        internal static string OpenLastProjectFailed => ResourceManager.GetString("OpenLastProjectFailed", resourceCulture);
+        internal static string CreateProjectFailed => ResourceManager.GetString("CreateProjectFailed", resourceCulture);
         internal static string SlsMLLiLCf() => ResourceManager.GetString("SlsMLLiLCf", resourceCulture);
         internal static string KlMMI3FVfb() => ResourceManager.GetString("KlMMI3FVfb", resourceCulture);
-        internal static string qXSMZROcX9() => ResourceManager.GetString("qXSMZROcX9", resourceCulture);
-        internal static string NLfMotuYgl() => ResourceManager.GetString("NLfMotuYgl", resourceCulture);
+        internal static string ScreenResolutionTooLow => ResourceManager.GetString("ScreenResolutionTooLow", resourceCulture);
+        internal static string WarningCaption => ResourceManager.GetString("WarningCaption", resourceCulture);
     }
 }
