@@ -188,32 +188,32 @@ namespace TelveVik.Controls
 				{
 					result.Max = (result.Min = this._pointsData[i].Height);
 				}
-				double num = this._pointsData[i].Height + this._pointsData[i].HeightCorrection;
-				if (result.Max < num)
+				double value = this._pointsData[i].Height + this._pointsData[i].HeightCorrection;
+				if (result.Max < value)
 				{
-					result.Max = num;
+					result.Max = value;
 				}
-				if (result.Min > num)
+				if (result.Min > value)
 				{
-					result.Min = num;
+					result.Min = value;
 				}
-				num = this._pointsData[i].Height;
-				if (result.Max < num)
+				value = this._pointsData[i].Height;
+				if (result.Max < value)
 				{
-					result.Max = num;
+					result.Max = value;
 				}
-				if (result.Min > num)
+				if (result.Min > value)
 				{
-					result.Min = num;
+					result.Min = value;
 				}
-				num = -this._pointsData[i].Depth;
-				if (result.Max < num)
+				value = -this._pointsData[i].Depth;
+				if (result.Max < value)
 				{
-					result.Max = num;
+					result.Max = value;
 				}
-				if (result.Min > num)
+				if (result.Min > value)
 				{
-					result.Min = num;
+					result.Min = value;
 				}
 			}
 			return result;
@@ -222,9 +222,9 @@ namespace TelveVik.Controls
 		/// <summary>
 		/// 重绘
 		/// </summary>
-		public void Redraw(bool flag)
+		public void Redraw(bool redrawCache)
 		{
-			if (flag)
+			if (redrawCache)
 			{
 				Graphics graphics = Graphics.FromImage(this.Cache);
 				try
@@ -232,10 +232,10 @@ namespace TelveVik.Controls
 					graphics.FillRectangle(Brushes.White, new Rectangle(new Point(0, 0), this.Cache.Size));
 					this.DrawRuler(graphics);
 					this.DrawLegend(graphics);
-					for (int num = this._startPointNum; num < this._pointsData.Length - 1; num++)
+					for (int i = this._startPointNum; i < this._pointsData.Length - 1; i++)
 					{
-						Point pt = this.GetPointLocation(this._pointsData[num], 0);
-						Point point = this.GetPointLocation(this._pointsData[num + 1], 0);
+						Point pt = this.GetPointLocation(this._pointsData[i], 0);
+						Point point = this.GetPointLocation(this._pointsData[i + 1], 0);
 						if (pt.X > this.pointsEdit.Width)
 						{
 							break;
@@ -245,8 +245,8 @@ namespace TelveVik.Controls
 							point.X = this.pointsEdit.Width;
 						}
 						graphics.DrawLine(Pens.DarkGreen, pt, point);
-						pt = this.GetPointLocation(this._pointsData[num], 2);
-						point = this.GetPointLocation(this._pointsData[num + 1], 2);
+						pt = this.GetPointLocation(this._pointsData[i], 2);
+						point = this.GetPointLocation(this._pointsData[i + 1], 2);
 						if (point.X > this.pointsEdit.Width)
 						{
 							point.X = this.pointsEdit.Width;
@@ -262,13 +262,13 @@ namespace TelveVik.Controls
 								{
 									pen.DashStyle = DashStyle.Dash;
 									graphics.DrawLine(pen, pt.X, 0, pt.X, this.pointsEdit.Height);
-									graphics.DrawString((num + 1).ToString(), font, Brushes.Black, (float)pt.X, 0f);
+									graphics.DrawString((i + 1).ToString(), font, Brushes.Black, pt.X, 0f);
 								}
 								finally
 								{
 									if (pen != null)
 									{
-										((IDisposable)pen).Dispose();
+										pen.Dispose();
 									}
 								}
 							}
@@ -276,7 +276,7 @@ namespace TelveVik.Controls
 							{
 								if (font != null)
 								{
-									((IDisposable)font).Dispose();
+									font.Dispose();
 								}
 							}
 						}
@@ -286,7 +286,7 @@ namespace TelveVik.Controls
 				{
 					if (graphics != null)
 					{
-						((IDisposable)graphics).Dispose();
+						graphics.Dispose();
 					}
 				}
 			}
@@ -294,10 +294,10 @@ namespace TelveVik.Controls
 			try
 			{
 				graphics2.DrawImage(this.Cache, new Point(0, 0));
-				for (int num = this._startPointNum; num < this._pointsData.Length - 1; num++)
+				for (int i = this._startPointNum; i < this._pointsData.Length - 1; i++)
 				{
-					Point point = this.GetPointLocation(this._pointsData[num], 1);
-					Point point2 = this.GetPointLocation(this._pointsData[num + 1], 1);
+					Point point = this.GetPointLocation(this._pointsData[i], 1);
+					Point point2 = this.GetPointLocation(this._pointsData[i + 1], 1);
 					if (point.X > this.pointsEdit.Width)
 					{
 						break;
@@ -318,7 +318,7 @@ namespace TelveVik.Controls
 			{
 				if (graphics2 != null)
 				{
-					((IDisposable)graphics2).Dispose();
+					graphics2.Dispose();
 				}
 			}
 			Graphics graphics3 = this.CreateGraphics();
@@ -330,7 +330,7 @@ namespace TelveVik.Controls
 			{
 				if (graphics3 != null)
 				{
-					((IDisposable)graphics3).Dispose();
+					graphics3.Dispose();
 				}
 			}
 		}
@@ -358,7 +358,7 @@ namespace TelveVik.Controls
 			{
 				if (axisPen != null)
 				{
-					((IDisposable)axisPen).Dispose();
+					axisPen.Dispose();
 				}
 			}
 			int fontSize;
@@ -366,7 +366,7 @@ namespace TelveVik.Controls
 			try
 			{
 				SizeF sizeF = g.MeasureString(this._rulerRange.Max.ToString("0.###"), font);
-				double scale = (double)(this.rulerRect.Width * 0.75) / sizeF.Width;
+				double scale = this.rulerRect.Width * 0.75 / sizeF.Width;
 				fontSize = (int)Math.Round(sizeF.Height * scale);
 				int stepHeight = (int)(step / range * this.rulerRect.Height);
 				if (fontSize > stepHeight - 2)
@@ -379,7 +379,7 @@ namespace TelveVik.Controls
 			{
 				if (font != null)
 				{
-					((IDisposable)font).Dispose();
+					font.Dispose();
 				}
 			}
 			if (fontSize < 8)
@@ -390,7 +390,7 @@ namespace TelveVik.Controls
 			{
 				fontSize = 14;
 			}
-			Font font2 = new Font("宋体", (float)fontSize);
+			Font font2 = new Font("宋体", fontSize);
 			try
 			{
 				for (int i = 0; i < ticks.Length; i++)
@@ -410,10 +410,10 @@ namespace TelveVik.Controls
 							{
 								if (pen != null)
 								{
-									((IDisposable)pen).Dispose();
+									pen.Dispose();
 								}
 							}
-							g.DrawString(tick.Value.ToString("0.###"), font2, Brushes.Black, (float)((int)(this.rulerRect.Width * 0.25) + this.rulerRect.Left), (float)(tick.Position - fontSize - 5));
+							g.DrawString(tick.Value.ToString("0.###"), font2, Brushes.Black, (int)(this.rulerRect.Width * 0.25) + this.rulerRect.Left, tick.Position - fontSize - 5);
 							if (this.bDrawHorizLine)
 							{
 								Pen pen2 = new Pen(Color.Gray, 1f);
@@ -426,7 +426,7 @@ namespace TelveVik.Controls
 								{
 									if (pen2 != null)
 									{
-										((IDisposable)pen2).Dispose();
+										pen2.Dispose();
 									}
 								}
 							}
@@ -443,7 +443,7 @@ namespace TelveVik.Controls
 						{
 							if (pen3 != null)
 							{
-								((IDisposable)pen3).Dispose();
+								pen3.Dispose();
 							}
 						}
 						break;
@@ -459,7 +459,7 @@ namespace TelveVik.Controls
 						{
 							if (pen4 != null)
 							{
-								((IDisposable)pen4).Dispose();
+								pen4.Dispose();
 							}
 						}
 						break;
@@ -471,7 +471,7 @@ namespace TelveVik.Controls
 			{
 				if (font2 != null)
 				{
-					((IDisposable)font2).Dispose();
+					font2.Dispose();
 				}
 			}
 		}
@@ -638,7 +638,7 @@ namespace TelveVik.Controls
 				{
 					if (pen != null)
 					{
-						((IDisposable)pen).Dispose();
+						pen.Dispose();
 					}
 				}
 				g.DrawString(Resources.tg6M7K3HK1(), font, Brushes.Blue, (PointF)new Point(42, this.Height - 55));
@@ -651,7 +651,7 @@ namespace TelveVik.Controls
 				{
 					if (pen2 != null)
 					{
-						((IDisposable)pen2).Dispose();
+						pen2.Dispose();
 					}
 				}
 				g.DrawString(Resources.hQpMtHdN2B(), font, Brushes.Blue, (PointF)new Point(42, this.Height - 35));
@@ -664,7 +664,7 @@ namespace TelveVik.Controls
 				{
 					if (pen3 != null)
 					{
-						((IDisposable)pen3).Dispose();
+						pen3.Dispose();
 					}
 				}
 				g.DrawString(Resources.uxal8KvcL() + Resources.eZQMx0UScW() + "(" + this.DepthOffset + ")", font, Brushes.Blue, (PointF)new Point(42, this.Height - 15));
@@ -673,7 +673,7 @@ namespace TelveVik.Controls
 			{
 				if (font != null)
 				{
-					((IDisposable)font).Dispose();
+					font.Dispose();
 				}
 			}
 		}
@@ -689,12 +689,12 @@ namespace TelveVik.Controls
 			{
 				return null;
 			}
-			int num = (int)Math.Round((double)pos.X / (double)this._horizScale + this._startPointNum);
-			if (num < 0 || num >= this._pointsData.Length)
+			int index = (int)Math.Round((double)pos.X / this._horizScale + this._startPointNum);
+			if (index < 0 || index >= this._pointsData.Length)
 			{
 				return null;
 			}
-			HeightDepthCorrection heightDepthCorrection = this._pointsData[num];
+			HeightDepthCorrection heightDepthCorrection = this._pointsData[index];
 			if (Math.Abs(this.pointsEdit.Height - (int)(this.pointsEdit.Height / (this._rulerRange.Max - this._rulerRange.Min) * (heightDepthCorrection.Height + heightDepthCorrection.HeightCorrection - this._rulerRange.Min)) - pos.Y) < 10 || bPrecise)
 			{
 				return heightDepthCorrection;
@@ -714,26 +714,26 @@ namespace TelveVik.Controls
 		/// <summary>
 		/// 计算高程或深度在图上的坐标
 		/// </summary>
-		/// <param name="points">高程深度信息</param>
+		/// <param name="point">高程深度信息</param>
 		/// <param name="type">0 高程，1 改正后高程，2 深度</param>
-		private Point GetPointLocation(HeightDepthCorrection points, int type)
+		private Point GetPointLocation(HeightDepthCorrection point, int type)
 		{
 			Point result = default(Point);
-			result.X = (int)(this._horizScale * (points.Number - this._startPointNum));
-			double num = 0.0;
+			result.X = (int)(this._horizScale * (point.Number - this._startPointNum));
+			double value = 0.0;
 			switch (type)
 			{
 			case 0:
-				num = points.Height;
+				value = point.Height;
 				break;
 			case 1:
-				num = points.Height + points.HeightCorrection;
+				value = point.Height + point.HeightCorrection;
 				break;
 			case 2:
-				num = -points.Depth + this.DepthOffset;
+				value = -point.Depth + this.DepthOffset;
 				break;
 			}
-			result.Y = this.pointsEdit.Height - (int)(this.pointsEdit.Height / (this._rulerRange.Max - this._rulerRange.Min) * (num - this._rulerRange.Min));
+			result.Y = this.pointsEdit.Height - (int)(this.pointsEdit.Height / (this._rulerRange.Max - this._rulerRange.Min) * (value - this._rulerRange.Min));
 			return result;
 		}
 

@@ -41,11 +41,11 @@ namespace TelveVik.Controls
                     Range r = HeightEditControl.RulerRange;
                     if (value[0].Height < r.Min || value[0].Height > r.Max)
                     {
-                        int ary = (int)(-value[0].Height);
-                        if (ary >= vScrollBarMain.Minimum &&
-                            ary <= vScrollBarMain.Maximum)
+                        int scrollValue = (int)(-value[0].Height);
+                        if (scrollValue >= vScrollBarMain.Minimum &&
+                            scrollValue <= vScrollBarMain.Maximum)
                         {
-                            vScrollBarMain.Value = ary;
+                            vScrollBarMain.Value = scrollValue;
                         }
                     }
                     hScrollBarMain.Minimum = 0;
