@@ -14,14 +14,14 @@ namespace TelveVik.FunctionClass
             double[] arrNewSrc = null;
             for (i = 0; i < arrDataInput.Length; i++)
             {
-                if ((arrNewSrc = (double[])GetNeighborData(arrDataInput, i, windowsFactor)) == null)
+                if ((arrNewSrc = GetNeighbors(arrDataInput, i, windowsFactor)) == null)
                 {
                     arrDataOutput[i] = arrDataInput[i];
                 }
                 else
                 {
                     Array.Sort(arrNewSrc);
-                    arrDataOutput[i] = (double)arrNewSrc.GetValue(windowsFactor);
+                    arrDataOutput[i] = arrNewSrc[windowsFactor];
                 }
             }
         }
@@ -29,56 +29,55 @@ namespace TelveVik.FunctionClass
         /// <summary>
         /// 取N个当前点的两边点
         /// </summary>
-        /// <param name="arrData"></param>
+        /// <param name="data"></param>
         /// <param name="iCurIndex"></param>
         /// <param name="N"></param>
         /// <returns>width=N*2+1</returns>
-        private static double[] GetNeighbors(object arrData, int iCurIndex, int N)
+        private static double[] GetNeighbors(double[] data, int iCurIndex, int N)
         {
-            double[] data = (double[])arrData;
             List<double> finallist = new List<double>();
-            List<double> llist1 = new List<double>();
+            List<double> sideList = new List<double>();
             int i;
 
             //根据前边的点取数据
             for (i = iCurIndex - 1; i >= 0; i--)
             {
-                if (AbsValue(data[i]) > 0.01)
+                if (Math.Abs(data[i]) > 0.01)
                 {
-                    llist1.Add(data[i]);
-                    if (CountOf(llist1) >= N)
+                    sideList.Add(data[i]);
+                    if (sideList.Count >= N)
                     {
                         break;
                     }
                 }
             }
-            if (CountOf(llist1) != N)
+            if (sideList.Count != N)
             {
                 return null;
             }
-            ReverseList(llist1);//逆转数据序列
-            finallist.AddRange(llist1);
+            sideList.Reverse();//逆转数据序列
+            finallist.AddRange(sideList);
             finallist.Add(data[iCurIndex]);//当前指向的点
-            ClearList(llist1);
+            sideList.Clear();
 
             //根据后边的点取数据
             for (i = iCurIndex + 1; i < data.Length; i++)
             {
-                if (AbsValue(data[i]) > 0.01)
+                if (Math.Abs(data[i]) > 0.01)
                 {
-                    llist1.Add(data[i]);
-                    if (CountOf(llist1) >= N)
+                    sideList.Add(data[i]);
+                    if (sideList.Count >= N)
                     {
                         break;
                     }
                 }
             }
-            if (CountOf(llist1) != N)
+            if (sideList.Count != N)
             {
                 return null;
             }
-            finallist.AddRange(llist1);
-            return (double[])ListToArray(finallist);
+            finallist.AddRange(sideList);
+            return finallist.ToArray();
         }
 
         /// <summary>
@@ -109,7 +108,7 @@ namespace TelveVik.FunctionClass
 
             for (int i = 0; i < arrDataInput.Length; i++)
             {
-                if ((arrNewSrc = (double[])GetNeighborData(arrDataInput, i, windowsFactor)) == null)
+                if ((arrNewSrc = GetNeighbors(arrDataInput, i, windowsFactor)) == null)
                 {
                     arrDataOutput[i] = arrDataInput[i];
                 }
@@ -156,7 +155,7 @@ namespace TelveVik.FunctionClass
 
             for (int i = 0; i < arrDataInput.Length; i++)
             {
-                if ((arrNewSrc = (double[])GetNeighborData(arrDataInput, i, windowsFactor)) == null)
+                if ((arrNewSrc = GetNeighbors(arrDataInput, i, windowsFactor)) == null)
                 {
                     arrDataOutput[i] = arrDataInput[i];
                 }
@@ -167,18 +166,18 @@ namespace TelveVik.FunctionClass
                     sum = 0;
                     for (j = 0; j < arrNewSrc.Length; j++)
                     {
-                        sum = sum + (double)arrNewSrc.GetValue(j);
+                        sum = sum + arrNewSrc[j];
                     }
                     sum = sum / arrNewSrc.Length;//求均值
 
                     deviation = 0;
                     for (j = 0; j < arrNewSrc.Length; j++)
                     {
-                        deviation = deviation + PowerOf((double)arrNewSrc.GetValue(j) - sum, 2);
+                        deviation = deviation + Math.Pow(arrNewSrc[j] - sum, 2);
                     }
-                    deviation = par * SqrtOf(deviation / arrNewSrc.Length);//求标准差
+                    deviation = par * Math.Sqrt(deviation / arrNewSrc.Length);//求标准差
 
-                    if (AbsValue(arrDataInput[i] - sum) < deviation)
+                    if (Math.Abs(arrDataInput[i] - sum) < deviation)
                     {
                         arrDataOutput[i] = arrNewSrc[windowsFactor];
                     }
@@ -201,7 +200,7 @@ namespace TelveVik.FunctionClass
             int n, k, i, j, zeroCount, swapCount;
             double temp, pivot, sum;
 
-            n = LengthOf(y, 0) - 1;
+            n = y.GetLength(0) - 1;
 
             for (k = 1; k <= n; k++)
             {
@@ -272,60 +271,5 @@ namespace TelveVik.FunctionClass
                 x[k] = (y[k] - sum) / coeff[k, k];
             }
         }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetNeighborData(object arrData, int iCurIndex, int N)
-        {
-            return GetNeighbors(arrData, iCurIndex, N);
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static double AbsValue(double d)
-        {
-            return Math.Abs(d);
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static int CountOf(object _obj)
-        {
-            return ((List<double>)_obj).Count;
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ReverseList(object _obj)
-        {
-            ((List<double>)_obj).Reverse();
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ClearList(object _obj)
-        {
-            ((List<double>)_obj).Clear();
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object ListToArray(object _obj)
-        {
-            return ((List<double>)_obj).ToArray();
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static double PowerOf(double d, double power)
-        {
-            return Math.Pow(d, power);
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static double SqrtOf(double d)
-        {
-            return Math.Sqrt(d);
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static int LengthOf(object _obj, int dimension)
-        {
-            return ((Array)_obj).GetLength(dimension);
-        }
-
     }
 }
