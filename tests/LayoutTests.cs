@@ -108,14 +108,14 @@ namespace TelveVik.Tests
                 Assert.Equal(new[] { "Default", "Night", "Survey" }, List(dialog).Items.Cast<string>().OrderBy(n => n));
 
                 List(dialog).SelectedItem = "Survey";
-                Click(dialog, "btnSaveLayout");
+                Click(dialog, "btnSetCurrentLayout");
                 Assert.Equal("Survey", current);
 
                 Click(dialog, "btnRestoreDefault");
                 Assert.Equal(1, restored);
 
                 string outside = Path.Combine(temp, "Exported.layout");
-                using (AnswerFileDialog(outside)) Click(dialog, "btnReLayout");
+                using (AnswerFileDialog(outside)) Click(dialog, "btnExportLayout");
                 Assert.Equal(Xml, File.ReadAllText(outside));
                 File.Move(outside, Path.Combine(temp, "Imported.layout"));
                 made.Add(Path.Combine(store, "Imported.layout"));
@@ -124,11 +124,11 @@ namespace TelveVik.Tests
                 Assert.Equal(Xml, File.ReadAllText(made.Last()));
 
                 List(dialog).SelectedItem = "Survey";
-                Click(dialog, "btnInsertLayout");
+                Click(dialog, "btnDeleteLayout");
                 Assert.False(File.Exists(made[0]));
                 Assert.DoesNotContain("Survey", List(dialog).Items.Cast<string>());
 
-                Click(dialog, "btnMoveUpLayout"); // deletes all; Night is current, so the default comes back
+                Click(dialog, "btnDeleteAllLayout"); // deletes all; Night is current, so the default comes back
                 Assert.Empty(List(dialog).Items);
                 Assert.Equal(2, restored);
                 Assert.Empty(Directory.GetFiles(store, "*.layout"));

@@ -36,8 +36,6 @@ namespace TelveVik.Controls.Layout
         /// <param name="e"></param>
         private void InitControl(object sender, EventArgs e)
         {
-            string path = null;
-
             m_display = TalsaTecSys.CurrentDisplayConfig;
 
             //取出所有界面文件
@@ -55,7 +53,7 @@ namespace TelveVik.Controls.Layout
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btnInsertLayout_Click(object sender, EventArgs e)
+        private void btnDeleteLayout_Click(object sender, EventArgs e)
         {
             string file = string.Empty;
             bool IsDeleted = false;
@@ -103,7 +101,7 @@ namespace TelveVik.Controls.Layout
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btnReLayout_Click(object sender, EventArgs e)
+        private void btnExportLayout_Click(object sender, EventArgs e)
         {
             string file = string.Empty;
             string newName = string.Empty;
@@ -163,7 +161,7 @@ namespace TelveVik.Controls.Layout
             dlgOpenLayout.Filter = "layout界面文件(*.layout)|*.layout";
             //设置默认目录
             dlgOpenLayout.InitialDirectory = Path.Combine(Application.StartupPath, "Layout");
-            //打开界面布局文件为.lmf文件
+            //打开界面布局文件为.layout文件
 
             if (dlgOpenLayout.ShowDialog() == DialogResult.OK)
             {
@@ -212,7 +210,7 @@ namespace TelveVik.Controls.Layout
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btnMoveUpLayout_Click(object sender, EventArgs e)
+        private void btnDeleteAllLayout_Click(object sender, EventArgs e)
         {
             int index = this.lbLayoutConfig.Items.Count;
 
@@ -254,7 +252,7 @@ namespace TelveVik.Controls.Layout
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btnSaveLayout_Click(object sender, EventArgs e)
+        private void btnSetCurrentLayout_Click(object sender, EventArgs e)
         {
             if (this.lbLayoutConfig.SelectedItems.Count == 0)
             {
@@ -317,24 +315,24 @@ namespace TelveVik.Controls.Layout
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LayoutSetting));
-            this.btnMoveUpLayout = new System.Windows.Forms.Button();
+            this.btnDeleteAllLayout = new System.Windows.Forms.Button();
             this.btnRestoreDefault = new System.Windows.Forms.Button();
-            this.btnReLayout = new System.Windows.Forms.Button();
+            this.btnExportLayout = new System.Windows.Forms.Button();
             this.btnImportLayout = new System.Windows.Forms.Button();
-            this.btnInsertLayout = new System.Windows.Forms.Button();
-            this.btnSaveLayout = new System.Windows.Forms.Button();
+            this.btnDeleteLayout = new System.Windows.Forms.Button();
+            this.btnSetCurrentLayout = new System.Windows.Forms.Button();
             this.lbLayoutConfig = new System.Windows.Forms.ListBox();
             this.label3 = new System.Windows.Forms.Label();
             this.panel1 = new System.Windows.Forms.Panel();
             this.panel1.SuspendLayout();
             this.SuspendLayout();
             // 
-            // btnMoveUpLayout
+            // btnDeleteAllLayout
             // 
-            resources.ApplyResources(this.btnMoveUpLayout, "btnMoveUpLayout");
-            this.btnMoveUpLayout.Name = "btnMoveUpLayout";
-            this.btnMoveUpLayout.UseVisualStyleBackColor = true;
-            this.btnMoveUpLayout.Click += new System.EventHandler(this.btnMoveUpLayout_Click);
+            resources.ApplyResources(this.btnDeleteAllLayout, "btnDeleteAllLayout");
+            this.btnDeleteAllLayout.Name = "btnDeleteAllLayout";
+            this.btnDeleteAllLayout.UseVisualStyleBackColor = true;
+            this.btnDeleteAllLayout.Click += new System.EventHandler(this.btnDeleteAllLayout_Click);
             // 
             // btnRestoreDefault
             // 
@@ -343,12 +341,12 @@ namespace TelveVik.Controls.Layout
             this.btnRestoreDefault.UseVisualStyleBackColor = true;
             this.btnRestoreDefault.Click += new System.EventHandler(this.btnRestoreDefault_Click);
             // 
-            // btnReLayout
+            // btnExportLayout
             // 
-            resources.ApplyResources(this.btnReLayout, "btnReLayout");
-            this.btnReLayout.Name = "btnReLayout";
-            this.btnReLayout.UseVisualStyleBackColor = true;
-            this.btnReLayout.Click += new System.EventHandler(this.btnReLayout_Click);
+            resources.ApplyResources(this.btnExportLayout, "btnExportLayout");
+            this.btnExportLayout.Name = "btnExportLayout";
+            this.btnExportLayout.UseVisualStyleBackColor = true;
+            this.btnExportLayout.Click += new System.EventHandler(this.btnExportLayout_Click);
             // 
             // btnImportLayout
             // 
@@ -357,19 +355,19 @@ namespace TelveVik.Controls.Layout
             this.btnImportLayout.UseVisualStyleBackColor = true;
             this.btnImportLayout.Click += new System.EventHandler(this.btnImportLayout_Click);
             // 
-            // btnInsertLayout
+            // btnDeleteLayout
             // 
-            resources.ApplyResources(this.btnInsertLayout, "btnInsertLayout");
-            this.btnInsertLayout.Name = "btnInsertLayout";
-            this.btnInsertLayout.UseVisualStyleBackColor = true;
-            this.btnInsertLayout.Click += new System.EventHandler(this.btnInsertLayout_Click);
+            resources.ApplyResources(this.btnDeleteLayout, "btnDeleteLayout");
+            this.btnDeleteLayout.Name = "btnDeleteLayout";
+            this.btnDeleteLayout.UseVisualStyleBackColor = true;
+            this.btnDeleteLayout.Click += new System.EventHandler(this.btnDeleteLayout_Click);
             // 
-            // btnSaveLayout
+            // btnSetCurrentLayout
             // 
-            resources.ApplyResources(this.btnSaveLayout, "btnSaveLayout");
-            this.btnSaveLayout.Name = "btnSaveLayout";
-            this.btnSaveLayout.UseVisualStyleBackColor = true;
-            this.btnSaveLayout.Click += new System.EventHandler(this.btnSaveLayout_Click);
+            resources.ApplyResources(this.btnSetCurrentLayout, "btnSetCurrentLayout");
+            this.btnSetCurrentLayout.Name = "btnSetCurrentLayout";
+            this.btnSetCurrentLayout.UseVisualStyleBackColor = true;
+            this.btnSetCurrentLayout.Click += new System.EventHandler(this.btnSetCurrentLayout_Click);
             // 
             // lbLayoutConfig
             // 
@@ -385,12 +383,12 @@ namespace TelveVik.Controls.Layout
             // panel1
             // 
             resources.ApplyResources(this.panel1, "panel1");
-            this.panel1.Controls.Add(this.btnMoveUpLayout);
+            this.panel1.Controls.Add(this.btnDeleteAllLayout);
             this.panel1.Controls.Add(this.btnRestoreDefault);
-            this.panel1.Controls.Add(this.btnReLayout);
+            this.panel1.Controls.Add(this.btnExportLayout);
             this.panel1.Controls.Add(this.btnImportLayout);
-            this.panel1.Controls.Add(this.btnInsertLayout);
-            this.panel1.Controls.Add(this.btnSaveLayout);
+            this.panel1.Controls.Add(this.btnDeleteLayout);
+            this.panel1.Controls.Add(this.btnSetCurrentLayout);
             this.panel1.Controls.Add(this.lbLayoutConfig);
             this.panel1.Controls.Add(this.label3);
             this.panel1.Name = "panel1";
@@ -415,22 +413,22 @@ namespace TelveVik.Controls.Layout
         /// <summary>
         /// 导出布局按钮
         /// </summary>
-        private Button btnReLayout;
+        private Button btnExportLayout;
 
         /// <summary>
         /// 删除布局按钮
         /// </summary>
-        private Button btnInsertLayout;
+        private Button btnDeleteLayout;
 
         /// <summary>
         /// 删除全部布局按钮
         /// </summary>
-        private Button btnMoveUpLayout;
+        private Button btnDeleteAllLayout;
 
         /// <summary>
         /// 设为当前布局按钮
         /// </summary>
-        private Button btnSaveLayout;
+        private Button btnSetCurrentLayout;
 
         /// <summary>
         /// 显示布局名
