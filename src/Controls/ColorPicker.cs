@@ -66,7 +66,7 @@ namespace TelveVik.Controls
 		public ColorPicker()
 		{
 			this.InitializeComponent();
-			if(IsDrawErr())
+			if(IsInDesigner())
 			{
 				return;
 			}
@@ -99,7 +99,7 @@ namespace TelveVik.Controls
 		/// 
 		/// </summary>
 		/// <returns></returns>
-		private static bool IsDrawErr()
+		private static bool IsInDesigner()
 		{
 			string fileName = Path.GetFileName(Application.ExecutablePath);
 			if (fileName == null)

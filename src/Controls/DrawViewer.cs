@@ -402,7 +402,7 @@ namespace TelveVik.Controls {
 
                     PointF old = CoordToScreen(points[0]);
 
-                    for (int i = 0, loopTo = points.Length - 1; i <= loopTo; i++) {
+                    for (int i = 0; i < points.Length; i++) {
                         var point = points[i];
 
                         PointF screen = CoordToScreen(point);
@@ -413,24 +413,23 @@ namespace TelveVik.Controls {
                         switch (RectangleF.FromLTRB(Math.Min(old.X, screen.X), Math.Min(old.Y, screen.Y), Math.Max(old.X, screen.X), Math.Max(old.Y, screen.Y)).IntersectsWith(umrect)) {
 
                             case true:
-                                PointF pwork = screen;
                                         Pen pen = new Pen(d.DataColor);
                                         try {
                                             pen.DashStyle = DashStyle.Dot;
 
                                             switch (DisplayMode) {
                                                 case DisplayModeType.Histogram:
-                                                    g.DrawLine(pen, pwork, new PointF(pwork.X, m_image.Height));
+                                                    g.DrawLine(pen, screen, new PointF(screen.X, m_image.Height));
                                                     break;
 
                                                 default:
-                                                    g.DrawLine(pen, old, pwork);
+                                                    g.DrawLine(pen, old, screen);
                                                     break;
 
                                             }
 
                                             pen.DashStyle = DashStyle.Solid;
-                                            g.DrawLine(pen, old, pwork);
+                                            g.DrawLine(pen, old, screen);
 
                                         } finally {
 
@@ -438,15 +437,15 @@ namespace TelveVik.Controls {
                                                 pen.Dispose();
                                         }
 
-                                        AUXLINE_DRAW_POINT(g, pwork, Color.Blue);
-                                        AUXLINE_DRAW_VLINE(g, new PointF(pwork.X, 0), new PointF(pwork.X, m_image.Height), Color.Gray);
+                                        AUXLINE_DRAW_POINT(g, screen, Color.Blue);
+                                        AUXLINE_DRAW_VLINE(g, new PointF(screen.X, 0), new PointF(screen.X, m_image.Height), Color.Gray);
                                         try {
-                                            AUXLINE_DRAW_VTEXT(g, new PointF(pwork.X, 20f), strs[i], Color.Black);
-                                            AUXLINE_DRAW_HTEXT(g, new PointF(pwork.X, 20f), strs[i], Color.Black);
+                                            AUXLINE_DRAW_VTEXT(g, new PointF(screen.X, 20f), strs[i], Color.Black);
+                                            AUXLINE_DRAW_HTEXT(g, new PointF(screen.X, 20f), strs[i], Color.Black);
 
                                         } catch (Exception _ex) {
                                         }
-                                        old = pwork;
+                                        old = screen;
 
                                 break;
                             default:
@@ -965,9 +964,9 @@ namespace TelveVik.Controls {
             m_HScale += hscale;
             m_VScale += vscale;
 
-            PointF ligo = ScreenToCoord(center);
+            PointF scaled = ScreenToCoord(center);
 
-            PointF ld = new PointF((ligo.X - old.X), (ligo.Y - old.Y));
+            PointF ld = new PointF((scaled.X - old.X), (scaled.Y - old.Y));
 
             TranslationView(ld, false);
         }
@@ -1098,16 +1097,13 @@ namespace TelveVik.Controls {
 
             try {
 
-                {
-                    var withBlock = m_DisplayData[0].Data;
-                    right = left = withBlock[0].X;
-                    bottom = top = withBlock[0].Y;
-                }
+                right = left = m_DisplayData[0].Data[0].X;
+                bottom = top = m_DisplayData[0].Data[0].Y;
 
                 foreach (DisplayDataStruct d in m_DisplayData) {
                     PointF[] points = d.Data;
 
-                    for (int i = 0, loopTo = points.Length - 1; i <= loopTo; i++) {
+                    for (int i = 0; i < points.Length; i++) {
                         PointF point = points[i];
 
                         if (right < point.X)

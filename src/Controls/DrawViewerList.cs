@@ -115,9 +115,9 @@ namespace TelveVik.Controls
             InvalidateViewer();
         }
 
-        private void ondrawview_CheckedChanged(object e)
+        private void ondrawview_CheckedChanged(object sender)
         {
-            DrawViewer viewer = (DrawViewer)e;
+            DrawViewer viewer = (DrawViewer)sender;
 
             if (currentViewer != null && currentViewer != viewer)
             {

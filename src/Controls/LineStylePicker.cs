@@ -13,7 +13,7 @@ namespace TelveVik.Controls
         public Color lineColor;
         //当前选中项序号
         private int selectIndex;
-        private int lineTypeValue = 4;
+        private int lineTypeCount = 4;
         public int SelectIndex
         {
             get { return selectIndex; }
@@ -28,8 +28,8 @@ namespace TelveVik.Controls
                 }
                 else
                 {
-                    if (value > lineTypeValue - 1)
-                        selectIndex = lineTypeValue - 1;
+                    if (value > lineTypeCount - 1)
+                        selectIndex = lineTypeCount - 1;
                     else
                     {
                         selectIndex = value;
@@ -61,12 +61,12 @@ namespace TelveVik.Controls
         protected override void OnPaint(PaintEventArgs pe)
         {
             //绘制分隔线
-            for (int i = 1; i < 4; i++)
+            for (int i = 1; i < lineTypeCount; i++)
             {
                 pe.Graphics.DrawLine(Pens.Black, new Point(0, 24 * i), new Point(Width, 24 * i));
             }
             //绘制线样式
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < lineTypeCount; i++)
             {
                 Pen pen = new Pen(Color.Black, 2);
                 try

@@ -1,8 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using System. 
-ComponentModel;
+using System.ComponentModel;
 
 namespace TelveVik.Controls
 {
@@ -229,7 +228,7 @@ namespace TelveVik.Controls
 
         private void UpdateMarkLayout()
         {
-            MarkSize = Math.Max(1, (int)Math.Floor(Math.Sqrt((double)(this.Height * this.Width) / (double)ImageList.Images.Count)));
+            MarkSize = Math.Max(1, (int)Math.Floor(Math.Sqrt((double)(this.Height * this.Width) / ImageList.Images.Count)));
 
             while (true)
             {

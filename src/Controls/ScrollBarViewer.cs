@@ -53,7 +53,7 @@ namespace TelveVik.Controls
 
         #region 用来检测滚动的变量
 
-        int leftMin = 50;
+        int minRegionWidth = 50;
         bool isMouseDown = false;
         bool leftScoll = false;
         bool rightScoll = false;
@@ -88,7 +88,7 @@ namespace TelveVik.Controls
             set
             {
                 text = value;
-                DrawCanel();
+                DrawDisplayText();
                 DrawSelect();
             }
         }
@@ -135,8 +135,7 @@ namespace TelveVik.Controls
                 //如果有方法绑定，则通知变化
                 if (DataChangeF != null)
                 {
-                    RectangleF data = GetTureRect(dataRegion);
-                    DataChangeF(data);
+                    DataChangeF(GetDataRect(dataRegion));
                 }
             }
         }
@@ -161,12 +160,12 @@ namespace TelveVik.Controls
             InitializeComponent();
 
             textViewer = new Bitmap(this.Width, this.Height);
-            DrawCanel();
+            DrawDisplayText();
             regionViewer = new Bitmap(this.Width, this.Height);
             viewSize = regionViewer.Width;
 
             dataRegion.Location = new Point(20, 0);
-            dataRegion.Size = new Size(leftMin, Height);
+            dataRegion.Size = new Size(minRegionWidth, Height);
 
             initRegionBarSize = dataRegion;
             SetBarRect();
@@ -182,7 +181,7 @@ namespace TelveVik.Controls
         /// <summary>
         /// 画出显示的文字
         /// </summary>
-        void DrawCanel()
+        void DrawDisplayText()
         {
             Graphics graph = Graphics.FromImage(textViewer);
             graph.Clear(Color.Transparent);
@@ -238,7 +237,7 @@ namespace TelveVik.Controls
                 MinY -= 0.5f;
                 MaxY += 0.5f;
             }
-            xratio = (float)this.Width / (MaxX - MinX);
+            xratio = this.Width / (MaxX - MinX);
             yratio = (this.Height - 2 * upBounday) / (MaxY - MinY);
         }
         /// <summary>
@@ -348,9 +347,9 @@ namespace TelveVik.Controls
         /// <summary>
         /// 鼠标按下是的判断
         /// </summary>
-        /// <param name="b"></param>
+        /// <param name="sender"></param>
         /// <param name="e"></param>
-        void scrollBarViewer_MouseDown(object b, MouseEventArgs e)
+        void scrollBarViewer_MouseDown(object sender, MouseEventArgs e)
         {
             if (regionScrollBar.Contains(e.X, e.Y))
             {
@@ -368,14 +367,13 @@ namespace TelveVik.Controls
                 initX = e.X;
             }
         }
-        void scrollBarViewer_MouseUp(object b, MouseEventArgs e)
+        void scrollBarViewer_MouseUp(object sender, MouseEventArgs e)
         {
             if (leftScoll || rightScoll || isMouseDown)
             {
                 if (DataChangeF != null)
                 {
-                    RectangleF data = GetTureRect(dataRegion);
-                    DataChangeF(data);
+                    DataChangeF(GetDataRect(dataRegion));
                 }
             }
             leftScoll = false;
@@ -386,15 +384,15 @@ namespace TelveVik.Controls
         /// <summary>
         /// 将windows的区域转换为数据的区域
         /// </summary>
-        /// <param name="b"></param>
+        /// <param name="rect"></param>
         /// <returns></returns>
-        RectangleF GetTureRect(Rectangle b)
+        RectangleF GetDataRect(Rectangle rect)
         {
             float x, y, width, height;
-            width = b.Width / xratio;
-            height = b.Height / yratio;
-            x = b.X / xratio + MinX;
-            y = b.Y / yratio + MinY;
+            width = rect.Width / xratio;
+            height = rect.Height / yratio;
+            x = rect.X / xratio + MinX;
+            y = rect.Y / yratio + MinY;
             return new RectangleF(x, y, width, height);
         }
 
@@ -424,7 +422,7 @@ namespace TelveVik.Controls
             }
         }
 
-        void scrollBarViewer_MouseMove(object b, MouseEventArgs e)
+        void scrollBarViewer_MouseMove(object sender, MouseEventArgs e)
         {
 
             int move = e.X - initX;
@@ -440,7 +438,7 @@ namespace TelveVik.Controls
             }
             if (leftScoll)
             {
-                if (dataRegion.Width - move > leftMin && dataRegion.X + move > 0)
+                if (dataRegion.Width - move > minRegionWidth && dataRegion.X + move > 0)
                 {
                     dataRegion.X += move;
                     dataRegion.Width -= move;
@@ -448,7 +446,7 @@ namespace TelveVik.Controls
             }
             if (rightScoll)
             {
-                if (dataRegion.Width + move > leftMin && dataRegion.X + dataRegion.Width + move < regionViewer.Width)
+                if (dataRegion.Width + move > minRegionWidth && dataRegion.X + dataRegion.Width + move < regionViewer.Width)
                 {
                     dataRegion.Width += move;
                 }
@@ -511,7 +509,7 @@ namespace TelveVik.Controls
                 textViewer = new Bitmap(Width, Height);
                 if (regionViewer != null) regionViewer.Dispose();
                 regionViewer = new Bitmap(Width, Height);
-                scale = (float)regionViewer.Width / (float)viewSize;
+                scale = (float)regionViewer.Width / viewSize;
 
                 dataRegion.Height = Height;
                 dataRegion.X = (int)(initRegionBarSize.X * scale);
@@ -520,7 +518,7 @@ namespace TelveVik.Controls
                 SetUnit();
                 DrawAllData();
                 //显示文字
-                DrawCanel();
+                DrawDisplayText();
                 DrawSelect();
 
 
