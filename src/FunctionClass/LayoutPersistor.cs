@@ -156,21 +156,21 @@ namespace TelveVik.FunctionClass
         /// <returns></returns>
         public static ContentStruct[] LoadContents(XmlTextReader xmlIn)
         {
-            int num;
+            int count;
             ContentStruct[] contents;
-            int result;
+            int id;
             int index;
 
-            num = Convert.ToInt32(xmlIn.GetAttribute("Count"), System.Globalization.CultureInfo.InvariantCulture);
-            contents = new ContentStruct[num];
+            count = Convert.ToInt32(xmlIn.GetAttribute("Count"), System.Globalization.CultureInfo.InvariantCulture);
+            contents = new ContentStruct[count];
 
             MoveToNextElement(xmlIn);
 
             index = 0;
-            while (index < num)
+            while (index < count)
             {
-                result = Convert.ToInt32(xmlIn.GetAttribute("ID"), System.Globalization.CultureInfo.InvariantCulture);
-                if (xmlIn.Name != "Content" || result != index)
+                id = Convert.ToInt32(xmlIn.GetAttribute("ID"), System.Globalization.CultureInfo.InvariantCulture);
+                if (xmlIn.Name != "Content" || id != index)
                     return null;
 
                 contents[index].PersistString = xmlIn.GetAttribute("PersistString");
@@ -230,22 +230,19 @@ namespace TelveVik.FunctionClass
         public void PerformClickAsPersistString(ContentStruct[] contents)
         {
             System.Windows.Forms.ToolStripMenuItem rMenu;
-            int num;
+            int i;
             ContentStruct tempStruct;
-            ContentStruct[] tempContents;
 
-            tempContents = contents;
-
-            num = 0;
-            while (num < tempContents.Length)
+            i = 0;
+            while (i < contents.Length)
             {
-                tempStruct = tempContents[num];
+                tempStruct = contents[i];
                 //如果控件菜单存在且可用则执行菜单单击事件
                 if (this.PerformClickPersist.TryGetValue(tempStruct.PersistString, out rMenu) && rMenu.Enabled)
                 {
                     rMenu.PerformClick();
                 }
-                num++;
+                i++;
             }
         }
         /// <summary>
