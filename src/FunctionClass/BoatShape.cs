@@ -492,7 +492,7 @@ namespace TelveVik.FunctionClass
         /// <param name="data"></param>
         /// <param name="coord"></param>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static void DrawBoatShape(Graphics grh, BoatObject[] data, CoordinateLayer coord, Color boatColor, float botaLineWidth)
+        public static void DrawBoatShape(Graphics grh, BoatObject[] data, CoordinateLayer coord, Color boatColor, float boatLineWidth)
         {
             Point tempPoint;
             int tempI;
@@ -509,7 +509,7 @@ namespace TelveVik.FunctionClass
                     {
                         tempList.Add(coord.GridToScreen(v2));
                     }
-                    using (tempPen = new Pen(boatColor, botaLineWidth))
+                    using (tempPen = new Pen(boatColor, boatLineWidth))
                     {
                         grh.DrawLines(tempPen, tempList.ToArray());
                     }

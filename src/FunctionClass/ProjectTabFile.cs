@@ -69,23 +69,20 @@ namespace TelveVik.FunctionClass
         }
         public bool Save()
         {
-            string dir;
-            string projName;
+            string projPath;
             try
             {
                 using (StreamWriter sw = new StreamWriter(m_ProjectTabFilePath))
                 {
                     if (!string.IsNullOrEmpty(TalsaTecSys.CurrentProjectPath))
                     {
-                        string newProjString = Path.GetFileNameWithoutExtension(TalsaTecSys.CurrentProjectPath) + "|" + Path.GetDirectoryName(TalsaTecSys.CurrentProjectPath);
-                        sw.WriteLine(newProjString);
+                        sw.WriteLine(Path.GetFileNameWithoutExtension(TalsaTecSys.CurrentProjectPath) + "|" + Path.GetDirectoryName(TalsaTecSys.CurrentProjectPath));
                     }
                     foreach (ProjectTabInfo projInfo in m_TalsaTecProjects)
                     {
-                        dir = projInfo.Directory + "\\" + projInfo.Name + ".mprh";
-                        if (dir == TalsaTecSys.CurrentProjectPath) continue;
-                        projName = projInfo.Name + "|" + projInfo.Directory;
-                        sw.WriteLine(projName);
+                        projPath = projInfo.Directory + "\\" + projInfo.Name + ".mprh";
+                        if (projPath == TalsaTecSys.CurrentProjectPath) continue;
+                        sw.WriteLine(projInfo.Name + "|" + projInfo.Directory);
                     }
                 }
             }
@@ -97,15 +94,13 @@ namespace TelveVik.FunctionClass
         }
         public bool SaveProject()
         {
-            string projName;
             try
             {
                 using (StreamWriter sw = new StreamWriter(m_ProjectTabFilePath))
                 {
                     foreach (ProjectTabInfo projInfo in m_TalsaTecProjects)
                     {
-                        projName = projInfo.Name + "|" + projInfo.Directory;
-                        sw.WriteLine(projName);
+                        sw.WriteLine(projInfo.Name + "|" + projInfo.Directory);
                     }
                 }
             }
