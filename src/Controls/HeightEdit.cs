@@ -641,7 +641,7 @@ namespace TelveVik.Controls
 						pen.Dispose();
 					}
 				}
-				g.DrawString(Resources.tg6M7K3HK1(), font, Brushes.Blue, (PointF)new Point(42, this.Height - 55));
+				g.DrawString(Resources.LegendHeight, font, Brushes.Blue, new Point(42, this.Height - 55));
 				Pen pen2 = new Pen(Color.Blue, 5f);
 				try
 				{
@@ -654,7 +654,7 @@ namespace TelveVik.Controls
 						pen2.Dispose();
 					}
 				}
-				g.DrawString(Resources.hQpMtHdN2B(), font, Brushes.Blue, (PointF)new Point(42, this.Height - 35));
+				g.DrawString(Resources.LegendCorrectedHeight, font, Brushes.Blue, new Point(42, this.Height - 35));
 				Pen pen3 = new Pen(Color.Red, 5f);
 				try
 				{
@@ -667,7 +667,7 @@ namespace TelveVik.Controls
 						pen3.Dispose();
 					}
 				}
-				g.DrawString(Resources.uxal8KvcL() + Resources.eZQMx0UScW() + "(" + this.DepthOffset + ")", font, Brushes.Blue, (PointF)new Point(42, this.Height - 15));
+				g.DrawString(Resources.LegendDepth + Resources.LegendOffset + "(" + this.DepthOffset + ")", font, Brushes.Blue, new Point(42, this.Height - 15));
 			}
 			finally
 			{

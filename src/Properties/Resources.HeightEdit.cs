@@ -2,10 +2,10 @@ namespace TelveVik.Properties
 {
     internal partial class Resources
     {
-        // 高度编辑（HeightEdit）的图例文字（混淆后的取值方法）
-        internal static string tg6M7K3HK1() { return ResourceManager.GetString("tg6M7K3HK1", resourceCulture); }
-        internal static string hQpMtHdN2B() { return ResourceManager.GetString("hQpMtHdN2B", resourceCulture); }
-        internal static string uxal8KvcL() { return ResourceManager.GetString("uxal8KvcL", resourceCulture); }
-        internal static string eZQMx0UScW() { return ResourceManager.GetString("eZQMx0UScW", resourceCulture); }
+        // 高度编辑（HeightEdit）的图例文字
+        internal static string LegendHeight => ResourceManager.GetString("LegendHeight", resourceCulture);
+        internal static string LegendCorrectedHeight => ResourceManager.GetString("LegendCorrectedHeight", resourceCulture);
+        internal static string LegendDepth => ResourceManager.GetString("LegendDepth", resourceCulture);
+        internal static string LegendOffset => ResourceManager.GetString("LegendOffset", resourceCulture);
     }
 }
